@@ -1,7 +1,6 @@
-// Stand-in for the Facebook SDK's FB: the log-in signs in the user named by the setting
-// ILS_SIGNIN_USER (the user id is that name) and refuses when it is not set.
+// Stand-in for the Facebook SDK's FB: initialisation and log-out (the game never logs in to Facebook:
+// ILSPanelLogin.OnClickFacebookLogin answers itself with a failure).
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -19,15 +18,6 @@ namespace Facebook.Unity
 			s_bInitialized = true;
 			if (onInitComplete != null)
 				onInitComplete();
-		}
-
-		public static void LogInWithReadPermissions(IEnumerable<string> permissions, Action<bool> callback)
-		{
-			string szUser = Environment.GetEnvironmentVariable("ILS_SIGNIN_USER");
-			if (s_bInitialized && !string.IsNullOrEmpty(szUser))
-				AccessToken.CurrentAccessToken = new AccessToken(szUser);
-			Debug.Log(string.Format("Facebook LogIn: {0}", IsLoggedIn ? AccessToken.CurrentAccessToken.UserId : "refused"));
-			callback(IsLoggedIn);
 		}
 
 		public static void LogOut()
