@@ -489,7 +489,7 @@ public class ILSClubManager : ILSSingleton<ILSClubManager>
 			PlayerPositions[i] = System.Convert.ToInt32(m_cMyClubInfo.param[37+i]);
 		}
 		
-		ILSSingleton<ILSTacticsManager>.inst.SetTeamTactics(eILSTeamType.Mine, TeamPositions, PlayerPositions);
+		ILSSingleton<ILSTacticsManager>.inst.SetTeamTactics((int)eILSTeamType.Mine, TeamPositions, PlayerPositions);
 
 		m_fLastUpdateTimeClub = Time.time;
 	}
@@ -626,9 +626,9 @@ public class ILSClubManager : ILSSingleton<ILSClubManager>
 			}
 		}
 		
-		ILSSingleton<ILSTacticsManager>.inst.SetPlayerID(eILSTeamType.Mine, playerID);
-		ILSSingleton<ILSTacticsManager>.inst.SetPlayerFormation(eILSTeamType.Mine, rollPos);
-		ILSSingleton<ILSTacticsManager>.inst.SetPlayerTactics(eILSTeamType.Mine, tactics);
+		ILSSingleton<ILSTacticsManager>.inst.SetPlayerID((int)eILSTeamType.Mine, playerID);
+		ILSSingleton<ILSTacticsManager>.inst.SetPlayerFormation((int)eILSTeamType.Mine, rollPos);
+		ILSSingleton<ILSTacticsManager>.inst.SetPlayerTactics((int)eILSTeamType.Mine, tactics);
 	}
 	
 	public void ReplaceMyAlarm(CMyClubAlarm list)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 using LitJson;
@@ -334,7 +335,7 @@ public class ILSPanelAssosiation : ILSPanel
 
             GameObject item =
                m_ctrlView[m_iCurTab].Adding(m_pfItemList.gameObject);
-            item.name = info.param[(int)eAssosiation.LeaderObjectID];
+            item.name = info.param[(int)eILSMSGAssociationInfo.LeaderClubID];
 
             item.gameObject.SetActive(true);
 
@@ -351,7 +352,7 @@ public class ILSPanelAssosiation : ILSPanel
     {
         if (info != null)
         {
-            m_iMyContribution = (Convert.ToInt32(cAssociationMember.param[(int)eAssosiationMember.DonationMoney]) - Convert.ToInt32(cAssociationMember.param[(int)eAssosiationMember.DonationMoneyMonth]));
+            m_iMyContribution = (Convert.ToInt32(cAssociationMember.param[(int)eILSMSGAssociationMember.TotalContribution]) - Convert.ToInt32(cAssociationMember.param[(int)eILSMSGAssociationMember.UseContribution]));
 
             if (m_iCurTab == (int)eAssociationTab.shop)
             {
@@ -398,10 +399,10 @@ public class ILSPanelAssosiation : ILSPanel
             m_btnChangeName.gameObject.SetActive(true);
             m_btnLevelUp.gameObject.SetActive(true);
 
-            m_iCurMemberCount = Convert.ToInt32(info.param[(int)eAssosiation.CurUserCount]);
+            m_iCurMemberCount = Convert.ToInt32(info.param[(int)eILSMSGAssociationInfo.MemberCount]);
 
-            m_bLeader = (ILSSingleton<ILSClubManager>.inst.GetMyClubID() == Convert.ToInt32(info.param[(int)eAssosiation.LeaderObjectID]) ? true : false);
-            m_bSubLeader = (ILSSingleton<ILSClubManager>.inst.GetMyClubID() == Convert.ToInt32(info.param[(int)eAssosiation.SubLeaderObjectID]) ? true : false);
+            m_bLeader = (ILSSingleton<ILSClubManager>.inst.GetMyClubID() == Convert.ToInt32(info.param[(int)eILSMSGAssociationInfo.LeaderClubID]) ? true : false);
+            m_bSubLeader = (ILSSingleton<ILSClubManager>.inst.GetMyClubID() == Convert.ToInt32(info.param[(int)eILSMSGAssociationInfo.SubLeaderClubID]) ? true : false);
 
             if (m_bLeader)
             {
@@ -440,15 +441,15 @@ public class ILSPanelAssosiation : ILSPanel
             }
 
             m_btnDonate.gameObject.SetActive(true);
-            m_btnDonate.isEnabled = Convert.ToInt32(cAssociationMember.param[(int)eAssosiationMember.DonationMoneyNotExist]) == 1 ? true : false;
+            m_btnDonate.isEnabled = Convert.ToInt32(cAssociationMember.param[(int)eILSMSGAssociationMember.Donation]) == 1 ? true : false;
 
             m_btnAttendance.gameObject.SetActive(true);
-            m_btnAttendance.isEnabled = Convert.ToInt32(cAssociationMember.param[(int)eAssosiationMember.AttendaceNotExist]) == 1 ? true : false;
+            m_btnAttendance.isEnabled = Convert.ToInt32(cAssociationMember.param[(int)eILSMSGAssociationMember.Attendance]) == 1 ? true : false;
 
 
-            m_iLevel = Convert.ToInt32(info.param[(int)eAssosiation.Lv]);
+            m_iLevel = Convert.ToInt32(info.param[(int)eILSMSGAssociationInfo.Level]);
 
-            m_iContribution = Convert.ToInt32(info.param[(int)eAssosiation.DonationMoney]) - Convert.ToInt32(info.param[(int)eAssosiation.UsedMoney]);
+            m_iContribution = Convert.ToInt32(info.param[(int)eILSMSGAssociationInfo.TotalContribution]) - Convert.ToInt32(info.param[(int)eILSMSGAssociationInfo.UseContribution]);
 
             int maxMember = 10;
             if (m_iLevel > 0)
@@ -457,20 +458,20 @@ public class ILSPanelAssosiation : ILSPanel
             }
 
             m_lblLevel.text = string.Format("[030303]Lv.[-]{0}", m_iLevel);
-            m_lblName.text = string.Format("{0}", info.param[(int)eAssosiation.Name]);
-            m_lblFoundDate.text = string.Format("Since.\n{0}", info.param[(int)eAssosiation.CreateDate]);
-            m_lblLeaderName.text = string.Format("{0}", info.param[(int)eAssosiation.LeaderUserName]);
+            m_lblName.text = string.Format("{0}", info.param[(int)eILSMSGAssociationInfo.Name]);
+            m_lblFoundDate.text = string.Format("Since.\n{0}", info.param[(int)eILSMSGAssociationInfo.CreateTime]);
+            m_lblLeaderName.text = string.Format("{0}", info.param[(int)eILSMSGAssociationInfo.LeaderClubName]);
             m_lblFunds.text = string.Format("{0:n0}", m_iContribution);
             m_lblCount.text = string.Format("{0}/{1}", m_iCurMemberCount, maxMember);
-            m_inpIntroduce.value = string.Format("{0}", info.param[(int)eAssosiation.Introduce]);
-            m_inpNotice.value = string.Format("{0}", info.param[(int)eAssosiation.Notice]);
+            m_inpIntroduce.value = string.Format("{0}", info.param[(int)eILSMSGAssociationInfo.Introduce]);
+            m_inpNotice.value = string.Format("{0}", info.param[(int)eILSMSGAssociationInfo.Notice]);
 
             m_ctrlView[m_iCurTab].DeleteAllItem();
             m_ctrlView[m_iCurTab].BeginAdd();
 
             for (int i = 0; i < 5; i++)
             {
-                int temp = (int)eAssosiation.BuffIndex + i * 2;
+                int temp = (int)eILSMSGAssociationInfo.FootballStadium + i * 2;
                 GameObject item =
                    m_ctrlView[m_iCurTab].Adding(m_ctrlPrefabBuff.gameObject);
                 item.name = string.Format("{0}", i + 1);
@@ -486,7 +487,7 @@ public class ILSPanelAssosiation : ILSPanel
 
             ILSGridController.ArrangeGrid(m_ctrlView[m_iCurTab].m_grid, false);
 
-            m_strEmblem = info.param[(int)eAssosiation.EmblemURL];
+            m_strEmblem = info.param[(int)eILSMSGAssociationInfo.Emblem];
 
             m_sprPicture.SetTexture(string.Format("https://{0}", m_strEmblem));
         }
@@ -500,7 +501,7 @@ public class ILSPanelAssosiation : ILSPanel
             GameObject current = m_ctrlView[m_iCurTab].GetListItem((i + 1));
             if (current != null)
             {
-                int temp = (int)eAssosiationBuilding.EventAttackIndex +  i * 2;
+                int temp = (int)eILSMSGAssociationBuildingInfo.FootballStadium +  i * 2;
                 ILSCtrlItemAssosiationBuff buff = current.GetComponent<ILSCtrlItemAssosiationBuff>();
 
                 buff.SetData(
@@ -511,8 +512,8 @@ public class ILSPanelAssosiation : ILSPanel
             }
         }
 
-        m_iContribution = Convert.ToInt32(ILSSingleton<ILSClubManager>.inst.cAssociationBuildingInfo.param[(int)eAssosiationBuilding.Donation]) -
-            Convert.ToInt32(ILSSingleton<ILSClubManager>.inst.cAssociationBuildingInfo.param[(int)eAssosiationBuilding.Used]);
+        m_iContribution = Convert.ToInt32(ILSSingleton<ILSClubManager>.inst.cAssociationBuildingInfo.param[(int)eILSMSGAssociationBuildingInfo.TotalContribution]) -
+            Convert.ToInt32(ILSSingleton<ILSClubManager>.inst.cAssociationBuildingInfo.param[(int)eILSMSGAssociationBuildingInfo.UseContribution]);
         m_lblFunds.text = string.Format("{0:n0}", m_iContribution);
     }
 
@@ -525,7 +526,7 @@ public class ILSPanelAssosiation : ILSPanel
         {
             GameObject item =
                m_ctrlView[m_iCurTab].Adding(m_pfItemShopList.gameObject);
-            item.name = cShopList.cShop[i].param[(int)eShort.Index];
+            item.name = cShopList.cShop[i].param[(int)eILSMSGShop.ItemID];
 
             ILSCtrlItemAssosiationShopList shopItem = item.GetComponent<ILSCtrlItemAssosiationShopList>();
             shopItem.SetData(cShopList.cShop[i], m_iMyContribution);
@@ -552,7 +553,7 @@ public class ILSPanelAssosiation : ILSPanel
 
             GameObject item =
                m_ctrlView[m_iCurTab].Adding(m_pfItemMember.gameObject);
-            item.name = info.param[(int)eAssosiationMember.UserObjectID];
+            item.name = info.param[(int)eILSMSGAssociationMember.ClubID];
             ILSCtrlItemAssosiationMember member = item.GetComponent<ILSCtrlItemAssosiationMember>();
 
             member.SetData(info);

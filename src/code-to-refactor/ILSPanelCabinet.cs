@@ -34,7 +34,7 @@ public class ILSPanelCabinet : ILSPanel
         {
             m_bUpdate = true;
             ILSSingleton<ILSWebServer>.inst.RequestWebServerCabinetList();
-            ILSSingleton<ILSWebServer>.inst.RequestWebServerInventoryItemList((int)eInventory.equip);
+            ILSSingleton<ILSWebServer>.inst.RequestWebServerInventoryItemList((int)eILSInventory.EquipUgrade);
 
             m_iCurCategory = (int)eItemCategory.All;
 			InitToggle();
@@ -63,7 +63,7 @@ public class ILSPanelCabinet : ILSPanel
                 CCabinet item = list.cCabinet[i];
 
                 GameObject newItem = m_ctrlView.Adding(m_pfItem.gameObject);
-                newItem.name = item.param[(int)eCabinet.index];
+                newItem.name = item.param[(int)eILSMSGCabinet.ID];
 
                 ILSCtrlItemCabinet cabinet = newItem.GetComponent<ILSCtrlItemCabinet>();
                 cabinet.SetData(item);
@@ -94,7 +94,7 @@ public class ILSPanelCabinet : ILSPanel
             {
                 CCabinet item = list.cCabinet[i];
 
-                GameObject editItem = m_ctrlView.GetListItem(item.param[(int)eCabinet.index]);
+                GameObject editItem = m_ctrlView.GetListItem(item.param[(int)eILSMSGCabinet.ID]);
                 ILSCtrlItemCabinet cabinet = editItem.GetComponent<ILSCtrlItemCabinet>();
 
                 cabinet.SetData(item);
@@ -211,7 +211,7 @@ public class ILSPanelCabinet : ILSPanel
             if (temp)
                 temp.SetPopup(transform, target);
 
-            m_tarrgetItemType = Convert.ToInt32(target.m_data.param[(int)eCabinet.type]);
+            m_tarrgetItemType = Convert.ToInt32(target.m_data.param[(int)eILSMSGCabinet.Type]);
         }
 	}
 
@@ -247,7 +247,7 @@ public class ILSPanelCabinet : ILSPanel
         ILSCtrlPopupEquipGet popupEquipGet = (ILSCtrlPopupEquipGet)ILSSingleton<ILSCtrlManager>.inst.GetCtrl(eCtrl.PopupEquipGet);
         popupEquipGet.SetPopupByCombine(cCabinetList, m_tarrgetItemType);
 
-        m_iCreatedItem = Convert.ToInt32(cCabinetList.cCabinet[0].param[(int)eCabinet.index]);
+        m_iCreatedItem = Convert.ToInt32(cCabinetList.cCabinet[0].param[(int)eILSMSGCabinet.ID]);
 
         ILSSingleton<ILSWebServer>.inst.RequestWebServerCabinetList();
     }

@@ -1,4 +1,4 @@
-// Stands in for NGUI's widgets: UIWidget, UILabel, UISprite and UIPanel. They keep their values
+// Stands in for NGUI's widgets: UIWidget, UILabel, UISprite, UIPanel and UITexture. They keep their values
 // (text, sprite, colour, alpha); nothing is drawn.
 using UnityEngine;
 
@@ -50,6 +50,8 @@ public class UILabel : UIWidget
 		get { return m_szText; }
 		set { m_szText = value ?? ""; }
 	}
+
+	public Font trueTypeFont;
 }
 
 public class UISprite : UIWidget
@@ -78,4 +80,17 @@ public class UIPanel : MonoBehaviour
 		get { return m_fAlpha; }
 		set { m_fAlpha = Mathf.Clamp01(value); }
 	}
+
+	// the size of the panel's clipped view; the whole screen when it does not clip
+	[SerializeField] Vector2 m_vViewSize = new Vector2(Screen.width, Screen.height);
+
+	public Vector2 GetViewSize()
+	{
+		return m_vViewSize;
+	}
+}
+
+public class UITexture : UIWidget
+{
+	public Texture mainTexture;
 }

@@ -11,8 +11,16 @@ namespace UnityEngine
 	// the simulated device's screen
 	public static class Screen
 	{
-		public static int width { get { return 1280; } }
-		public static int height { get { return 720; } }
+		static int s_iWidth = 1280, s_iHeight = 720;
+
+		public static int width { get { return s_iWidth; } }
+		public static int height { get { return s_iHeight; } }
+
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			s_iWidth = width;
+			s_iHeight = height;
+		}
 	}
 
 	public class Camera : Behaviour

@@ -62,6 +62,25 @@ namespace UnityEngine
 		}
 		#endregion
 
+		// the first component of type T, on an active object if there is one
+		public static T FindObjectOfType<T>() where T : Object
+		{
+			T found = null;
+			foreach (GameObject go in PlayerLoop.roots)
+			{
+				T[] arr = go.GetComponentsInChildren<T>(true);
+				for (int i = 0; i < arr.Length; i++)
+				{
+					Component c = arr[i] as Component;
+					if (c != null && c.gameObject.activeInHierarchy)
+						return arr[i];
+					if (found == null)
+						found = arr[i];
+				}
+			}
+			return found;
+		}
+
 		#region destroy
 		public static void Destroy(Object obj)
 		{

@@ -37,6 +37,7 @@ namespace UnityEngine
 	{
 		Collider m_collider;
 		public Collider collider { get { return m_collider; } }
+		public Vector3 point;
 	}
 
 	public static class Physics

@@ -179,7 +179,18 @@ namespace UnityEngine
 			get { return m_trParent == null ? m_vLocalScale : Vector3.Scale(m_trParent.lossyScale, m_vLocalScale); }
 		}
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		// setting turns the transform to look along the direction, keeping world up
+		public Vector3 forward
+		{
+			get { return rotation * Vector3.forward; }
+			set
+			{
+				if (value.magnitude < 1e-6f)
+					return;
+				Vector3 v = value.normalized;
+				rotation = Quaternion.Euler(-(float)System.Math.Asin(v.y) * Mathf.Rad2Deg, (float)System.Math.Atan2(v.x, v.z) * Mathf.Rad2Deg, 0f);
+			}
+		}
 
 		public Vector3 TransformPoint(Vector3 v)
 		{

@@ -73,6 +73,20 @@ namespace UnityEngine
 		public string text { get { return m_bDone ? Encoding.UTF8.GetString(m_arrBytes) : ""; } }
 		public override bool keepWaiting { get { return !m_bDone; } }
 
+		// a PNG answer as a texture of its size (its pixels are not decoded); null for anything else
+		public Texture2D texture
+		{
+			get
+			{
+				byte[] b = bytes;
+				if (b.Length < 24 || b[0] != 0x89 || b[1] != 'P' || b[2] != 'N' || b[3] != 'G')
+					return null;
+				int iWidth = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
+				int iHeight = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
+				return new Texture2D(iWidth, iHeight);
+			}
+		}
+
 		// waits for every request in flight to finish
 		internal static void WaitPending()
 		{

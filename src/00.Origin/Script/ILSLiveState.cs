@@ -273,7 +273,7 @@ public class ILSLiveState : MonoBehaviour
 			if(IsValidCurPlayMode(ePlayState.Goal, false))
 			{
 					int iPlayerIndex = m_State.mainPlayerIndex;
-					ILSSingleton<ILSLiveManager>.inst.PlayAudioSource( (eILSLiveAudioSource)((int)eILSLiveAudioSource.Goal_1+(iPlayerIndex < 18 ? 0 : 1)) );
+					ILSSingleton<ILSLiveManager>.inst.PlayAudioSource( (eILSLiveAudioSource)((int)eILSLiveAudioSource.CrowdGoal+(iPlayerIndex < 18 ? 0 : 1)) );
 			}
 		}
 	}

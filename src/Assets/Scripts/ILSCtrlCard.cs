@@ -329,7 +329,7 @@ public class ILSCtrlCard : ILSCtrl
         {
 			if(m_sprCaptine != null)
 			{
-				if(m_myRollPos == eILSRollPos.Captine)
+				if(m_myRollPos == eILSRollPos.Captain)
 				{
 					m_sprCaptine.gameObject.SetActive(true);
 					m_sprCaptine.spriteName = "iconSet_roll_Captine";

@@ -320,7 +320,7 @@ public class ILSCtrlPopupDetail : ILSCtrl
             transform.localPosition = m_pos[1];
             transform.Find("collider").gameObject.SetActive(true);
 
-			if (m_fpCardDetail.GetPosition() == ePosition.GK)
+			if (m_fpCardDetail.GetPosition() == eILSPosition.GK)
                 OnClickPrivateTacticsClose();
             else
                 OnClickPrivateTacticsOpen();
@@ -448,7 +448,7 @@ public class ILSCtrlPopupDetail : ILSCtrl
         }
 
         // 선방력은 GK만 있음.
-        bool bGK = (ePosition.GK == m_fpCardDetail.GetPosition()) ? true : false;
+        bool bGK = (eILSPosition.GK == m_fpCardDetail.GetPosition()) ? true : false;
 
         float fMaxValue = 0;
         float[] fStatValue = new float[8];
@@ -482,7 +482,7 @@ public class ILSCtrlPopupDetail : ILSCtrl
 
         m_btnRelease.gameObject.SetActive((eDetailPopupType.Normal == eType) ? true : false);
         m_btnRelease.isEnabled = (m_fpCardDetail.GetFixedFormation() == eILSFormation.Reserve && m_iLock == 0 && m_iInterLock == 0) ? true : false;
-        m_btnTactics.isEnabled = (m_fpCardDetail.GetPosition() != ePosition.GK) ? true : false;
+        m_btnTactics.isEnabled = (m_fpCardDetail.GetPosition() != eILSPosition.GK) ? true : false;
 
         if (eType != eDetailPopupType.Market)
         {

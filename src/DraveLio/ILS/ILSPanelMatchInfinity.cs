@@ -373,7 +373,7 @@ public class ILSPanelMatchInfinity : ILSPanel
 		cClubInfo.param[32] = string.Format("{0}", strEmblemParam);
 
 		// uniform
-		string strUniformParam = ILSSingleton<ILSUniformManager>.inst.MakeRandomUniformParam(false);
+		string strUniformParam = ILSSingleton<ILSUniformManager>.inst.MakeRandomUniformParam(false).ToString();
 		cClubInfo.param[33] = string.Format("{0}", strUniformParam);
 
 		// bench

@@ -23,9 +23,9 @@ public class ILSCtrlHomeListItem : ILSCtrl {
 
     public void SetUsingItem()
     {
-        m_ctrlUsingItem[0].SetUsingItemInfo((int)ILSCtrlUsingItemInfo.eUsingItem.Present);
-        m_ctrlUsingItem[1].SetUsingItemInfo((int)ILSCtrlUsingItemInfo.eUsingItem.ShopPlayer);
-        m_ctrlUsingItem[2].SetUsingItemInfo((int)ILSCtrlUsingItemInfo.eUsingItem.ShopImportant);
+        m_ctrlUsingItem[0].SetUsingItemInfo((int)eILSMSGClubInfo.SubscriptionDay);
+        m_ctrlUsingItem[1].SetUsingItemInfo((int)eILSMSGClubInfo.AddExpItem);
+        m_ctrlUsingItem[2].SetUsingItemInfo((int)eILSMSGClubInfo.QuickViewItem);
 
         ILSGridController.ArrangeGrid(m_ctrlLongView.m_grid, true);
     }

@@ -79,13 +79,13 @@ public class ILSCtrlIllustrated : ILSCtrl
 		m_popupList.items.RemoveRange( 0, m_popupList.items.Count );
 		m_popupList.items.Add( ILSSingleton<ILSDataManager>.inst.GetString( "label", "registerEnable" ) );
 
-        Color32 color = (Color32)ILSSingleton<ILSCardManager>.inst.m_PositionColor[(int)ILSPlayer.eFieldPosition.ST];
+        Color32 color = (Color32)ILSSingleton<ILSCardManager>.inst.m_PositionColor[(int)eILSPosition.ST];
 		m_popupList.items.Add( string.Format( "[{0}]ST[-]", color.r.ToString("X2")+color.g.ToString("X2")+color.b.ToString("X2") ) );
-        color = (Color32)ILSSingleton<ILSCardManager>.inst.m_PositionColor[(int)ILSPlayer.eFieldPosition.MF];
+        color = (Color32)ILSSingleton<ILSCardManager>.inst.m_PositionColor[(int)eILSPosition.MF];
         m_popupList.items.Add(string.Format("[{0}]MF[-]", color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2")));
-        color = (Color32)ILSSingleton<ILSCardManager>.inst.m_PositionColor[(int)ILSPlayer.eFieldPosition.DF];
+        color = (Color32)ILSSingleton<ILSCardManager>.inst.m_PositionColor[(int)eILSPosition.DF];
         m_popupList.items.Add(string.Format("[{0}]DF[-]", color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2")));
-        color = (Color32)ILSSingleton<ILSCardManager>.inst.m_PositionColor[(int)ILSPlayer.eFieldPosition.GK];
+        color = (Color32)ILSSingleton<ILSCardManager>.inst.m_PositionColor[(int)eILSPosition.GK];
         m_popupList.items.Add(string.Format("[{0}]GK[-]", color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2")));
 
 		m_popupList.selection = m_popupList.items[0];//all
@@ -253,7 +253,7 @@ public class ILSCtrlIllustrated : ILSCtrl
 				ctrlCollReg.SetRegisterData( m_curlicenseBaseID, i, (bRes)? licenseId[i] : 0, cPlayerInfo .iCollectionRewardCount);
 			}
 
-            bool bGK = (cPlayerInfo.iPosition == (int)ILSPlayer.eFieldPosition.GK ? true : false);
+            bool bGK = (cPlayerInfo.iPosition == (int)eILSPosition.GK ? true : false);
             bool bEnableRegister = (nRegState == 1 ? true : false);
 
             m_AbilRoot[i].transform.Find("lblContent1").gameObject.GetComponent<UILabel>().text = bEnableRegister ? string.Format("{0}", cPlayerInfo.iAttack) : "?";
@@ -263,8 +263,8 @@ public class ILSCtrlIllustrated : ILSCtrl
             m_AbilRoot[i].transform.Find("lblContent6").gameObject.GetComponent<UILabel>().text = bEnableRegister ? string.Format("{0}", cPlayerInfo.iStr) : "?";
             m_AbilRoot[i].transform.Find("lblContent7").gameObject.GetComponent<UILabel>().text = bEnableRegister ? string.Format("{0}", cPlayerInfo.iTech) : "?";
             m_AbilRoot[i].transform.Find("lblContent8").gameObject.GetComponent<UILabel>().text = bEnableRegister ? string.Format("{0}", cPlayerInfo.iTeam) : "?";
-            m_AbilLabel[(int)ILSPlayer.eFieldPosition.GK].gameObject.SetActive(bGK ? true : false);
-            m_AbilLabel[(int)ILSPlayer.eFieldPosition.GK + 1].gameObject.SetActive(bGK ? false : true);
+            m_AbilLabel[(int)eILSPosition.GK].gameObject.SetActive(bGK ? true : false);
+            m_AbilLabel[(int)eILSPosition.GK + 1].gameObject.SetActive(bGK ? false : true);
         }
 
         GameObject objAdd = m_ctrlViewRegister.GetListItem("Additional1");

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ILoveSoccer;
 
 using JalrinoGlobalTypes;
 using System;

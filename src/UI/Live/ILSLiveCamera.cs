@@ -31,7 +31,7 @@ public class ILSLiveCamera : ILSLiveObject
 
     public void UpdateCamera()
     {
-        if (m_eMode == eLiveCamMode.Front)
+        if (m_eMode == eLiveCamMode.Dynamic1)
         {
             float forward = m_trmBallPos.position.z / 100.0f * 3.0f;
             float safeSide = m_trmBallPos.position.x / 100.0f * 2.0f;
@@ -98,7 +98,7 @@ public class ILSLiveCamera : ILSLiveObject
         bool isCameraWork = false;
         if (ILSLiveState.IsValidCurPlayMode(ePlayState.BeforeKickOff) || ILSLiveState.IsValidCurPlayMode(ePlayState.HalfTime))
         {
-            if (eMode == eLiveCamMode.Front)
+            if (eMode == eLiveCamMode.Dynamic1)
             {
                 m_tweenCam.StartSelected(eTweenCameraworks.Intro);
                 isCameraWork = true;
@@ -123,7 +123,7 @@ public class ILSLiveCamera : ILSLiveObject
         }
         else if(ILSLiveState.IsValidCurPlayMode(ePlayState.GoalKick))
         {
-            if(eMode == eLiveCamMode.Front)
+            if(eMode == eLiveCamMode.Dynamic1)
             {
                 if( this.m_trmCamPos.position.x > 0.0f )
                     m_tweenCam.StartSelected(eTweenCameraworks.Home_GoalKick);

@@ -21,8 +21,6 @@ namespace UnityEngine
 		const string UUID_FILE = "AndroidUUID.txt";
 
 		// Google billing's answer codes
-		const int BILLING_RESULT_OK = 0;
-		const int BILLING_RESULT_USER_CANCELED = 1;
 
 		// set by a test only: the next purchases go through as paid
 		public static bool m_bBillingPaid = false;
@@ -116,7 +114,7 @@ namespace UnityEngine
 			if (!m_bBillingPaid)
 			{
 				Debug.Log(string.Format("Java BuyGP {0}: not paid", szItemID));
-				dicResult["Result"] = BILLING_RESULT_USER_CANCELED;
+				dicResult["Result"] = (int)AndroidBillingResponseCodes.billingResponseResultUserCanceled;
 				dicResult["Repair"] = "0";
 				dicResult["OrderId"] = string.Empty;
 				dicResult["DeveloperPayload"] = szPayload;
@@ -136,7 +134,7 @@ namespace UnityEngine
 			string szData = JsonSerializer.Serialize(dicData);
 
 			Debug.Log(string.Format("Java BuyGP {0}: paid {1}", szItemID, szOrderId));
-			dicResult["Result"] = BILLING_RESULT_OK;
+			dicResult["Result"] = (int)AndroidBillingResponseCodes.billingResponseResultOK;
 			dicResult["Repair"] = "0";
 			dicResult["OrderId"] = szOrderId;
 			dicResult["DeveloperPayload"] = szPayload;

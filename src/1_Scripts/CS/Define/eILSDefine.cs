@@ -36,7 +36,9 @@ public enum eILSPanel
     MatchTourBetting,
     MatchTourDividend,
     MatchTourAdjustment,
-    Count
+    Count,
+    SharpshooterConfirm,
+    SharpshooterResult
 }
 public enum eILSRollPos
 {

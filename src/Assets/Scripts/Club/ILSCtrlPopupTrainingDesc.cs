@@ -122,7 +122,7 @@ public class ILSCtrlPopupTrainingDesc : ILSCtrl
 
         if (m_iSocket == -1)
 		{
-			int count = ILSSingleton<ILSClubManager>.inst.GetInvenCount((int)eILSInventoryType.TrainingTicket);
+			int count = ILSSingleton<ILSClubManager>.inst.GetInvenCount((int)eILSInventory.Socket);
 			m_btnSocketExpantion.gameObject.SetActive(count == 0 ? false : true);
 		}
 		else
@@ -142,14 +142,14 @@ public class ILSCtrlPopupTrainingDesc : ILSCtrl
             }
         }
 
-        float[] bonusStat = new float[(int)eILSCardAbility.Count];
-        for (int i = 0; i < (int)eILSCardAbility.Count; i++)
+        float[] bonusStat = new float[(int)eStatDefine.Num];
+        for (int i = 0; i < (int)eStatDefine.Num; i++)
             bonusStat[i] = 0;
 
         ILSGlobal.CalcTrainingAbility(ref bonusStat, campID, startTime, endTime, m_iSocket, m_iCardType);
         m_lblContent1.text = string.Empty;
 
-        for (int i = 0, j = 0; i < (int)eILSCardAbility.Count; i++)
+        for (int i = 0, j = 0; i < (int)eStatDefine.Num; i++)
         {
             if (bonusStat[i] != 0)
             {
@@ -181,7 +181,7 @@ public class ILSCtrlPopupTrainingDesc : ILSCtrl
 
     void OnClickSocketExpantion()
     {
-        int count = ILSSingleton<ILSClubManager>.inst.GetInvenCount((int)eILSInventoryType.TrainingTicket);
+        int count = ILSSingleton<ILSClubManager>.inst.GetInvenCount((int)eILSInventory.Socket);
 		ILSSingleton<ILSCtrlManager>.inst.ActivePopup(0, gameObject, ePopupType.Confirm, string.Format(ILSSingleton<ILSDataManager>.inst.GetPopupMessage("socketExtention"), count));
     }
 

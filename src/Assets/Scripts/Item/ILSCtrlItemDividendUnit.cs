@@ -9,7 +9,7 @@ public class ILSCtrlItemDividendUnit : ILSCtrl
 
 	public void SetDividentUnit(CTournamentTeam team)
 	{		
-		string szNationCode = ILoveSoccer.ILSGlobal.ParseClubNation(team.param[2]);
+		string szNationCode = ILSGlobal.ParseClubNation(team.param[2]);
 		m_blblNation.text = ILSSingleton<ILSDataManager>.inst.GetNationCode(szNationCode).szName;
 		m_blblName.text = team.param[1];
 		bool bTeamType = (team.param[4] == "0") ? true : false;

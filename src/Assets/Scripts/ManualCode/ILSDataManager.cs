@@ -228,7 +228,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
 
         if( Input.GetKeyDown( KeyCode.F2 ) )
         {
-            for( int i = 0; i < (int)eTutorial.StageCount; i++ )
+            for( int i = 0; i < (int)eTutorialStage.StageCount; i++ )
             {
                 ILSSingleton<ILSTutorialManager>.inst.StageClear[i] = 0;
             }
@@ -551,7 +551,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
     public void WritTutorialFile()
     {
         string strOpInfo = string.Empty;
-        for( int i = 0; i < (int)eTutorial.StageCount; i++ )
+        for( int i = 0; i < (int)eTutorialStage.StageCount; i++ )
         {
             strOpInfo += string.Format("{0},", ILSSingleton<ILSTutorialManager>.inst.StageClear[i] );
         }
@@ -1201,7 +1201,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
 
                 m_mapPlayer.Add( element.iID, element );
 
-                if(element.iType == (int)eILSPlayerType.Normal)
+                if(element.iType == (int)eILSCardType.General)
                 {
                     m_mapNoramlPlayer.Add( element.iID, element );
                 }
@@ -2082,11 +2082,11 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
     {
         int iExp = 0;
         sDataPlayerLevel element = GetPlayerLevel(iKey);
-        if (iCardType == (int)eILSPlayerType.Normal)
+        if (iCardType == (int)eILSCardType.General)
         {
             iExp = element.iNeedExp;
         }
-        else if (iCardType == (int)eILSPlayerType.Hero)
+        else if (iCardType == (int)eILSCardType.Hero)
         {
             iExp = element.iNeedHeroExp;
         }
@@ -2378,13 +2378,13 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
 
                 // Read Data
 
-                element.iPartsIndex = new int[(int)eUniformParts.COUNT];
+                element.iPartsIndex = new int[(int)eUniformPart.COUNT];
                 element.iIndex = oCSV.GetFieldToInt(0);
                 element.iType = oCSV.GetFieldToInt(1);
-                element.iPartsIndex[(int)eUniformParts.Skin] = oCSV.GetFieldToInt(2);
-                element.iPartsIndex[(int)eUniformParts.Face] = oCSV.GetFieldToInt(3);
-                element.iPartsIndex[(int)eUniformParts.Pattern] = oCSV.GetFieldToInt(4);
-                element.iPartsIndex[(int)eUniformParts.Color] = oCSV.GetFieldToInt(5);
+                element.iPartsIndex[(int)eUniformPart.Upper] = oCSV.GetFieldToInt(2);
+                element.iPartsIndex[(int)eUniformPart.Lower] = oCSV.GetFieldToInt(3);
+                element.iPartsIndex[(int)eUniformPart.Shoes] = oCSV.GetFieldToInt(4);
+                element.iPartsIndex[(int)eUniformPart.Gloves] = oCSV.GetFieldToInt(5);
                 element.szReleaseTitle = oCSV.GetField(6);
                 element.szScript = oCSV.GetField(7);
                 element.szSubTitle = oCSV.GetField(8);
@@ -2894,10 +2894,10 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
     public int GetSquadFormation( int playerID ) // Formation Type
     {        
         sDataSquadItem element = GetSquadAtList( ILSGlobal.m_squadCurEdit );
-        int value = (int)eSquadState.BENCH;
+        int value = (int)eILSFormation.Reserve;
         if( element.m_mPlayer.TryGetValue( playerID, out value ) == false )
         {
-            value = (int)eSquadState.BENCH;
+            value = (int)eILSFormation.Reserve;
         }
         return value;
     }
@@ -3010,7 +3010,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
 
                 if( count != ILSGlobal.m_squadSaved &&  squadType < 999 )
                 {
-                    squadType = ( (int)eSquadState.BENCH );
+                    squadType = ( (int)eILSFormation.Reserve );
                 }
                 
                 element.m_mPlayer.Add( playerID, squadType );
@@ -3019,7 +3019,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
             element.m_mTactics.Add(  System.Convert.ToInt32(ILSClubManager.inst.m_cMyClubInfo.param[35]) );
             element.m_mTactics.Add(  System.Convert.ToInt32(ILSClubManager.inst.m_cMyClubInfo.param[36]) );
 
-            for( int i = 0; i < (int)eRolePosition.ARRAY_COUNT; i++ )
+            for( int i = 0; i < (int)eILSRollPos.Num; i++ )
             {                
                 element.m_mRole.Add( System.Convert.ToInt32(ILSClubManager.inst.m_cMyClubInfo.param[37+i]) );
             }
@@ -3051,7 +3051,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
             }
 
             strSquadInfo += string.Format("{0}", "=" );
-            for( int i = 0; i < (int)eRolePosition.ARRAY_COUNT; i++ )
+            for( int i = 0; i < (int)eILSRollPos.Num; i++ )
             {
                 strSquadInfo += string.Format( "{0},", iterElement.Current.Value.m_mRole[i] );
             }

@@ -110,7 +110,7 @@ public class ILSCtrlItemTransferMarketAdjustment : ILSCtrl
         {
             if (ILSSingleton<ILSGameHubManager>.inst.GetWalletAddress() == string.Empty)
             {
-                ILSSingleton<ILSCtrlManager>.inst.ActivePopup(ePopup_Processing.OpenWallet, gameObject, ePopupType.Confirm, ILSSingleton<ILSDataManager>.inst.GetPopupMessage("openWallet"));
+                ILSSingleton<ILSCtrlManager>.inst.ActivePopup((int)ePopup_Processing.OpenWallet, gameObject, ePopupType.Confirm, ILSSingleton<ILSDataManager>.inst.GetPopupMessage("openWallet"));
                 return;
             }
 

@@ -40,7 +40,7 @@ public partial class ILSWebServer : ILSSingleton<ILSWebServer>
 		else
 		{
 			// QA 서버와 통신
-			if((ILSSingleton<ILSDataManager>.inst.QA_URL) == eQA_URL.URL_1)
+			if((ILSSingleton<ILSDataManager>.inst.QA_URL) == ILSDataManager.eQAServerURL.Internal)
 				m_szLoginUrl = "http://203.0.113.11/PlayCoin/";
 			else
 				m_szLoginUrl = "http://203.0.113.12/PlayCoin/";

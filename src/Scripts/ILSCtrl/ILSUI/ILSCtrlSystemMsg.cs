@@ -71,7 +71,7 @@ public class ILSCtrlSystemMsg : ILSCtrl
 		m_bUpdateMsg = true;
 		m_fUpdateTime = 0;
 
-		if (ILSSingleton< ILSPanelManager >.inst.GetCurPanel() >= eILSPanel.Main)
+		if (ILSSingleton< ILSPanelManager >.inst.GetCurPanel() >= eILSPanel.Home)
 		{
 			ILSSingleton< ILSCtrlManager >.inst.AddSystemChatList(msg);
 			old_msg = msg;

@@ -305,7 +305,7 @@ public class ILSPanelTransferMarket : ILSPanel
                                 {
                                     if (pairEach.Key == nPlayerUID)
                                     {
-                                        if (pairEach.Value < (int)eFormationLimit.Reserve)
+                                        if (pairEach.Value < (int)eILSFormation.Reserve)
                                         {
                                             card.m_bSubLineup = true;
                                             break;
@@ -529,7 +529,7 @@ public class ILSPanelTransferMarket : ILSPanel
 
     void OnClickSelling()
     {
-        if (m_srcPlayer.GetFormation() <= eFormationLimit.Reserve)
+        if (m_srcPlayer.GetFormation() <= eILSFormation.StrikerUp)
         {
             ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage("onlyReserve"));
             return;
@@ -537,7 +537,7 @@ public class ILSPanelTransferMarket : ILSPanel
 
         if (m_srcPlayer.IsLock())
         {
-            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage(Convert.ToInt32(eILSMSG.T_Player_01)));
+            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage(Convert.ToInt32(eILSClientMessage.T_Player_01)));
             return;
         }
 
@@ -710,7 +710,7 @@ public class ILSPanelTransferMarket : ILSPanel
     {
         if (wantedPos == eCardSortPos.All)
         {
-            if (playerFmt >= (int)eFormationLimit.Max)
+            if (playerFmt >= (int)eILSFormation.Gacha1)
             {
                 return false;
             }
@@ -719,7 +719,7 @@ public class ILSPanelTransferMarket : ILSPanel
         else if (wantedPos == eCardSortPos.ST || wantedPos == eCardSortPos.MF
             || wantedPos == eCardSortPos.DF || wantedPos == eCardSortPos.GK)
         {
-            if (playerFmt >= (int)eFormationLimit.Max)
+            if (playerFmt >= (int)eILSFormation.Gacha1)
             {
                 return false;
             }
@@ -732,7 +732,7 @@ public class ILSPanelTransferMarket : ILSPanel
         }
         else if (wantedPos == eCardSortPos.Reserve)
         {
-            if (playerFmt == (int)eFormationLimit.Reserve || playerFmt == (int)eFormationLimit.Training)
+            if (playerFmt == (int)eILSFormation.Reserve || playerFmt == (int)eILSFormation.TrainingCamp)
             {
                 return true;
             }

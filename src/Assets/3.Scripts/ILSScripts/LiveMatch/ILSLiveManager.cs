@@ -855,7 +855,7 @@ public class ILSLiveManager : ILSSingleton<ILSLiveManager>
     {
         m_audioVolume = volume;
 
-        for (int eAudioSrc = 0; eAudioSrc < (int)eILSLiveAudioSource.COUNT; eAudioSrc++)
+        for (int eAudioSrc = 0; eAudioSrc < (int)eILSLiveAudioSource.Count; eAudioSrc++)
         {
             m_audioSrc[eAudioSrc].volume = m_audioVolume;
         }

@@ -42,7 +42,7 @@ public class ILSCtrlPopupAssosiationFound : ILSCtrl {
 
         if ( strConvert != strName )
         {
-            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage(eILSClientMessage.InvalidString));
+            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage((int)eILSClientMessage.InvalidString));
             return;        
         }
 

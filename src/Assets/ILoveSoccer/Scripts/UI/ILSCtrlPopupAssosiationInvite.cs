@@ -36,7 +36,7 @@ public class ILSCtrlPopupAssosiationInvite : ILSCtrl {
 
         if ( strConvert != strName )
         {
-            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage(eILSClientMessage.InvalidString));
+            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage((int)eILSClientMessage.InvalidString));
             return;        
         }
 

@@ -57,7 +57,7 @@ public class ILSCtrlPopupAuctionTenderList : ILSCtrl {
     {
         if ( m_ctrlView.GetChildCount() == 0 )
         {
-            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage(eILSClientMessage.NoItem));        
+            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage((int)eILSClientMessage.NoItem));        
             OnClickExit();
         }
     }

@@ -139,7 +139,7 @@ public class ILSCtrlPopupCabinet : ILSCtrl {
         m_btnEquip.isEnabled = false;
         if ( m_ctrlView.GetChildCount() == 0 )
         {
-            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage(eILSClientMessage.NoItem));        
+            ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(ILSSingleton<ILSDataManager>.inst.GetClientMessage((int)eILSClientMessage.NoItem));        
             OnClickExit();
         }
     }
@@ -170,7 +170,7 @@ public class ILSCtrlPopupCabinet : ILSCtrl {
         string strName = string.Format("{0} {1} {2}", (lv == 0)? string.Empty: string.Format("[FF0000]+{0}[-]", lv), strP, ILSSingleton<ILSDataManager>.inst.GetString("item", cID));
          
         CPlayer cPlayer = ILSSingleton<ILSClubManager>.inst.GetPlayerbyPlayerID(m_iPlayerID);
-        string strCard = ILSGlobal.GetRealPlayerCardName(cPlayer.param[(int)eILSPlayerInputParam.PlayerName], System.Convert.ToInt32(cPlayer.param[(int)eILSPlayerInputParam.CardGrade]));
+        string strCard = ILSGlobal.GetRealPlayerCardName(cPlayer.param[(int)eILSMSGPlayer.Name], System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.License]));
 
         ILSCardManager.bChangedJustProperty = true;
 

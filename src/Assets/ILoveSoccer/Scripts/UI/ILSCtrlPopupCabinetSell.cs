@@ -42,7 +42,7 @@ public class ILSCtrlPopupCabinetSell : ILSCtrl {
 				if( (bool)tfTarget )
 				{
 					ILSCtrlItemCabinet cTarget = tfTarget.gameObject.GetComponent<ILSCtrlItemCabinet>();
-					if( cTarget.m_iType == (int)eILSItemType.Equip && cTarget.m_iGrade <= m_iSelectIndex)
+					if( cTarget.m_iType == (int)eCabinetItemType.Equip && cTarget.m_iGrade <= m_iSelectIndex)
 					{
 						++m_selectedCount;
 						m_proceeds += ILSGlobal.m_cabinetSellSP[cTarget.m_iGrade];

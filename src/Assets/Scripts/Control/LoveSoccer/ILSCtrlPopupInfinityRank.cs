@@ -36,7 +36,7 @@ public class ILSCtrlPopupInfinityRank : ILSCtrl
 			CChallengeRanker cChallengeRanker = cChallengeRankerList.cChallengeRanker[i];
 			
 			GameObject goItem = m_ctrlView.Adding(m_prefab.gameObject);
-			goItem.name = cChallengeRanker.param[(int)eChallengeRankerInfo.USERNAME];
+			goItem.name = cChallengeRanker.param[(int)eILSMSGChallengeRanker.ClubName];
 
 			ILSCtrlItemRankFriend ctrlItem = goItem.gameObject.GetComponent<ILSCtrlItemRankFriend>();
 			ctrlItem.SetData(cChallengeRanker);

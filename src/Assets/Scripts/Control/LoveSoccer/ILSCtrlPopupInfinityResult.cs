@@ -22,20 +22,20 @@ public class ILSCtrlPopupInfinityResult : ILSCtrl
 
 		if(nParam == 0)
 		{
-			int nYear = System.Convert.ToInt32(cNewSeason.param[(int)eChallengeNewSeasonInfo.YEAR]);
-			int nSeason = System.Convert.ToInt32(cNewSeason.param[(int)eChallengeNewSeasonInfo.SEASON]);
-			int nGroup = System.Convert.ToInt32(cNewSeason.param[(int)eChallengeNewSeasonInfo.GROUP]);
+			int nYear = System.Convert.ToInt32(cNewSeason.param[(int)eILSMSGChallengeNewSeason.SeasonYear]);
+			int nSeason = System.Convert.ToInt32(cNewSeason.param[(int)eILSMSGChallengeNewSeason.SeasonRound]);
+			int nGroup = System.Convert.ToInt32(cNewSeason.param[(int)eILSMSGChallengeNewSeason.SeasonAreaID]);
 			string szGroup = ILSSingleton<ILSDataManager>.inst.GetString("group", nGroup/10*10);
-			int nWinStreak_Group = System.Convert.ToInt32(cNewSeason.param[(int)eChallengeNewSeasonInfo.WINSTREAK_GROUP]);
-			int nWinStreak_Global = System.Convert.ToInt32(cNewSeason.param[(int)eChallengeNewSeasonInfo.WINSTREAK_OVERALL]);
-			int nPoint_Group = System.Convert.ToInt32(cNewSeason.param[(int)eChallengeNewSeasonInfo.POINT_GROUP]);
-			int nPoint_Global = System.Convert.ToInt32(cNewSeason.param[(int)eChallengeNewSeasonInfo.POINT_OVERALL]);
-			int nRank_Group = System.Convert.ToInt32(cNewSeason.param[(int)eChallengeNewSeasonInfo.RANK_GROUP]);
-			int nRank_Global = System.Convert.ToInt32(cNewSeason.param[(int)eChallengeNewSeasonInfo.RANK_OVERALL]);
+			int nWinStreak_Group = System.Convert.ToInt32(cNewSeason.param[(int)eILSMSGChallengeNewSeason.SeasonWin]);
+			int nWinStreak_Global = System.Convert.ToInt32(cNewSeason.param[(int)eILSMSGChallengeNewSeason.SeasonWinRank]);
+			int nPoint_Group = System.Convert.ToInt32(cNewSeason.param[(int)eILSMSGChallengeNewSeason.SeasonWinTotalRank]);
+			int nPoint_Global = System.Convert.ToInt32(cNewSeason.param[(int)eILSMSGChallengeNewSeason.SeasonMaxCount]);
+			int nRank_Group = System.Convert.ToInt32(cNewSeason.param[(int)eILSMSGChallengeNewSeason.SeasonMaxCountRank]);
+			int nRank_Global = System.Convert.ToInt32(cNewSeason.param[(int)eILSMSGChallengeNewSeason.SeasonMaxCountTotalRank]);
 
 			m_lblSeason.text = string.Format("{0} {1} {2} {3} {4} [FFA800]{5}[-]", nYear, ILSSingleton<ILSDataManager>.inst.GetString("label", "year"),
 				                                                                  nSeason, ILSSingleton<ILSDataManager>.inst.GetString("label", "season"),
-				                                                                  szGroup, ILSSingleton<ILSDataManager>.inst.GetString ("panel", (int)ePanel.Infinity));
+				                                                                  szGroup, ILSSingleton<ILSDataManager>.inst.GetString ("panel", (int)eILSPanel.MatchChallenge));
 			m_lblRank.text = string.Format("{0}", nRank_Global);
 			m_lblResult1.text = string.Format("{0} {1} / {2}\n{3} {4} / {5}", 
 			                                  nPoint_Global, ILSSingleton<ILSDataManager>.inst.GetString("label", "streak"), 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ILoveSoccer;
 
 public class ILSCtrlPopupItemCombine : ILSCtrl
 {
@@ -42,13 +43,13 @@ public class ILSCtrlPopupItemCombine : ILSCtrl
 		m_lblResult.gameObject.SetActive(true);
 
 		m_parent = parent;
-		m_itemID1 = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.INDEX]);
-		m_itemType = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.TYPE]);
-		m_itemWearType = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.SOCKET]);
-		m_itemPosType = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.POS_ID]);
-		m_itemGrade = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.GRADE]);
-		m_itemLevel = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.LEVEL]);
-		m_itemLevelFail = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.LEVEL_FAIL]);
+		m_itemID1 = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.ID]);
+		m_itemType = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.Type]);
+		m_itemWearType = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.WearType]);
+		m_itemPosType = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.PosType]);
+		m_itemGrade = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.Grade]);
+		m_itemLevel = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.Level]);
+		m_itemLevelFail = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.LevelFail]);
 
 		m_ctrlItem1.SetData(m_itemType, m_itemWearType, m_itemPosType, m_itemGrade, m_itemLevel, -1, 0);
 		m_lblPrice.text = string.Format("{0:n0}", ILSGlobal.m_itemCombineSP[m_itemGrade]);
@@ -56,13 +57,13 @@ public class ILSCtrlPopupItemCombine : ILSCtrl
 
 	public void SetSelectedItem(ILSCtrlItemCabinet item)
 	{
-		m_itemID2 = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.INDEX]);
-		int itemType = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.TYPE]);
-		int itemWearType = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.SOCKET]);
-		int itemPosType = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.POS_ID]);
-		int itemGrade = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.GRADE]);
-		int itemLevel = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.LEVEL]);
-		int itemLevelFail = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.LEVEL_FAIL]);
+		m_itemID2 = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.ID]);
+		int itemType = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.Type]);
+		int itemWearType = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.WearType]);
+		int itemPosType = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.PosType]);
+		int itemGrade = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.Grade]);
+		int itemLevel = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.Level]);
+		int itemLevelFail = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.LevelFail]);
 		
 		m_ctrlItem2.SetData(itemType, itemWearType, itemPosType, itemGrade, itemLevel, -1, 0);
 		m_ctrlItem2.gameObject.SetActive(true);

@@ -83,7 +83,7 @@ public class ILSCtrlPopupItemDesc : ILSCtrl
 
 		if (m_eLoc != eLoc.InCabinet)
 		{
-			m_parent.SendMessage("OnChangedUpdate", (int)eILSCtrlEquipCabinetList.UPGRADE);
+			m_parent.SendMessage("OnChangedUpdate", (int)eCabinetChangeType.Update);
 		}
 	}
 
@@ -93,7 +93,7 @@ public class ILSCtrlPopupItemDesc : ILSCtrl
 
 		if (m_eLoc != eLoc.InCabinet)
 		{
-			m_parent.SendMessage("OnChangedUpdate", (int)eILSCtrlEquipCabinetList.SALE);
+			m_parent.SendMessage("OnChangedUpdate", (int)eCabinetChangeType.Remove);
 		}
 
 		OnClickExit();
@@ -104,13 +104,13 @@ public class ILSCtrlPopupItemDesc : ILSCtrl
 		m_eLoc = eLoc.InCabinet;
 		m_parent = parent;
 		m_item = item;
-		m_socketIndex = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.SOCKET]);
+		m_socketIndex = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.WearType]);
 		
-		itemType = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.TYPE]);
-		itemPosType = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.POS_ID]);
-		itemGrade = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.GRADE]);
-		itemLevel = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.LEVEL]);
-		itemLevelFail = System.Convert.ToInt32(item.m_data.param[(int)eCabinetInfo.LEVEL_FAIL]);
+		itemType = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.Type]);
+		itemPosType = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.PosType]);
+		itemGrade = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.Grade]);
+		itemLevel = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.Level]);
+		itemLevelFail = System.Convert.ToInt32(item.m_data.param[(int)eILSMSGCabinet.LevelFail]);
 		playerPos = -1;
 
 		SetPopupCommon();
@@ -125,16 +125,16 @@ public class ILSCtrlPopupItemDesc : ILSCtrl
 		
 		CPlayer cPlayer = ILSSingleton<ILSClubManager>.inst.GetPlayerbyPlayerID(m_playerID);
 		
-		itemType = System.Convert.ToInt32(cPlayer.param[(int)eILSCardInfo.AF_EQUIP1_TYPE + m_socketIndex*6]);
-		itemPosType = System.Convert.ToInt32(cPlayer.param[(int)eILSCardInfo.AF_EQUIP1_POS_ID + m_socketIndex*6]);
-		itemGrade = System.Convert.ToInt32(cPlayer.param[(int)eILSCardInfo.AF_EQUIP1_GRADE + m_socketIndex*6]);
-		itemLevel = System.Convert.ToInt32(cPlayer.param[(int)eILSCardInfo.AF_EQUIP1_LEVEL + m_socketIndex*6]);
-		itemLevelFail = System.Convert.ToInt32(cPlayer.param[(int)eILSCardInfo.AF_EQUIP1_LEVEL_FAIL + m_socketIndex*6]);
-		m_iSocket = System.Convert.ToInt32(cPlayer.param[(int)eILSCardInfo.AF_EQUIP1_SOCKET + m_socketIndex*6]);
-		m_iCardType = System.Convert.ToInt32(cPlayer.param[(int)eILSCardInfo.CARD_TYPE]);
+		itemType = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.Equip1Type + m_socketIndex*6]);
+		itemPosType = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.Equip1PosType + m_socketIndex*6]);
+		itemGrade = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.Equip1Grade + m_socketIndex*6]);
+		itemLevel = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.Equip1Level + m_socketIndex*6]);
+		itemLevelFail = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.Equip1LevelFail + m_socketIndex*6]);
+		m_iSocket = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.Equip1Socket + m_socketIndex*6]);
+		m_iCardType = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.CardType]);
 		
-		playerPos = System.Convert.ToInt32(cPlayer.param[(int)eILSCardInfo.POS]);
-		m_iPlayerGrade = System.Convert.ToInt32(cPlayer.param[(int)eILSCardInfo.GRADE]);
+		playerPos = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.Position]);
+		m_iPlayerGrade = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.Grade]);
 
 		SetPopupCommon();
 	}
@@ -185,8 +185,8 @@ public class ILSCtrlPopupItemDesc : ILSCtrl
 		m_lblContent2.text = string.Empty;
 		m_lblContent3.text = string.Empty;
 
-		float[] val = new float[(int)eILSFormationProperty.Count];
-		for(int i = 0; i < (int)eILSFormationProperty.Count; i++)
+		float[] val = new float[(int)eStatDefine.Num];
+		for(int i = 0; i < (int)eStatDefine.Num; i++)
 		{
 			val[i] = 0.0f;
 		}
@@ -194,7 +194,7 @@ public class ILSCtrlPopupItemDesc : ILSCtrl
 		ILSGlobal.CalcItemAbility(ref val, itemType, m_socketIndex, itemPosType, itemGrade, itemLevel, m_iSocket, m_iCardType, playerPos); 
 		
 		int cntAbility = 0;
-		for (int i = 0; i < (int)eILSFormationProperty.Count; i++)
+		for (int i = 0; i < (int)eStatDefine.Num; i++)
 		{
 			if (val[i] != 0.0f)
 			{
@@ -209,14 +209,14 @@ public class ILSCtrlPopupItemDesc : ILSCtrl
 
 		if (itemLevel < 10)
 		{
-			for(int i = 0; i < (int)eILSFormationProperty.Count; i++)
+			for(int i = 0; i < (int)eStatDefine.Num; i++)
 			{
 				val[i] = 0.0f;
 			}
 			ILSGlobal.CalcItemAbility(ref val, itemType, m_socketIndex, itemPosType, itemGrade, itemLevel+1, m_iSocket, m_iCardType, playerPos); 
 			
 			cntAbility = 0;
-			for (int i = 0; i < (int)eILSFormationProperty.Count; i++)
+			for (int i = 0; i < (int)eStatDefine.Num; i++)
 			{
 				if (val[i] != 0.0f)
 				{

@@ -111,11 +111,11 @@ namespace ILoveSoccer
 
 			m_prevBGM = m_curBGM;
 			
-			if(eBGM == eILSBGM.Rand) 
+			if(eBGM == eILSBGM.RANDOM) 
 			{
-				m_curBGM = m_audioBGM[(int)eILSBGM.GP1 + iSuffleCount];
+				m_curBGM = m_audioBGM[(int)eILSBGM.BGM1 + iSuffleCount];
 				iSuffleCount++;
-				if((int)eILSBGM.GP1 + iSuffleCount >= (int)eILSBGM.Count)
+				if((int)eILSBGM.BGM1 + iSuffleCount >= (int)eILSBGM.END)
 				{
 					iSuffleCount = 0;
 				}
@@ -144,7 +144,7 @@ namespace ILoveSoccer
 			eILSBGM	ePrevBGM	= m_eCurBGM;
 			m_eCurBGM			= eCurBGM;
 			
-			if ((ePrevBGM == eILSBGM.Login) && (eCurBGM == eILSBGM.Login)) 
+			if ((ePrevBGM == eILSBGM.LOGIN) && (eCurBGM == eILSBGM.LOGIN)) 
 			{
 				return;
 			}
@@ -159,7 +159,7 @@ namespace ILoveSoccer
 
 		public AudioSource PlayAudioClip(eILSAudioClip eAudioClip, float volume = 1f, float pitch = 1f)
 		{
-			if (eAudioClip == eILSAudioClip.Invalid) 
+			if (eAudioClip == eILSAudioClip.None) 
 			{
 				return null;
 			}

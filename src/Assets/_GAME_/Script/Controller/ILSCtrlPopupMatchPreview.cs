@@ -87,31 +87,31 @@ public class ILSCtrlPopupMatchPreview : ILSCtrl
 		m_lblCondition[0].text = home <= 0 ? string.Format("{0}%", home) : string.Format("+{0}%", home);
 		m_lblCondition[1].text = away <= 0 ? string.Format("{0}%", away) : string.Format("+{0}%", away);
 
-		float[] fHome = new float[(int)eILSTechnique.TECHNIQUE_END];
-		for (int i = 0; i < (int)eILSTechnique.TECHNIQUE_END; ++i)
+		float[] fHome = new float[(int)eStatDefine.Num];
+		for (int i = 0; i < (int)eStatDefine.Num; ++i)
 			fHome[i] = 0;
 		for (int i = 0; i < 11; ++i)
 		{
-			for (int j = 0; j < (int)eILSTechnique.TECHNIQUE_END; ++j)
+			for (int j = 0; j < (int)eStatDefine.Num; ++j)
 			{
-				float f = Convert.ToSingle(cMatchAddStatsList.cMatchAddStats[i].param[(int)eILSMatchAddStats.MATCH_ADD_ACCELERATION + j]);
+				float f = Convert.ToSingle(cMatchAddStatsList.cMatchAddStats[i].param[(int)eILSMSGMatchAddStats.Attack + j]);
 				fHome[j] += f;
 			}
 		}
 
-		float[] fAway = new float[(int)eILSTechnique.TECHNIQUE_END];
-		for (int i = 0; i < (int)eILSTechnique.TECHNIQUE_END; ++i)
+		float[] fAway = new float[(int)eStatDefine.Num];
+		for (int i = 0; i < (int)eStatDefine.Num; ++i)
 			fAway[i] = 0;
 		for (int i = 0; i < 11; ++i)
 		{
-			for (int j = 0; j < (int)eILSTechnique.TECHNIQUE_END; ++j)
+			for (int j = 0; j < (int)eStatDefine.Num; ++j)
 			{
-				float f = Convert.ToSingle(cMatchAddStatsList.cMatchAddStats[18 + i].param[(int)eILSMatchAddStats.MATCH_ADD_ACCELERATION + j]);
+				float f = Convert.ToSingle(cMatchAddStatsList.cMatchAddStats[18 + i].param[(int)eILSMSGMatchAddStats.Attack + j]);
 				fAway[j] += f;
 			}
 		}
 
-		for (int i = 0; i < (int)eILSTechnique.TECHNIQUE_END; ++i)
+		for (int i = 0; i < (int)eStatDefine.Num; ++i)
 		{
 			float f1 = fHome[i] * (1.0f + home / 100.0f) - fHome[i];
 			float f2 = fAway[i] * (1.0f + away / 100.0f) - fAway[i];

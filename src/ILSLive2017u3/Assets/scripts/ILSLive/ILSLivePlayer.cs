@@ -228,7 +228,7 @@ public class ILSLivePlayer : ILSLiveObject
 			return m_kCalcPos;
 		}
 
-		if ((eILSPosition.GoalKeeper == m_ePosition) && (ePlayState.PlayIng == ILSLiveState.m_eCurPlayMode))
+		if ((eILSPosition.GK == m_ePosition) && (ePlayState.PlayIng == ILSLiveState.m_eCurPlayMode))
 		{
 			m_kCalcPos = Vector3.Slerp(m_kModel.transform.position, kPos, Time.deltaTime * 10f);
 		}
@@ -258,7 +258,7 @@ public class ILSLivePlayer : ILSLiveObject
 			return m_kCalcRot;
 		}
 
-		if ((eILSPosition.GoalKeeper == m_ePosition) && (ePlayState.PlayIng == ILSLiveState.m_eCurPlayMode))
+		if ((eILSPosition.GK == m_ePosition) && (ePlayState.PlayIng == ILSLiveState.m_eCurPlayMode))
 		{
 			m_kCalcRot = Quaternion.Slerp(m_kCalcRot, kRot, Time.deltaTime * 2f);
 		}
@@ -291,8 +291,8 @@ public class ILSLivePlayer : ILSLiveObject
 			return;
 		}
 
-		bool bSet = ILSLiveManager.m_curNameViewType == (int)ILSLiveManager.NmaeViewType.E_TOPLAYERNAME ? true : false;
-		bool bLevel = ILSLiveManager.m_curNameViewType == (int)ILSLiveManager.NmaeViewType.E_TOLEVEL ? true : false;
+		bool bSet = ILSLiveManager.m_curNameViewType == (int)NmaeViewType.E_TOPLAYERNAME ? true : false;
+		bool bLevel = ILSLiveManager.m_curNameViewType == (int)NmaeViewType.E_TOLEVEL ? true : false;
 
 		if (bSet)
 		{
@@ -307,7 +307,7 @@ public class ILSLivePlayer : ILSLiveObject
 			pNameCard.text = name;
 		}
 
-		if (ILSLiveManager.m_curNameViewType == (int)ILSLiveManager.NmaeViewType.E_TONONAME)
+		if (ILSLiveManager.m_curNameViewType == (int)NmaeViewType.E_TONONAME)
 		{
 			m_kRootNC.gameObject.SetActive(false);
 		}
@@ -429,7 +429,7 @@ public class ILSLivePlayer : ILSLiveObject
 		Transform skin = trm3DMode.transform.Find("skin");
 		if(face != null && skin != null)
 		{
-			if (m_ePosition == eILSPosition.GoalKeeper)
+			if (m_ePosition == eILSPosition.GK)
 			{
 				skin.GetComponent<Renderer>().material = new Material(m_matSkins[1]);
 			}

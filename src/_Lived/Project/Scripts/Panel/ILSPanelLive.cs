@@ -91,8 +91,8 @@ public class ILSPanelLive : ILSPanel
 		curStaticsIndex = -1;
 		tempCount = 0;
 
-		int isAiMatchTutorialDone = Convert.ToInt32(ILSSingleton<ILSClubManager>.inst.m_cMyClubInfo.param[(int)eCLUB_PARAM.AI_MATCH_TUTORIAL_DONE]);
-		float timeBonus = Convert.ToInt32(ILSSingleton<ILSClubManager>.inst.m_cMyClubInfo.param[(int)eCLUB_PARAM.QUICK_VIEW_DURATION]) + ILSClubManager.m_fLastUpdateTimeClub - Time.time;
+		int isAiMatchTutorialDone = Convert.ToInt32(ILSSingleton<ILSClubManager>.inst.m_cMyClubInfo.param[(int)eILSMSGClubInfo.QuickViewItem]);
+		float timeBonus = Convert.ToInt32(ILSSingleton<ILSClubManager>.inst.m_cMyClubInfo.param[(int)eILSMSGClubInfo.QuickViewCool]) + ILSClubManager.m_fLastUpdateTimeClub - Time.time;
 		if ((isAiMatchTutorialDone != 0 && timeBonus > 0) || ILSSingleton<ILSTutorialManager>.inst.IsProgress(eTutorialStage.Basic))
 		{
 			ILSLiveManager.m_fGameSpeed = ILSLiveManager.m_curUseQuickview ? 2f : 1f;
@@ -156,7 +156,7 @@ public class ILSPanelLive : ILSPanel
                     aScorer.m_count = currentPlayer.m_iGoals;
                     m_listScorer.Add(aScorer);
 
-					if (currentPlayer.m_iTeam == (int)eTeamType.HOME
+					if (currentPlayer.m_iTeam == (int)eILSTeam.Home
 						&& ILSLiveState.m_State.assistPlayerIndex != -1)
 					{
 						playerIndex = ILSLiveState.m_State.assistPlayerIndex;
@@ -205,7 +205,7 @@ public class ILSPanelLive : ILSPanel
 					|| ILSLiveState.IsValidCurPlayMode(ePlayState.Card_Red, true)
 					|| ILSLiveState.m_State.eFoulType == eNotiFoulKind.OFFSIDE)
 			{
-				if (ILSLiveState.m_State.eFoulType == eNotiFoulKind.NORMAL
+				if (ILSLiveState.m_State.eFoulType == eNotiFoulKind.TACKLE
 						|| ILSLiveState.m_State.eFoulType == eNotiFoulKind.COLLISION)
 				{
 					PlayAnim(eLiveEffect.Foul);

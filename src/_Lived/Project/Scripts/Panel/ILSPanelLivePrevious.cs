@@ -70,8 +70,8 @@ public class ILSPanelLivePrevious : ILSPanel
 					continue;
 				}
 				
-				int iIdx = System.Convert.ToInt32(pPlayer.param[(int)CPlayer.NPlayerParam.Idx]);
-				eILSFormation iFmtPos = (eILSFormation)System.Convert.ToInt32(pPlayer.param[(int)CPlayer.NPlayerParam.PosTag]);
+				int iIdx = System.Convert.ToInt32(pPlayer.param[(int)eILSMSGPlayer.ID]);
+				eILSFormation iFmtPos = (eILSFormation)System.Convert.ToInt32(pPlayer.param[(int)eILSMSGPlayer.Formation]);
 				if (iFmtPos >= eILSFormation.GK)
 				{
 					continue;
@@ -93,8 +93,8 @@ public class ILSPanelLivePrevious : ILSPanel
 					continue;
 				}
 				
-				int iIdx = System.Convert.ToInt32(pPlayer.param[(int)CPlayer.NPlayerParam.Idx]);
-				eILSFormation iFmtPos = (eILSFormation)System.Convert.ToInt32(pPlayer.param[(int)CPlayer.NPlayerParam.PosTag]);
+				int iIdx = System.Convert.ToInt32(pPlayer.param[(int)eILSMSGPlayer.ID]);
+				eILSFormation iFmtPos = (eILSFormation)System.Convert.ToInt32(pPlayer.param[(int)eILSMSGPlayer.Formation]);
 				if (iFmtPos < eILSFormation.GK)
 				{
 					continue;
@@ -126,7 +126,7 @@ public class ILSPanelLivePrevious : ILSPanel
 		}
 		else
 		{
-			m_ctrlEmblem[1].SetEmblem(System.Convert.ToInt32(pClubInfo[1].param[(int)eCLUB_PARAM.EMBLEM]));
+			m_ctrlEmblem[1].SetEmblem(System.Convert.ToInt32(pClubInfo[1].param[(int)eILSMSGClubInfo.TeamEmblem]));
 			for (int n = 0; n < m_trmNoramlType.Length; n++)
 			{
 				m_trmNoramlType[n].gameObject.SetActive(true);
@@ -172,14 +172,14 @@ public class ILSPanelLivePrevious : ILSPanel
 			sumOppStat[n] = 0f;
 		}
 		
-		if (ILSLiveTeam.m_OpponentTeam.eMatchType == eILSMatchType.AILeague || ILSLiveTeam.m_OpponentTeam.eMatchType == eILSMatchType.AMatch
+		if (ILSLiveTeam.m_OpponentTeam.eMatchType == eILSMatchType.Arcade || ILSLiveTeam.m_OpponentTeam.eMatchType == eILSMatchType.AMatch
 			|| (ILSLiveTeam.m_OpponentTeam.eMatchType == eILSMatchType.Challenge && ILSLiveTeam.m_OpponentTeam.isAI))
 		{
 			for (int i = 0; i < 11; i++)
 			{
 				for (int n = 0; n < (int)eStatDefine.Num; n++)
 				{
-					float oppStat = System.Convert.ToSingle(ILSLiveTeam.m_OpponentTeam.listPlayer[i].param[(int)CPlayer.NPlayerParam.LiveStatIdx + n]);
+					float oppStat = System.Convert.ToSingle(ILSLiveTeam.m_OpponentTeam.listPlayer[i].param[(int)eILSMSGPlayer.Attack + n]);
 					sumOppStat[n] += oppStat;
 				}
 			}
@@ -305,7 +305,7 @@ public class ILSPanelLivePrevious : ILSPanel
 	private void SetUniformSelected()
 	{
 		int myUniformSet = System.Convert.ToInt32(ILSSingleton<ILSClubManager>.inst.GetTeamUniform());
-		int oppUniformSet = System.Convert.ToInt32(ILSLiveTeam.m_OpponentTeam.cClubInfo.param[(int)eCLUB_PARAM.EQUIP_UNIFORM]);
+		int oppUniformSet = System.Convert.ToInt32(ILSLiveTeam.m_OpponentTeam.cClubInfo.param[(int)eILSMSGClubInfo.TeamUniform]);
 
 		int myUniformIndex = ILSSingleton<ILSUniformManager>.inst.GetUniformSet((eUniformSets)curUniform, myUniformSet);
 		int oppUniformIndex = ILSSingleton<ILSUniformManager>.inst.GetUniformSet((eUniformSets)(1 - curUniform), oppUniformSet);

@@ -35,7 +35,7 @@ public class ILSCtrlPopupWorldRankingResult : ILSCtrl
 				, ILSSingleton<ILSDataManager>.inst.GetString( "label", "year" )
 				, iSubSeason	
 				, ILSSingleton<ILSDataManager>.inst.GetString( "label", "season" )
-				, ILSSingleton<ILSDataManager>.inst.GetString( "panel", ((int)eILSPanel.WorldRanking )) );	
+				, ILSSingleton<ILSDataManager>.inst.GetString( "panel", ((int)eILSPanel.MatchWorldRaking )) );	
 			m_lblRank.text = string.Format("{0}", iRank);
             m_lblResult.text = string.Format("{1} / {0}P", iScore, string.Format( ILSSingleton<ILSDataManager>.inst.GetString( "tour", "finishrank" ), iRank ) );		
 			

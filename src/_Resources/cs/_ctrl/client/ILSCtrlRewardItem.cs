@@ -48,7 +48,7 @@ public class ILSCtrlRewardItem : ILSCtrl
 				{
 					int iBouns = 0;
 					
-					if(( type == eILSReceiveItemType.MatchClearReward ) &&
+					if(( type == eILSReceiveItemType.eMatchReward ) &&
 						( iItemID == 1 ))
 					{
 						iBouns = iPlusSP;

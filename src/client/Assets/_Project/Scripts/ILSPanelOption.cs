@@ -93,7 +93,7 @@ public class ILSPanelOption : ILSPanel
                 m_trmPlatform[1].gameObject.SetActive(true);
                 m_trmPlatform[2].gameObject.SetActive(false);
             }
-            else if(eLoginType >= eILSLogin.Google && eLoginType < eILSLogin.Num)
+            else if(eLoginType >= eILSLogin.Google && eLoginType < eILSLogin.Count)
             {
                 m_trmPlatform[0].gameObject.SetActive(false);
                 m_trmPlatform[1].gameObject.SetActive(false);

@@ -198,7 +198,7 @@ public class ILSPanelPlayer : ILSPanel
 
                     CPlayer cPlayer = ILSSingleton<ILSClubManager>.inst.m_cMyPlayerList.cPlayer[iPosition];
 
-                    int iHashID = System.Convert.ToInt32(cPlayer.param[(int)ePlayerList.ePlayerList_ID]);
+                    int iHashID = System.Convert.ToInt32(cPlayer.param[(int)eILSMSGPlayer.ID]);
 
                     foreach( var iFormation in ILSSingleton<ILSDataManager>.inst.m_lisSquadList )
                     {
@@ -327,9 +327,9 @@ public class ILSPanelPlayer : ILSPanel
                                 CInventory inven = ILSSingleton<ILSClubManager>.inst.m_listInven[i];
 
                                 // CreateCards
-                                int iType = System.Convert.ToInt32(inven.param[(int)eInvenParamType.eInvenParamType_InvenCode]);
-                                int iCount = System.Convert.ToInt32(inven.param[(int)eInvenParamType.eInvenParamType_Num]);
-                                int iID = System.Convert.ToInt32(inven.param[(int)eInvenParamType.eInvenParamType_ID]);
+                                int iType = System.Convert.ToInt32(inven.param[(int)eILSMSGInventory.InventoryItemID]);
+                                int iCount = System.Convert.ToInt32(inven.param[(int)eILSMSGInventory.InventoryItemCount]);
+                                int iID = System.Convert.ToInt32(inven.param[(int)eILSMSGInventory.InventoryItemID]);
 
                                 if( iType > 200 && iType < 210 )
                                 {
@@ -340,13 +340,13 @@ public class ILSPanelPlayer : ILSPanel
                                         ILSCtrlCard ctrlCard = pfListCard.GetComponent<ILSCtrlCard>();
 
                                         CPlayer cPlayer = new CPlayer();
-                                        cPlayer.param[(int)ePlayerList.ePlayerList_ID] = string.Format ("{0}", -(c + 1) );
-                                        cPlayer.param[(int)ePlayerList.ePlayerList_Name] = ILSSingleton<ILSDataManager>.inst.GetString("player", 9000);
-                                        cPlayer.param[(int)ePlayerList.ePlayerList_PlayerCode] = string.Format ("{0}", 9000 + 10000 * iGrade);
-                                        cPlayer.param[(int)ePlayerList.ePlayerList_Position] = string.Format ("{0}", 11);
-                                        cPlayer.param[(int)ePlayerList.ePlayerList_OriginalLicense] = string.Format ("{0}", 1);
-                                        cPlayer.param[(int)ePlayerList.ePlayerList_CardType] = string.Format ("{0}", (int)(eILSFormation.EXPCard));
-                                        cPlayer.param[(int)ePlayerList.ePlayerList_Grade] = string.Format ("{0}", (int)(iGrade));
+                                        cPlayer.param[(int)eILSMSGPlayer.ID] = string.Format ("{0}", -(c + 1) );
+                                        cPlayer.param[(int)eILSMSGPlayer.Name] = ILSSingleton<ILSDataManager>.inst.GetString("player", 9000);
+                                        cPlayer.param[(int)eILSMSGPlayer.License] = string.Format ("{0}", 9000 + 10000 * iGrade);
+                                        cPlayer.param[(int)eILSMSGPlayer.Position] = string.Format ("{0}", 11);
+                                        cPlayer.param[(int)eILSMSGPlayer.Level] = string.Format ("{0}", 1);
+                                        cPlayer.param[(int)eILSMSGPlayer.Formation] = string.Format ("{0}", (int)(eILSFormation.EXPCard));
+                                        cPlayer.param[(int)eILSMSGPlayer.Grade] = string.Format ("{0}", (int)(iGrade));
 
                                         ctrlCard.SetPlayerData(eDisplayCardType.List, cPlayer, c, this.gameObject, m_ctrlView);
                                         pfListCard.gameObject.SetActive(true);
@@ -398,9 +398,9 @@ public class ILSPanelPlayer : ILSPanel
                                 CInventory inven = ILSSingleton<ILSClubManager>.inst.m_listInven[i];
 
                                 // CreateCards
-                                int iType = System.Convert.ToInt32(inven.param[(int)eInvenParamType.eInvenParamType_InvenCode]);
-                                int iCount = System.Convert.ToInt32(inven.param[(int)eInvenParamType.eInvenParamType_Num]);
-                                int iID = System.Convert.ToInt32(inven.param[(int)eInvenParamType.eInvenParamType_ID]);
+                                int iType = System.Convert.ToInt32(inven.param[(int)eILSMSGInventory.InventoryItemID]);
+                                int iCount = System.Convert.ToInt32(inven.param[(int)eILSMSGInventory.InventoryItemCount]);
+                                int iID = System.Convert.ToInt32(inven.param[(int)eILSMSGInventory.InventoryItemID]);
 
                                 if( iType > 210 && iType < 220 )
                                 {
@@ -414,13 +414,13 @@ public class ILSPanelPlayer : ILSPanel
                                             ILSCtrlCard ctrlCard = pfListCard.GetComponent<ILSCtrlCard>();
 
                                             CPlayer cPlayer = new CPlayer();
-                                            cPlayer.param[(int)ePlayerList.ePlayerList_ID] = string.Format ("{0}", -(c + 2) );
-                                            cPlayer.param[(int)ePlayerList.ePlayerList_Name] = ILSSingleton<ILSDataManager>.inst.GetString("player", 9001);
-                                            cPlayer.param[(int)ePlayerList.ePlayerList_PlayerCode] = string.Format ("{0}", 9001 + 10000 * iGrade);
-                                            cPlayer.param[(int)ePlayerList.ePlayerList_Position] = string.Format ("{0}", 12);
-                                            cPlayer.param[(int)ePlayerList.ePlayerList_OriginalLicense] = string.Format ("{0}", 1);
-                                            cPlayer.param[(int)ePlayerList.ePlayerList_CardType] = string.Format ("{0}", (int)(eILSFormation.JokerCard));
-                                            cPlayer.param[(int)ePlayerList.ePlayerList_Grade] = string.Format ("{0}", (int)(iGrade));
+                                            cPlayer.param[(int)eILSMSGPlayer.ID] = string.Format ("{0}", -(c + 2) );
+                                            cPlayer.param[(int)eILSMSGPlayer.Name] = ILSSingleton<ILSDataManager>.inst.GetString("player", 9001);
+                                            cPlayer.param[(int)eILSMSGPlayer.License] = string.Format ("{0}", 9001 + 10000 * iGrade);
+                                            cPlayer.param[(int)eILSMSGPlayer.Position] = string.Format ("{0}", 12);
+                                            cPlayer.param[(int)eILSMSGPlayer.Level] = string.Format ("{0}", 1);
+                                            cPlayer.param[(int)eILSMSGPlayer.Formation] = string.Format ("{0}", (int)(eILSFormation.JokerCard));
+                                            cPlayer.param[(int)eILSMSGPlayer.Grade] = string.Format ("{0}", (int)(iGrade));
 
                                             ctrlCard.SetPlayerData(eDisplayCardType.List, cPlayer, c, this.gameObject, m_ctrlView);
                                             pfListCard.gameObject.SetActive(true);

@@ -122,7 +122,7 @@ public class ILSUniformManager : ILSSingleton<ILSUniformManager>
 		return ILSSingleton<ILSDataManager>.inst.GetString(data.szSubTitle, data.szSubScript);
 	}
 
-	public int MakeRandomUniformParam(bool bOnlyEnable)
+	public int MakeRandomUniformParam(bool bOnlyEnable = true)
 	{
 		int[] iUniformSetNumber = new int[3];
 

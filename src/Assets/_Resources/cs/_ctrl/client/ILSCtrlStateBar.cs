@@ -411,7 +411,7 @@ public class ILSCtrlStateBar : ILSCtrl
 		eILSPanel curPanel = ILSSingleton<ILSPanelManager>.inst.GetCurPanel();
 		if( m_oldPanel != curPanel )
 		{
-            if ((curPanel >= eILSPanel.Shop && curPanel <= eILSPanel.DailyBox) || (curPanel == eILSPanel.TransferMarket))
+            if ((curPanel >= eILSPanel.Shop && curPanel <= eILSPanel.Shop) || (curPanel == eILSPanel.TransferMarket))
 			{
 				m_objType[0].SetActive(false);
 				m_objType[1].SetActive(false);

@@ -33,7 +33,7 @@ public class ILSCtrlPopupSocketInfo : ILSCtrl
 
 		float fBonus = ILSGlobal.SocketBounus(iCardType);
 
-		if( iCardType == (int)eCardType.normal ) m_lblEffects.text = string.Format(ILSSingleton<ILSDataManager>.inst.GetString("label", "socketEffects"), iSocket, fBonus, iSocket * fBonus);
+		if( iCardType == (int)eILSCardType.General ) m_lblEffects.text = string.Format(ILSSingleton<ILSDataManager>.inst.GetString("label", "socketEffects"), iSocket, fBonus, iSocket * fBonus);
 		else m_lblEffects.text = string.Format(ILSSingleton<ILSDataManager>.inst.GetString("label", "socketEffects_Hero"), iSocket, fBonus, iSocket * fBonus);
 
 		m_ctrlSokectIcon.SetProgress(ILSGlobal.m_socketEnchanceMAX[iPlayerGrade], iSocket);

@@ -44,9 +44,9 @@ public class ILSCtrlPopupTraining : ILSCtrl
 		{			
 			//selfCamp이면 이미 설정해둔 훈련은 리스트에서 제외
 			CPlayer player = ILSSingleton<ILSClubManager>.inst.GetPlayerbyPlayerID(m_playerID);
-			int camp0 = System.Convert.ToInt32(player.param[(int)ePlayer.selfCamp]);
-			int camp1 = System.Convert.ToInt32(player.param[(int)ePlayer.selfCamp1]);
-			int camp2 = System.Convert.ToInt32(player.param[(int)ePlayer.selfCamp2]);
+			int camp0 = System.Convert.ToInt32(player.param[(int)eILSMSGPlayer.TrainingCamp1]);
+			int camp1 = System.Convert.ToInt32(player.param[(int)eILSMSGPlayer.TrainingCamp2]);
+			int camp2 = System.Convert.ToInt32(player.param[(int)eILSMSGPlayer.TrainingCamp3]);
 			if(info.iID == camp0 && m_slot != (int)eSelfCampSlot.slot_0)					continue;
 			if(info.iID == camp1 && m_slot != (int)eSelfCampSlot.slot_1)					continue;
 			if(info.iID == camp2 && m_slot != (int)eSelfCampSlot.slot_2)					continue;

@@ -77,14 +77,14 @@ public class ILSCtrlBackButton : ILSCtrl
 	public	void	OnClickBack()
 	{
 		if (m_eOldPanel == eILSPanel.Home)
-			ILSSingleton<ILSCtrlManager>.inst.ActivePopup((int)eILSPopupHandle.ExitGame, this.gameObject, ePopupType.Confirm, ILSSingleton<ILSDataManager>.inst.GetPopupMessage("endGameOK"));
+			ILSSingleton<ILSCtrlManager>.inst.ActivePopup((int)ePopupHandle.ExitGame, this.gameObject, ePopupType.Confirm, ILSSingleton<ILSDataManager>.inst.GetPopupMessage("endGameOK"));
 		else if (m_eOldPanel == eILSPanel.Squad)
 		{
 			ILSPanelSquad panelSquad = (ILSPanelSquad)ILSSingleton<ILSPanelManager>.inst.GetPanel(m_eOldPanel);
 			if (panelSquad.OnClickEditComplete(0))
 			{
 				if (ILSCardManager.m_bChangedLineup)
-					ILSSingleton<ILSCtrlManager>.inst.ActivePopup((int)eILSPopupHandle.SquadConfirm, this.gameObject, ePopupType.Confirm, ILSSingleton<ILSDataManager>.inst.GetPopupMessage("saveOK"));
+					ILSSingleton<ILSCtrlManager>.inst.ActivePopup((int)ePopupHandle.SquadConfirm, this.gameObject, ePopupType.Confirm, ILSSingleton<ILSDataManager>.inst.GetPopupMessage("saveOK"));
 				else
 					Back();
 			}
@@ -101,9 +101,9 @@ public class ILSCtrlBackButton : ILSCtrl
 
 	void OnPopupOK( int handle )
 	{
-		if (handle == (int)eILSPopupHandle.ExitGame)
+		if (handle == (int)ePopupHandle.ExitGame)
 			Application.Quit();
-		else if (handle == (int)eILSPopupHandle.SquadConfirm)
+		else if (handle == (int)ePopupHandle.SquadConfirm)
 		{
 			ILSPanelSquad panelSquad = (ILSPanelSquad)ILSSingleton<ILSPanelManager>.inst.GetPanel(m_eOldPanel);
 			panelSquad.OnClickSaveSquadAll();
@@ -113,10 +113,10 @@ public class ILSCtrlBackButton : ILSCtrl
 
 	void OnPopupCancel( int handle )
 	{
-		if (handle == (int)eILSPopupHandle.ExitGame)
+		if (handle == (int)ePopupHandle.ExitGame)
 		{
 		}
-		else if (handle == (int)eILSPopupHandle.SquadConfirm)
+		else if (handle == (int)ePopupHandle.SquadConfirm)
 		{
 			ILSCardManager.m_bChangedLineup = false; 
 			ILSSingleton<ILSClubManager>.inst.m_cMyPlayerList.SetDirty();

@@ -1,0 +1,6 @@
+public enum eTutorialState
+{
+	eStateReady,
+	eStateProgress,
+	eStateComplete
+}

@@ -1,0 +1,8 @@
+// Popup handles of the cabinet popups
+public enum eCabinetPopupType
+{
+	Sale,
+	EquipUpgradeGuaranteed,
+	SocketExpantion,
+	Combine
+}

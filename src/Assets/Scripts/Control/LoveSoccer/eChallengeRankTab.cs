@@ -1,0 +1,5 @@
+// The tabs of ILSCtrlPopupInfinityRank: the sort of the ranker list, as ILSPanelMatchInfinity.m_sortPos
+public enum eChallengeRankTab
+{
+	GLOBAL = 1
+}

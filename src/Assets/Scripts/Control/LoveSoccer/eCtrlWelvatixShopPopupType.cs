@@ -1,0 +1,5 @@
+// Popup handles of ILSCtrlPopupWelvatixShopExchange
+public enum eCtrlWelvatixShopPopupType
+{
+	ExchangeCash
+}

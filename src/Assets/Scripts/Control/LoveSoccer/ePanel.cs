@@ -1,0 +1,4 @@
+public enum ePanel
+{
+	Info = 2		// toggle group of the popup's tabs
+}

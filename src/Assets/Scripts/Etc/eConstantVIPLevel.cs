@@ -1,0 +1,4 @@
+public enum eConstantVIPLevel
+{
+	MAXLEVEL = 20
+}

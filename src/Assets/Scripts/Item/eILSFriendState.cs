@@ -1,0 +1,8 @@
+// CFriend param State
+public enum eILSFriendState
+{
+	Ready,
+	Request,
+	Receive,
+	Complete
+}

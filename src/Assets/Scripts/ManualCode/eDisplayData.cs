@@ -1,0 +1,6 @@
+// Ranks shown by the reward tables
+public enum eDisplayData
+{
+	DreamLeagueReward = 5,
+	ChallengeReward = 7
+}

@@ -1,0 +1,8 @@
+// The two teams of a match
+public enum eILSTeam
+{
+	Home,
+	Away,
+
+	COUNT
+}

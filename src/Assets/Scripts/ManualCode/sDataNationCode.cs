@@ -1,0 +1,6 @@
+// NationCode row
+public struct sDataNationCode
+{
+	public string	szCode;
+	public string	szName;
+}

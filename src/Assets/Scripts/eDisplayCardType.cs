@@ -1,0 +1,7 @@
+// How an ILSCtrlCard shows its card
+public enum eDisplayCardType
+{
+	Slot,
+	List,
+	Detail
+}

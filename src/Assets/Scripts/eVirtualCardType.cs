@@ -1,0 +1,7 @@
+// The result card that ILSCtrlCard.SetVirtualPlayer shows
+public enum eVirtualCardType
+{
+	Normal,
+	Addup,
+	HeroUpgrade
+}

@@ -1,0 +1,5 @@
+// Popup handles of ILSCtrlItemTransferMarketAdjustment
+public enum ePopup_Processing
+{
+	OpenWallet
+}

@@ -1,0 +1,5 @@
+// The state of a bet in the adjustment list (CTournamentAdjustment HitState); other values name an "adjustState" string
+public enum eAdjustState
+{
+	nonExist
+}

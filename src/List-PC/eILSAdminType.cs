@@ -1,0 +1,6 @@
+// CClubInfo param Admin
+public enum eILSAdminType
+{
+	None,
+	GM
+}

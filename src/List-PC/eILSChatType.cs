@@ -1,0 +1,8 @@
+public enum eILSChatType
+{
+	General,
+	Association,
+	Whisper,
+	Notice,
+	Boast
+}

@@ -1,0 +1,6 @@
+public enum eCtrlTutorialType
+{
+	Normal,
+	Timeout,
+	Sub
+}

@@ -1,0 +1,6 @@
+public enum eWebViewType
+{
+	Event,
+	Community,
+	Signup
+}

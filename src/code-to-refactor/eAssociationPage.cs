@@ -1,0 +1,6 @@
+// Index of ILSPanelAssosiation.m_objPage
+public enum eAssociationPage
+{
+	friend,
+	none
+}

@@ -1,0 +1,5 @@
+// Index of the squad in ILSTacticsManager
+public enum eILSTeamType
+{
+	Mine
+}
