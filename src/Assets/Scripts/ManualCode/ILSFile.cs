@@ -7,13 +7,8 @@ public static class ILSFile
 {
 	static string GetPath(string szFileName)
 	{
-		string szFolder = System.Environment.GetEnvironmentVariable("ILS_DATA_PATH");
-		if (string.IsNullOrEmpty(szFolder))
-		{
-			szFolder = Application.persistentDataPath;
-		}
-		Directory.CreateDirectory(szFolder);
-		return Path.Combine(szFolder, szFileName);
+		// the data folder: ILS_DATA_PATH
+		return Path.Combine(Application.persistentDataPath, szFileName);
 	}
 
 	// the file's text, null if it was never written
