@@ -48,8 +48,8 @@ public class ILSIllustratedManager : ILSSingleton<ILSIllustratedManager>
 		for (int n = 0; n < cList.nCount; n++)
 		{
 			CCollection cCollection = cList.cCollection[n];
-			int iBaseID = ParseInt(cCollection.param[(int)eILSMSGCollection.PlayerLicenseBaseID]);
-			int iProgress = ParseInt(cCollection.param[(int)eILSMSGCollection.PlayerRegisterProgress]);
+			int iBaseID = ILSGlobal.ParseInt(cCollection.param[(int)eILSMSGCollection.PlayerLicenseBaseID]);
+			int iProgress = ILSGlobal.ParseInt(cCollection.param[(int)eILSMSGCollection.PlayerRegisterProgress]);
 
 			bool[] arrProgress;
 			if (!m_mapRegisterProgress.TryGetValue(iBaseID, out arrProgress))
@@ -74,10 +74,10 @@ public class ILSIllustratedManager : ILSSingleton<ILSIllustratedManager>
 		for (int n = 0; n < cPlayerList.nCount; n++)
 		{
 			CPlayer cPlayer = cPlayerList.cPlayer[n];
-			int iLicense = ParseInt(cPlayer.param[3]);
+			int iLicense = ILSGlobal.ParseInt(cPlayer.param[3]);
 			int iBaseID = iLicense % 10000;
 			int iGrade = iLicense / 10000;
-			if (iGrade < 1 || iGrade > GRADE_COUNT || !m_mapRegisterProgress.ContainsKey(iBaseID) || ParseInt(cPlayer.param[82]) != 0)
+			if (iGrade < 1 || iGrade > GRADE_COUNT || !m_mapRegisterProgress.ContainsKey(iBaseID) || ILSGlobal.ParseInt(cPlayer.param[82]) != 0)
 			{
 				continue;
 			}
@@ -90,7 +90,7 @@ public class ILSIllustratedManager : ILSSingleton<ILSIllustratedManager>
 			}
 			if (arrPlayerID[iGrade - 1] == 0)
 			{
-				arrPlayerID[iGrade - 1] = ParseInt(cPlayer.param[0]);
+				arrPlayerID[iGrade - 1] = ILSGlobal.ParseInt(cPlayer.param[0]);
 			}
 		}
 	}
@@ -136,12 +136,5 @@ public class ILSIllustratedManager : ILSSingleton<ILSIllustratedManager>
 			}
 		}
 		yield break;
-	}
-
-	static int ParseInt(string szValue)
-	{
-		int iValue;
-		int.TryParse(szValue, out iValue);
-		return iValue;
 	}
 }

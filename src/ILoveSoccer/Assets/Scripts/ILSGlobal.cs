@@ -532,7 +532,7 @@ public static class ILSGlobal
 	}
 	#endregion
 
-	static int ParseInt(string szValue)
+	public static int ParseInt(string szValue)
 	{
 		int iValue;
 		int.TryParse(szValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out iValue);
