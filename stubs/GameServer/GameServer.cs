@@ -59,6 +59,22 @@ public partial class GameServer
 		AddLoginHandlers();
 		AddClubHandlers();
 		AddHomeHandlers();
+		AddOptionHandlers();
+		AddClubManageHandlers();
+		AddSquadHandlers();
+		AddCardHandlers();
+		AddCabinetHandlers();
+		AddMissionHandlers();
+		AddMailHandlers();
+		AddEventHandlers();
+		AddShopHandlers();
+		AddMatchHandlers();
+		AddRankingHandlers();
+		AddTournamentHandlers();
+		AddMarketHandlers();
+		AddFriendHandlers();
+		AddChatHandlers();
+		AddAssociationHandlers();
 	}
 
 	public GameWorld World { get { return m_world; } }

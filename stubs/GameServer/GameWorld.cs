@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-public class GameWorld
+public partial class GameWorld
 {
 	// rules of the server
 	public const int CARD_BASE = 30;				// player cards a club may hold at level 1
@@ -18,7 +18,7 @@ public class GameWorld
 	public const int WORLD_RANKING_POINT = 1000;	// rating of a club that starts in the world ranking
 	public const int STYLE_BALANCED = 2;			// team instructions 0~4
 
-	public class Account
+	public partial class Account
 	{
 		public string m_szAccount;		// what the client sends back in the Account field
 		public eILSLogin m_eLogin;
@@ -29,7 +29,7 @@ public class GameWorld
 		public bool m_bBlock;
 	}
 
-	public class Player
+	public partial class Player
 	{
 		public int m_iID;
 		public int m_iLicense;
@@ -45,7 +45,7 @@ public class GameWorld
 		public int m_iLock;
 	}
 
-	public class Club
+	public partial class Club
 	{
 		public int m_iID;
 		public string m_szName;
@@ -97,7 +97,7 @@ public class GameWorld
 		public List<Player> m_listPlayer = new List<Player>();
 	}
 
-	public class Association
+	public partial class Association
 	{
 		public int m_iID;
 		public string m_szName;
