@@ -1,0 +1,77 @@
+using System.IO;
+using Xunit;
+
+// J16: the association, with two clubs against one server
+public class AssociationTests : IClassFixture<ServerFixture>
+{
+	const string OPEN = "wait 4\nsend m_ctrlContext OnClickAssosiation\nwait 1\n";
+
+	ServerFixture m_fixture;
+
+	public AssociationTests(ServerFixture fixture)
+	{
+		m_fixture = fixture;
+	}
+
+	// a guest's club up to Home; a later start on the folder logs in by itself
+	static string Guest(string szClub)
+	{
+		return ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub(szClub);
+	}
+
+	// a club that may found one (level and SP given by the test) founds it
+	GameWorld.Club Leader(string szData, string szClub, string szAssociation)
+	{
+		m_fixture.RunGame(szData, Guest(szClub));
+		GameWorld.Club club = m_fixture.m_server.World.FindClub(szClub);
+		club.m_iLevel = GameWorld.ASSOCIATION_FOUND_LEVEL;
+		club.m_iSP = GameWorld.ASSOCIATION_FOUND_SP;
+		string szOut = m_fixture.RunGame(szData, OPEN + "send ILSPanelAssosiation OnClickFound\ntype ILSCtrlPopupAssosiationFound/m_inpClubName "
+			+ szAssociation + "\nsend ILSCtrlPopupAssosiationFound OnClickApply\nwait 2\nshow\n");
+		File.WriteAllText("/tmp/x/lead.txt", szOut);
+		Assert.Contains("ILSPanelAssosiation/m_lblName = " + szAssociation, szOut);
+		return club;
+	}
+
+	// rights and rules are the world's: a member is refused the leader's notice, attends once a day and donates
+	// once a day; the leader's level-up takes the AssociationLevel table's contribution from the fund
+	[Fact]
+	public void MemberRightsAttendanceDonationAndLevelUp()
+	{
+		GameWorld world = m_fixture.m_server.World;
+		string szLeader = ServerFixture.NewDataPath(), szMember = ServerFixture.NewDataPath();
+		m_fixture.RunGame(szLeader, Guest("Barons"));
+		m_fixture.RunGame(szMember, Guest("Vassals"));
+		GameWorld.Club leader = world.FindClub("Barons"), member = world.FindClub("Vassals");
+		GameWorld.Association association = world.NewAssociation(leader, "Manor");
+		world.JoinAssociation(association, member);
+		association.m_iTotalContribution = world.AssociationLevelRow(1)[0];
+
+		string szOut = m_fixture.RunGame(szMember, OPEN + "type m_inpNotice Hello\nsend ILSPanelAssosiation OnClickAssociationNotice\nwait 1\n"
+			+ "send ILSPanelAssosiation OnClickAssociationAttendance\nwait 1\nsend ILSPanelAssosiation OnClickAssociationAttendance\nwait 1\n"
+			+ "send ILSPanelAssosiation OnClickDonate\nsend ILSCtrlPopupAssosiationDonation OnClickDonation\nwait 1\n"
+			+ "send ILSPanelAssosiation OnClickDonate\nsend ILSCtrlPopupAssosiationDonation OnClickDonation\nwait 1\nshow\n");
+		Assert.Contains("\"Message\":155000000,\"ResultNumber\":2", szOut);
+		Assert.Equal(string.Empty, association.m_szNotice);
+		Assert.Contains("\"Message\":162000000,\"ResultNumber\":2", szOut);
+		Assert.Contains("\"Message\":161000000,\"ResultNumber\":2", szOut);
+		Assert.Equal(GameWorld.ASSOCIATION_ATTENDANCE + GameWorld.ASSOCIATION_DONATION_CONTRIBUTION[0], member.m_iContributionTotal);
+		Assert.Equal(GameWorld.START_SP - GameWorld.ASSOCIATION_DONATION_SP[0], member.m_iSP);
+
+		szOut = m_fixture.RunGame(szLeader, OPEN + "send ILSPanelAssosiation OnClickLevelUp\nsend ILSCtrlPopupAssosiationLevelUp OnClickLevelUp\nwait 2\nshow\n");
+		Assert.Contains("ILSPanelAssosiation/m_lblLevel = [030303]Lv.[-]2", szOut);
+		Assert.Equal(GameWorld.ASSOCIATION_ATTENDANCE + GameWorld.ASSOCIATION_DONATION_CONTRIBUTION[0], world.AssociationFund(association));
+	}
+
+	[Fact]
+	public void ClubFoundsAnotherAsksToJoin()
+	{
+		GameWorld.Club leader = Leader(ServerFixture.NewDataPath(), "Knights", "RoundTable");
+		Assert.Equal(0, leader.m_iSP);
+		string szData = ServerFixture.NewDataPath();
+		string szOut = m_fixture.RunGame(szData, Guest("Squires") + "send m_ctrlContext OnClickAssosiation\nwait 1\n"
+			+ "send ILSPanelAssosiation OnClickTab 2\nwait 1\nshow\nsend ILSPanelAssosiation OnClickContact " + leader.m_iID + "\nwait 1\nsend ILSCtrlPopupClubInfo OnClickAssosiationJoin\nwait 1\nshow\n");
+		File.WriteAllText("/tmp/x/join.txt", szOut);
+		Assert.Single(leader.m_listMail);
+	}
+}
