@@ -33,8 +33,9 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		return club;
 	}
 
-	// rights and rules are the world's: a member is refused the leader's notice, attends once a day and donates
-	// once a day; the leader's level-up takes the AssociationLevel table's contribution from the fund
+	// rights and rules are the world's: a member is refused the leader's notice, attends and donates once a day
+	// and buys from the shop with its own contribution; the leader's level-up and building upgrade take the
+	// AssociationLevel and AssociationBuildingLevel tables' contribution from the fund
 	[Fact]
 	public void MemberRightsAttendanceDonationAndLevelUp()
 	{
@@ -45,21 +46,26 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		GameWorld.Club leader = world.FindClub("Barons"), member = world.FindClub("Vassals");
 		GameWorld.Association association = world.NewAssociation(leader, "Manor");
 		world.JoinAssociation(association, member);
-		association.m_iTotalContribution = world.AssociationLevelRow(1)[0];
+		association.m_iTotalContribution = world.AssociationLevelRow(1)[0] + world.BuildingUpgradeCost(0, 1);
 
 		string szOut = m_fixture.RunGame(szMember, OPEN + "type m_inpNotice Hello\nsend ILSPanelAssosiation OnClickAssociationNotice\nwait 1\n"
 			+ "send ILSPanelAssosiation OnClickAssociationAttendance\nwait 1\nsend ILSPanelAssosiation OnClickAssociationAttendance\nwait 1\n"
 			+ "send ILSPanelAssosiation OnClickDonate\nsend ILSCtrlPopupAssosiationDonation OnClickDonation\nwait 1\n"
-			+ "send ILSPanelAssosiation OnClickDonate\nsend ILSCtrlPopupAssosiationDonation OnClickDonation\nwait 1\nshow\n");
+			+ "send ILSPanelAssosiation OnClickDonate\nsend ILSCtrlPopupAssosiationDonation OnClickDonation\nwait 1\n"
+			+ "send ILSPanelAssosiation OnClickTab 3\nwait 1\nsend ILSPanelAssosiation OnClickItemBuy 80001\nwait 1\nshow\n");
 		Assert.Contains("\"Message\":155000000,\"ResultNumber\":2", szOut);
 		Assert.Equal(string.Empty, association.m_szNotice);
 		Assert.Contains("\"Message\":162000000,\"ResultNumber\":2", szOut);
 		Assert.Contains("\"Message\":161000000,\"ResultNumber\":2", szOut);
 		Assert.Equal(GameWorld.ASSOCIATION_ATTENDANCE + GameWorld.ASSOCIATION_DONATION_CONTRIBUTION[0], member.m_iContributionTotal);
 		Assert.Equal(GameWorld.START_SP - GameWorld.ASSOCIATION_DONATION_SP[0], member.m_iSP);
+		Assert.Equal(10, member.m_iContributionUse);
+		Assert.Equal(GameWorld.ASSOCIATION_DONATION_TICKET[0] + 5, member.m_mapInventory[GameWorld.ITEM_AUTO_MATCH]);
 
-		szOut = m_fixture.RunGame(szLeader, OPEN + "send ILSPanelAssosiation OnClickLevelUp\nsend ILSCtrlPopupAssosiationLevelUp OnClickLevelUp\nwait 2\nshow\n");
+		szOut = m_fixture.RunGame(szLeader, OPEN + "send ILSPanelAssosiation OnClickLevelUp\nsend ILSCtrlPopupAssosiationLevelUp OnClickLevelUp\nwait 2\n"
+			+ "send ILSPanelAssosiation OnClickUpgrade 1\nsend ILSCtrlPopupAssosiationUpgrade OnClickUpgrade\nwait 2\nshow\n");
 		Assert.Contains("ILSPanelAssosiation/m_lblLevel = [030303]Lv.[-]2", szOut);
+		Assert.Contains("m_grid/1/m_lblBuffLevel = [030303]Lv.[-]1", szOut);
 		Assert.Equal(GameWorld.ASSOCIATION_ATTENDANCE + GameWorld.ASSOCIATION_DONATION_CONTRIBUTION[0], world.AssociationFund(association));
 	}
 
