@@ -1,6 +1,6 @@
 // Stand-in for the game server: the answers of the association (J16) from the world: found, find, join by
 // request or invitation (mails of the mail box), information, members, buildings and buffs, the shop, the
-// leader's acts and the members' donations and attendance. Rights are checked here, as the real server would.
+// leader's acts and the members' donations and attendance. An accepted mail is deleted by the client (DeleteMail). Rights are checked here, as the real server would.
 using System;
 using System.Collections.Generic;
 
@@ -129,10 +129,7 @@ public partial class GameServer
 			else if (m_world.IsAssociationFull(association))
 				Refuse(answer, eILSServerErrorMessage.AssociationInviteAccept_AssociationMemberFull);
 			else
-			{
 				m_world.JoinAssociation(association, club);
-				RemoveAssociationMail(club, MAIL_INVITE, association.m_iID);
-			}
 		};
 		m_mapHandler[eILSMessage.AssociationJoinAccept] = (req, answer) => {
 			GameWorld.Club club = req.MyClub();
@@ -147,10 +144,7 @@ public partial class GameServer
 			else if (target == null || target.m_iAssociationID != 0)
 				Refuse(answer, eILSServerErrorMessage.AssociationJoinAccept_AlreadyJoinOtherAssociation);
 			else
-			{
 				m_world.JoinAssociation(association, target);
-				RemoveAssociationMail(club, MAIL_JOIN, target.m_iID);
-			}
 		};
 		m_mapHandler[eILSMessage.AssociationExpulsion] = (req, answer) => {
 			GameWorld.Club target = m_world.GetClub(req.PInt(0));
@@ -416,11 +410,6 @@ public partial class GameServer
 	{
 		club.m_iContributionTotal += iContribution;
 		association.m_iTotalContribution += iContribution;
-	}
-
-	void RemoveAssociationMail(GameWorld.Club club, string szTitle, int iParam)
-	{
-		club.m_listMail.RemoveAll(mail => mail.m_iItemID == ITEM_ASSOCIATION_MAIL && mail.m_szTitle == szTitle && mail.m_iParam == iParam);
 	}
 
 	List<int[]> m_listAssociationShop;

@@ -69,15 +69,20 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		Assert.Equal(GameWorld.ASSOCIATION_ATTENDANCE + GameWorld.ASSOCIATION_DONATION_CONTRIBUTION[0], world.AssociationFund(association));
 	}
 
+	// a club founds an association; another finds it by name, asks to join through the leader's club info
 	[Fact]
 	public void ClubFoundsAnotherAsksToJoin()
 	{
 		GameWorld.Club leader = Leader(ServerFixture.NewDataPath(), "Knights", "RoundTable");
 		Assert.Equal(0, leader.m_iSP);
 		string szData = ServerFixture.NewDataPath();
-		string szOut = m_fixture.RunGame(szData, Guest("Squires") + "send m_ctrlContext OnClickAssosiation\nwait 1\n"
-			+ "send ILSPanelAssosiation OnClickTab 2\nwait 1\nshow\nsend ILSPanelAssosiation OnClickContact " + leader.m_iID + "\nwait 1\nsend ILSCtrlPopupClubInfo OnClickAssosiationJoin\nwait 1\nshow\n");
+		m_fixture.RunGame(szData, Guest("Squires"));
+		m_fixture.m_server.World.FindClub("Squires").m_iLevel = GameWorld.ASSOCIATION_JOIN_LEVEL;
+		string szOut = m_fixture.RunGame(szData, OPEN + "send ILSPanelAssosiation OnClickTab 2\nwait 1\ntype m_inputFind Round\nsend ILSPanelAssosiation OnClickFind\nwait 1\nshow\n"
+			+ "send ILSPanelAssosiation OnClickContact " + leader.m_iID + "\nwait 1\nsend ILSCtrlPopupClubInfo OnClickAssosiationJoin\nwait 1\nshow\n");
 		File.WriteAllText("/tmp/x/join.txt", szOut);
+		Assert.Contains("m_ctrlView2/m_grid/" + leader.m_iID + "/m_lblName = RoundTable", szOut);
+		Assert.Contains("ILSCtrlPopupClubInfo/m_lblTargetAssociation = RoundTable", szOut);
 		Assert.Single(leader.m_listMail);
 	}
 }
