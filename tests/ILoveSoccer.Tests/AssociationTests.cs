@@ -46,7 +46,7 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		GameWorld.Club leader = world.FindClub("Barons"), member = world.FindClub("Vassals");
 		GameWorld.Association association = world.NewAssociation(leader, "Manor");
 		world.JoinAssociation(association, member);
-		association.m_iTotalContribution = world.AssociationLevelRow(1)[0] + world.BuildingUpgradeCost(0, 1);
+		association.m_iTotalContribution = world.AssociationLevelRow(1)[0] + world.BuildingUpgradeCost(0, 1) + GameWorld.ASSOCIATION_RENAME;
 
 		string szOut = m_fixture.RunGame(szMember, OPEN + "type m_inpNotice Hello\nsend ILSPanelAssosiation OnClickAssociationNotice\nwait 1\n"
 			+ "send ILSPanelAssosiation OnClickAssociationAttendance\nwait 1\nsend ILSPanelAssosiation OnClickAssociationAttendance\nwait 1\n"
@@ -63,10 +63,20 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		Assert.Equal(GameWorld.ASSOCIATION_DONATION_TICKET[0] + 5, member.m_mapInventory[GameWorld.ITEM_AUTO_MATCH]);
 
 		szOut = m_fixture.RunGame(szLeader, OPEN + "send ILSPanelAssosiation OnClickLevelUp\nsend ILSCtrlPopupAssosiationLevelUp OnClickLevelUp\nwait 2\n"
-			+ "send ILSPanelAssosiation OnClickUpgrade 1\nsend ILSCtrlPopupAssosiationUpgrade OnClickUpgrade\nwait 2\nshow\n");
+			+ "send ILSPanelAssosiation OnClickUpgrade 1\nsend ILSCtrlPopupAssosiationUpgrade OnClickUpgrade\nwait 2\n"
+			+ "type m_inpNotice Train\nsend ILSPanelAssosiation OnClickAssociationNotice\nsend ILSPanelAssosiation OnClickChangeName\n"
+			+ "type ILSCtrlPopupAssosiationChangeName/m_inpClubName Castle\nsend ILSCtrlPopupAssosiationChangeName OnClickApply\nwait 2\nshow\n"
+			+ "send ILSPanelAssosiation OnClickTab 1\nwait 1\nsend ILSPanelAssosiation OnClickMemberList " + member.m_iID + "\n"
+			+ "send ILSPanelAssosiation OnClickMemberMandate\nsend ILSCtrlPopupAssosiationMandate OnClickApply\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\n"
+			+ "send ILSPanelAssosiation OnClickMemberList " + member.m_iID + "\nsend ILSPanelAssosiation OnClickMemberRelease\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
+		File.WriteAllText("/tmp/x/lead2.txt", szOut);
 		Assert.Contains("ILSPanelAssosiation/m_lblLevel = [030303]Lv.[-]2", szOut);
 		Assert.Contains("m_grid/1/m_lblBuffLevel = [030303]Lv.[-]1", szOut);
+		Assert.Contains("ILSPanelAssosiation/m_inpNotice = Train", szOut);
+		Assert.Contains("ILSPanelAssosiation/m_lblName = Castle", szOut);
 		Assert.Equal(GameWorld.ASSOCIATION_ATTENDANCE + GameWorld.ASSOCIATION_DONATION_CONTRIBUTION[0], world.AssociationFund(association));
+		Assert.Equal(0, member.m_iAssociationID);
+		Assert.Equal("161", member.m_listMail[0].m_szTitle);
 	}
 
 	// a club founds an association; another finds it by name, asks to join through the leader's club info
