@@ -86,6 +86,7 @@ public partial class GameServer
 		r[(int)eILSMSGClubInfo.AssociationEmblem] = association != null ? association.m_szEmblem : string.Empty;
 		r[(int)eILSMSGClubInfo.PlayerCardCount] = club.m_listPlayer.Count.ToString();
 		r[(int)eILSMSGClubInfo.ExpansionPlayerCardCount] = club.m_iExpansionCard.ToString();
+		r[(int)eILSMSGClubInfo.CabinetCount] = club.m_listEquip.Count.ToString();
 		r[(int)eILSMSGClubInfo.ExpansionCabinetCount] = club.m_iExpansionCabinet.ToString();
 		r[(int)eILSMSGClubInfo.PlayerCardMaxCount] = (GameWorld.CARD_BASE + (club.m_iLevel - 1) * GameWorld.CARD_PER_LEVEL + club.m_iExpansionCard).ToString();
 		r[(int)eILSMSGClubInfo.CabinetMaxCount] = (GameWorld.CABINET_BASE + club.m_iExpansionCabinet).ToString();
@@ -142,6 +143,7 @@ public partial class GameServer
 		r[(int)eILSMSGPlayer.Enhance] = player.m_iEnhance.ToString();
 		r[(int)eILSMSGPlayer.Formation] = player.m_iFormation.ToString();
 		r[(int)eILSMSGPlayer.PrivateTactics] = player.m_szTactics;
+		SetEquipFields(player, r);
 		r[(int)eILSMSGPlayer.No] = d.iNo.ToString();
 		r[(int)eILSMSGPlayer.Height] = d.iHeight.ToString();
 		r[(int)eILSMSGPlayer.Weight] = d.iWeight.ToString();

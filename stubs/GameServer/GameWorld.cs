@@ -293,6 +293,7 @@ public partial class GameWorld
 			club.m_listPlayer.Add(player);
 		}
 		SetRoles(club);
+		GiveStartEquipment(club);
 
 		account.m_iClubID = club.m_iID;
 		m_mapClub.Add(club.m_iID, club);

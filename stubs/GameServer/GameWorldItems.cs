@@ -41,6 +41,7 @@ public partial class GameWorld
 		Equipment equip = new Equipment();
 		equip.m_iID = m_iNextEquip++;
 		equip.m_iItemID = iItemID;
+		RollEquipment(equip);
 		club.m_listEquip.Add(equip);
 		return equip;
 	}
