@@ -59,7 +59,7 @@ namespace UnityEngine
 		}
 
 		#region commands
-		// send <object> <method> [argument]: then a frame, so that the effects show
+		// send <object> <method> [argument]: delivered in a frame's Update, as a button's event
 		static void Send(string szArgs)
 		{
 			string szMethod, szArg;
@@ -74,13 +74,14 @@ namespace UnityEngine
 			if (go == null)
 				return;
 			int iArg;
-			if (szArg.Length == 0)
-				go.SendMessage(szMethod);
-			else if (int.TryParse(szArg, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out iArg))
-				go.SendMessage(szMethod, iArg);
-			else
-				go.SendMessage(szMethod, szArg);
-			PlayerLoop.RunFrame();
+			PlayerLoop.RunFrame(() => {
+				if (szArg.Length == 0)
+					go.SendMessage(szMethod);
+				else if (int.TryParse(szArg, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out iArg))
+					go.SendMessage(szMethod, iArg);
+				else
+					go.SendMessage(szMethod, szArg);
+			});
 		}
 
 		// type <object> <text>: the UIInput's value, then a frame

@@ -42,8 +42,8 @@ namespace UnityEngine
 			while (Time.time < fEnd && !s_bHasQuit);
 		}
 
-		// runs one frame
-		public static void RunFrame()
+		// runs one frame; actInput, if any, at the start of Update, where NGUI's UICamera delivers its events
+		public static void RunFrame(Action actInput = null)
 		{
 			if (s_bHasQuit)
 				return;
@@ -63,6 +63,8 @@ namespace UnityEngine
 				}
 			}
 			RunPhase(list, 0);
+			if (actInput != null)
+				actInput();
 			RunPhase(list, 1);
 			RunCoroutines(false);
 			RunInvokes();

@@ -81,7 +81,7 @@ public class ILSCtrlPopupItemDesc : ILSCtrl
 		ILSCtrlPopupEquipUpgrade ctrlPopupItemUpgrade = (ILSCtrlPopupEquipUpgrade)ILSSingleton<ILSCtrlManager>.inst.GetCtrl(eCtrl.PopupEquipUpgrade);
 		ctrlPopupItemUpgrade.SetPopup(itemType, m_socketIndex, itemGrade, itemLevel, itemPosType, cabinet, iResultParam);
 
-		if (m_eLoc != eLoc.InCabinet)
+		if (m_eLoc == eLoc.InCabinet)
 		{
 			m_parent.SendMessage("OnChangedUpdate", (int)eCabinetChangeType.Update);
 		}
@@ -91,7 +91,7 @@ public class ILSCtrlPopupItemDesc : ILSCtrl
 	{
 		ILSSingleton<ILSCtrlManager>.inst.ActiveMessage(string.Format(ILSSingleton<ILSDataManager>.inst.GetClientMessage("proceeds"), m_item.GetItemName(), string.Format("{0:n0}SP", ILSGlobal.m_cabinetSellSP[itemGrade])));
 
-		if (m_eLoc != eLoc.InCabinet)
+		if (m_eLoc == eLoc.InCabinet)
 		{
 			m_parent.SendMessage("OnChangedUpdate", (int)eCabinetChangeType.Remove);
 		}
