@@ -49,7 +49,10 @@ public partial class GameServer
 			answer.SetList("PlayerList", PlayerRows(req.MyClub()));
 		};
 		m_mapHandler[eILSMessage.MyClubInfo] = (req, answer) => answer.Set("ClubInfo", ClubInfoRow(req.MyClub()));
-		m_mapHandler[eILSMessage.MyClubState] = (req, answer) => answer.Set("ClubInfo", ClubInfoRow(req.MyClub()));
+		m_mapHandler[eILSMessage.MyClubState] = (req, answer) => {
+			m_world.PayProceeds(req.MyClub());
+			answer.Set("ClubInfo", ClubInfoRow(req.MyClub()));
+		};
 		m_mapHandler[eILSMessage.MyPlayerList] = (req, answer) => answer.SetList("PlayerList", PlayerRows(req.MyClub()));
 		m_mapHandler[eILSMessage.PriceInfo] = (req, answer) => answer.Set("PriceInfo", PriceInfoRow());
 	}
@@ -110,6 +113,7 @@ public partial class GameServer
 			r[(int)eILSMSGClubInfo.Captain + i] = club.m_arrRole[i].ToString();
 		r[(int)eILSMSGClubInfo.Tournament512WinCount] = club.m_iTournament512Win.ToString();
 		r[(int)eILSMSGClubInfo.Tournament1024WinCount] = club.m_iTournament1024Win.ToString();
+		ClubManageInfo(club, r);
 		return r;
 	}
 

@@ -76,6 +76,7 @@ public partial class GameWorld
 				club.m_mapInventory.TryGetValue(iItemID, out iHave);
 				club.m_mapInventory[iItemID] = iHave + iCount;
 				return true;
+			case 61: club.m_bChangeName = true; return true;
 		}
 		return false;
 	}

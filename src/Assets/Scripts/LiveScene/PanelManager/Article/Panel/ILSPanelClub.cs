@@ -44,6 +44,10 @@ public class ILSPanelClub : ILSPanel
 	public void OnClickTab(int idx)
 	{
 		m_iCurrentMainTab = idx;
+		m_ctrlMyInfo.gameObject.SetActive(idx == 0);
+		m_ctrlHistory.gameObject.SetActive(idx == 1);
+		m_ctrlInven.gameObject.SetActive(idx == 2);
+		m_ctrlIllust.gameObject.SetActive(idx == 3);
 
 		if (idx == 0)
 			m_ctrlMyInfo.bUpdateCtrl = true;
