@@ -215,11 +215,11 @@ public partial class GameServer
 		return item;
 	}
 
-	// the account's Welvatix sign-in and its user number
+	// the account signed in by the Welvatix user's number (USN)
 	bool IsWelvatixUser(Request req, string szAccount, string szUSN)
 	{
 		int iUSN;
-		return req.m_account.m_eLogin == eILSLogin.Welvatix && req.m_account.m_szLoginID == szAccount
+		return req.m_account.m_eLogin == eILSLogin.Welvatix && req.m_account.m_szLoginID == szUSN
 			&& m_world.m_mapWelvatixUSN.TryGetValue(szAccount, out iUSN) && iUSN.ToString() == szUSN;
 	}
 

@@ -35,9 +35,12 @@ public class ILSGridExtention : MonoBehaviour
 		m_bAdding = true;
 	}
 
+	// a list's item, shown even when its prefab was hidden
 	public GameObject Add(GameObject prefab)
 	{
-		return AddItem(prefab);
+		GameObject goItem = AddItem(prefab);
+		goItem.SetActive(true);
+		return goItem;
 	}
 
 	public void End()
