@@ -90,16 +90,11 @@ public partial class GameServer
 			GameWorld.ShopItem item = ShopItemOf(req);
 			int iCount = Math.Max(1, req.PInt(1));
 			int iAmount = item.m_arrG[0] * iCount;
-			int iError = 0;
 			if (item.m_szPay == "WON" || item.m_szPay == "FREE" || item.m_szKeyType == "card" || item.m_szKeyType == "equip" || item.m_szKeyType == "SP")
 				throw new FormatException("not sold as an other item");
-			if (item.m_szKeyType == "ChangeClubName" && m_world.ShopBought(club, item.m_iID) > 0)
-				iError = (int)eILSServerErrorMessage.BuyETC_AlreadyExistChangeClubName;
-			else if (!m_world.Pay(club, item, item.m_iPrice * iCount))
-				iError = (int)eILSServerErrorMessage.BuyETC_IsNotEnoughSP;
-			if (iError != 0)
+			if (!m_world.Pay(club, item, item.m_iPrice * iCount))
 			{
-				answer.m_iResult = iError - (int)eILSMessage.BuyETC;
+				answer.m_iResult = (int)eILSServerErrorMessage.BuyETC_IsNotEnoughSP - (int)eILSMessage.BuyETC;
 				return;
 			}
 			club.m_mapShopBuy[item.m_iID] = m_world.ShopBought(club, item.m_iID) + iCount;
@@ -165,7 +160,6 @@ public partial class GameServer
 		// the ad item's reward once its ad was watched to the end
 		m_mapHandler[eILSMessage.AdvertisementReward] = (req, answer) => {
 			GameWorld.Club club = req.MyClub();
-			req.PInt(0);
 			int iCheck = m_world.CheckAd(club);
 			if (iCheck < 0)
 			{
