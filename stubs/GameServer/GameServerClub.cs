@@ -49,7 +49,10 @@ public partial class GameServer
 			answer.SetList("PlayerList", PlayerRows(req.MyClub()));
 		};
 		m_mapHandler[eILSMessage.MyClubInfo] = (req, answer) => answer.Set("ClubInfo", ClubInfoRow(req.MyClub()));
-		m_mapHandler[eILSMessage.MyClubState] = (req, answer) => answer.Set("ClubInfo", ClubInfoRow(req.MyClub()));
+		m_mapHandler[eILSMessage.MyClubState] = (req, answer) => {
+			m_world.PayProceeds(req.MyClub());
+			answer.Set("ClubInfo", ClubInfoRow(req.MyClub()));
+		};
 		m_mapHandler[eILSMessage.MyPlayerList] = (req, answer) => answer.SetList("PlayerList", PlayerRows(req.MyClub()));
 		m_mapHandler[eILSMessage.PriceInfo] = (req, answer) => answer.Set("PriceInfo", PriceInfoRow());
 	}
@@ -86,6 +89,7 @@ public partial class GameServer
 		r[(int)eILSMSGClubInfo.AssociationEmblem] = association != null ? association.m_szEmblem : string.Empty;
 		r[(int)eILSMSGClubInfo.PlayerCardCount] = club.m_listPlayer.Count.ToString();
 		r[(int)eILSMSGClubInfo.ExpansionPlayerCardCount] = club.m_iExpansionCard.ToString();
+		r[(int)eILSMSGClubInfo.CabinetCount] = club.m_listEquip.Count.ToString();
 		r[(int)eILSMSGClubInfo.ExpansionCabinetCount] = club.m_iExpansionCabinet.ToString();
 		r[(int)eILSMSGClubInfo.PlayerCardMaxCount] = (GameWorld.CARD_BASE + (club.m_iLevel - 1) * GameWorld.CARD_PER_LEVEL + club.m_iExpansionCard).ToString();
 		r[(int)eILSMSGClubInfo.CabinetMaxCount] = (GameWorld.CABINET_BASE + club.m_iExpansionCabinet).ToString();
@@ -110,6 +114,7 @@ public partial class GameServer
 			r[(int)eILSMSGClubInfo.Captain + i] = club.m_arrRole[i].ToString();
 		r[(int)eILSMSGClubInfo.Tournament512WinCount] = club.m_iTournament512Win.ToString();
 		r[(int)eILSMSGClubInfo.Tournament1024WinCount] = club.m_iTournament1024Win.ToString();
+		ClubManageInfo(club, r);
 		return r;
 	}
 
@@ -142,6 +147,7 @@ public partial class GameServer
 		r[(int)eILSMSGPlayer.Enhance] = player.m_iEnhance.ToString();
 		r[(int)eILSMSGPlayer.Formation] = player.m_iFormation.ToString();
 		r[(int)eILSMSGPlayer.PrivateTactics] = player.m_szTactics;
+		SetEquipFields(player, r);
 		r[(int)eILSMSGPlayer.No] = d.iNo.ToString();
 		r[(int)eILSMSGPlayer.Height] = d.iHeight.ToString();
 		r[(int)eILSMSGPlayer.Weight] = d.iWeight.ToString();

@@ -41,6 +41,7 @@ public partial class GameWorld
 		Equipment equip = new Equipment();
 		equip.m_iID = m_iNextEquip++;
 		equip.m_iItemID = iItemID;
+		RollEquipment(equip);
 		club.m_listEquip.Add(equip);
 		return equip;
 	}
@@ -76,6 +77,7 @@ public partial class GameWorld
 				club.m_mapInventory.TryGetValue(iItemID, out iHave);
 				club.m_mapInventory[iItemID] = iHave + iCount;
 				return true;
+			case 61: club.m_bChangeName = true; return true;
 		}
 		return false;
 	}
