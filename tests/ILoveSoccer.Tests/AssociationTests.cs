@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 // J16: the association, with two clubs against one server
@@ -28,7 +27,6 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		club.m_iSP = GameWorld.ASSOCIATION_FOUND_SP;
 		string szOut = m_fixture.RunGame(szData, OPEN + "send ILSPanelAssosiation OnClickFound\ntype ILSCtrlPopupAssosiationFound/m_inpClubName "
 			+ szAssociation + "\nsend ILSCtrlPopupAssosiationFound OnClickApply\nwait 2\nshow\n");
-		File.WriteAllText("/tmp/x/lead.txt", szOut);
 		Assert.Contains("ILSPanelAssosiation/m_lblName = " + szAssociation, szOut);
 		return club;
 	}
@@ -69,7 +67,6 @@ public class AssociationTests : IClassFixture<ServerFixture>
 			+ "send ILSPanelAssosiation OnClickTab 1\nwait 1\nsend ILSPanelAssosiation OnClickMemberList " + member.m_iID + "\n"
 			+ "send ILSPanelAssosiation OnClickMemberMandate\nsend ILSCtrlPopupAssosiationMandate OnClickApply\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\n"
 			+ "send ILSPanelAssosiation OnClickMemberList " + member.m_iID + "\nsend ILSPanelAssosiation OnClickMemberRelease\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
-		File.WriteAllText("/tmp/x/lead2.txt", szOut);
 		Assert.Contains("ILSPanelAssosiation/m_lblLevel = [030303]Lv.[-]2", szOut);
 		Assert.Contains("m_grid/1/m_lblBuffLevel = [030303]Lv.[-]1", szOut);
 		Assert.Contains("ILSPanelAssosiation/m_inpNotice = Train", szOut);
@@ -90,7 +87,6 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		m_fixture.m_server.World.FindClub("Squires").m_iLevel = GameWorld.ASSOCIATION_JOIN_LEVEL;
 		string szOut = m_fixture.RunGame(szData, OPEN + "send ILSPanelAssosiation OnClickTab 2\nwait 1\ntype m_inputFind Round\nsend ILSPanelAssosiation OnClickFind\nwait 1\nshow\n"
 			+ "send ILSPanelAssosiation OnClickContact " + leader.m_iID + "\nwait 1\nsend ILSCtrlPopupClubInfo OnClickAssosiationJoin\nwait 1\nshow\n");
-		File.WriteAllText("/tmp/x/join.txt", szOut);
 		Assert.Contains("m_ctrlView2/m_grid/" + leader.m_iID + "/m_lblName = RoundTable", szOut);
 		Assert.Contains("ILSCtrlPopupClubInfo/m_lblTargetAssociation = RoundTable", szOut);
 		Assert.Single(leader.m_listMail);
