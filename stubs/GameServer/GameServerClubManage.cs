@@ -98,7 +98,7 @@ public partial class GameServer
 			answer.SetList("CollectionPlayerList", new List<string[]> { arrRow });
 		};
 		// P0 the card (an unlocked one of grade 1~5), P1 its player: the card goes into the collection and is used up; its grade's reward
-		// (the Player table row's collection reward) comes by mail, Param 1
+		// (the Player table row's collection reward count, in HP as the client shows it) comes by mail, Param 1
 		m_mapHandler[eILSMessage.CollectionPlayerRegister] = (req, answer) => {
 			GameWorld.Club club = req.MyClub();
 			GameWorld.Player player = club.m_listPlayer.Find(p => p.m_iID == req.PInt(0));
@@ -114,7 +114,7 @@ public partial class GameServer
 			club.m_listPlayer.Remove(player);
 			if (Array.IndexOf(club.m_arrRole, player.m_iID) >= 0)
 				m_world.SetRoles(club);
-			m_world.SendMail(club, "Collection", "Collection reward", player.m_data.iCollectionRewardID, player.m_data.iCollectionRewardCount, 0);
+			m_world.SendMail(club, "Collection", "Collection reward", GameWorld.ITEM_HP, m_world.CollectionReward(player.m_iLicense), 0);
 			answer.m_iParam = 1;
 		};
 	}

@@ -9,6 +9,7 @@ public partial class GameWorld
 	public const int SOCIAL_COUNT = 3;			// sponsor, stadium, staff (eILSClubSocial 1~3)
 	public const int PROCEEDS_SEC = 86400;		// each building pays its Social table iAddmoney SP a day
 	public const int COLLECTION_GRADES = 5;		// grades 1~5 of a player go into the collection
+	public const int ITEM_HP = 6;				// the Item table's honor points, the collection's reward
 
 	public partial class Club
 	{
@@ -27,6 +28,7 @@ public partial class GameWorld
 	HashSet<int> m_setEmblem;				// type * 1000 + index of every Emblem row
 	Dictionary<int, int> m_mapUniformSet;	// UniformSet index: its set type (eUniformSets)
 	List<int> m_listInventoryItem;			// the Item table's inventory items (types 27~29)
+	Dictionary<int, int> m_mapCollectionReward;	// license: the Player table's iCollectionRewardCount
 
 	void ReadClubManageTables()
 	{
@@ -42,6 +44,8 @@ public partial class GameWorld
 		ReadTable("Emblem", csv => m_setEmblem.Add(csv.GetFieldToInt(0) * 1000 + csv.GetFieldToInt(1)));
 		m_mapUniformSet = new Dictionary<int, int>();
 		ReadTable("UniformSet", csv => m_mapUniformSet[csv.GetFieldToInt(0)] = csv.GetFieldToInt(1));
+		m_mapCollectionReward = new Dictionary<int, int>();
+		ReadTable("Player", csv => m_mapCollectionReward[csv.GetFieldToInt(0)] = csv.GetFieldToInt(21));
 		m_listInventoryItem = new List<int>();
 		ReadTable("Item", csv => {
 			int iType = csv.GetFieldToInt(2);
@@ -83,6 +87,14 @@ public partial class GameWorld
 				return false;
 		}
 		return arrSet[0] != arrSet[1];
+	}
+
+	public int CollectionReward(int iLicense)
+	{
+		ReadClubManageTables();
+		int iCount;
+		m_mapCollectionReward.TryGetValue(iLicense, out iCount);
+		return iCount;
 	}
 
 	public List<int> InventoryItems()

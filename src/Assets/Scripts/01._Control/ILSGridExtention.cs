@@ -35,9 +35,12 @@ public class ILSGridExtention : MonoBehaviour
 		m_bAdding = true;
 	}
 
+	// an item of a list being filled shows, though its prefab is kept hidden
 	public GameObject Add(GameObject prefab)
 	{
-		return AddItem(prefab);
+		GameObject goItem = AddItem(prefab);
+		goItem.SetActive(true);
+		return goItem;
 	}
 
 	public void End()
