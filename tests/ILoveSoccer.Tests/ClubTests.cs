@@ -54,12 +54,15 @@ public class ClubTests : IClassFixture<ServerFixture>
 
 		// a season ended, items came in
 		club.m_listDreamLeagueSeason.Add(new string[] { "2026", "49", "1", "2", "4", "1", "2", "3" });
+		club.m_listWorldRankingSeason.Add(new string[] { "2026", "48", "1150", "5", "0", "1", "12" });
 		World.Give(club, 102, 3);
-		szOut = m_fixture.RunGame(szData, Login("cm1") + CLUB_INFO + "show\nsend ILSPanelClub OnClickTab 1\nwait 2\nshow\nsend ILSPanelClub OnClickTab 2\nwait 2\nshow\n");
+		szOut = m_fixture.RunGame(szData, Login("cm1") + CLUB_INFO + "show\nsend ILSPanelClub OnClickTab 1\nwait 2\nshow\n"
+			+ "send m_ctrlHistory OnClickHitoryTab 1\nwait 2\nshow\nsend ILSPanelClub OnClickTab 2\nwait 2\nshow\n");
 		Assert.Contains(PANEL + "m_ctrlMyInfo/m_inpIntroduce = Hello", szOut);
 		Assert.Contains(PANEL + "m_ctrlHistory/m_ctrlViewHistory/m_grid/0/m_lblLabels0 = 2026 year 49 season", szOut);
 		Assert.Contains(PANEL + "m_ctrlHistory/m_ctrlViewHistory/m_grid/0/m_lblLabels4 = Rank 3", szOut);
 		Assert.Contains(PANEL + "m_ctrlHistory/m_ctrlViewHistory/m_grid/0/m_lblDesc = Rookie League Group 2", szOut);
+		Assert.Contains(PANEL + "m_ctrlHistory/m_ctrlViewHistory/m_grid/0/m_lblLabels1 = 1150P", szOut);
 		Assert.Contains(PANEL + "m_ctrlInven/m_ctrlItemView/m_grid/102/m_lblItemName = Auto match ticket", szOut);
 		Assert.Contains(PANEL + "m_ctrlInven/m_ctrlItemView/m_grid/102/m_lblCount = 3 ", szOut);
 		Assert.DoesNotMatch("ILSPanelClub/[^\n]*= _empty", szOut);
