@@ -1,0 +1,197 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using Xunit;
+
+// J6: the equipment cabinet, its item popups, and wearing from the player detail popup
+public class CabinetTests : IClassFixture<ServerFixture>
+{
+	const string CABINET = "send m_ctrlContext OnClickCabinet\nwait 2\n";
+	const string OK = "wait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\n";
+
+	ServerFixture m_fixture;
+
+	public CabinetTests(ServerFixture fixture)
+	{
+		m_fixture = fixture;
+	}
+
+	GameWorld World { get { return m_fixture.m_server.World; } }
+
+	// a first start to Home; the data folder for the next start
+	GameWorld.Club StartClub(string szAccount, string szClub, out string szData)
+	{
+		szData = ServerFixture.NewDataPath();
+		m_fixture.RunGame(szData, ServerFixture.Home(szAccount, szClub));
+		return World.FindClub(szClub);
+	}
+
+	// the next start's login to Home
+	static string Login(string szAccount)
+	{
+		return string.Format("wait 1\nsend ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
+			+ "send ILSPanelLogin OnClickLogin\nwait 3\n", szAccount);
+	}
+
+	// a request as the client's request half sends it, from the club's account; the answer's JSON
+	string Send(GameWorld.Club club, eILSMessage eMessage, params int[] arrParam)
+	{
+		GameWorld.Account account = null;
+		foreach (GameWorld.Account a in World.m_mapAccount.Values)
+		{
+			if (a.m_iClubID == club.m_iID)
+				account = a;
+		}
+		Dictionary<string, string> map = new Dictionary<string, string>();
+		map["MSG"] = ((int)eMessage).ToString();
+		map["Version"] = "999";
+		map["Account"] = account.m_szAccount;
+		map["LoginKey"] = account.m_szLoginKey;
+		for (int i = 0; i < arrParam.Length; i++)
+			map["P" + i] = arrParam[i].ToString();
+		using (HttpClient client = new HttpClient())
+			return client.PostAsync(m_fixture.m_szUrl, new FormUrlEncodedContent(map)).Result.Content.ReadAsStringAsync().Result;
+	}
+
+	GameWorld.Club NewClub(string szName)
+	{
+		GameWorld.Account account = World.NewAccount(eILSLogin.Dev, szName, "pw");
+		World.Login(account);
+		return World.CreateClub(account, szName, 2);
+	}
+
+	// the cabinet lists a new club's three items; the description upgrades one and sells another, asked first
+	[Fact]
+	public void CabinetListsUpgradesAndSells()
+	{
+		string szData;
+		GameWorld.Club club = StartClub("cab1", "Cabinet1", out szData);
+		int iUp = club.m_listEquip[0].m_iID, iSell = club.m_listEquip[1].m_iID;
+		string szOut = m_fixture.RunGame(szData, Login("cab1") + CABINET + "show\n"
+			+ string.Format("send ILSPanelCabinet OnClickSelected {0}\nsend ILSPanelCabinet OnClickCabientDesc {0}\nwait 1\nshow\n", iUp)
+			+ "send ILSCtrlPopupItemDesc OnClickUpgrade\nwait 5\nshow\nsend ILSCtrlPopupEquipUpgrade OnClickExit\nsend ILSCtrlPopupItemDesc OnClickExit\n"
+			+ string.Format("send ILSPanelCabinet OnClickCabientDesc {0}\nwait 1\nsend ILSCtrlPopupItemDesc OnClickSell\n", iSell) + OK + "show\n");
+		Assert.Contains("panel Cabinet", szOut);
+		Assert.Contains("ILSPanelCabinet/m_lblCount = 3/30", szOut);
+		Assert.Contains(string.Format("ILSPanelCabinet/m_ctrlView/m_grid/{0}/m_lblAbility = Attack +1.5", iUp), szOut);
+		Assert.Contains("ILSCtrlPopupItemDesc/m_lblContent3 = Reinforce cost : 100 SP", szOut);
+		Assert.Contains("ILSCtrlPopupEquipUpgrade/m_lblResultSuccess = Upgrade succeeded!", szOut);
+		Assert.Contains(string.Format("ILSPanelCabinet/m_ctrlView/m_grid/{0}/m_trmAttach/m_ctrlPrefabIcon(Clone)/m_lblLevel = +1", iUp), szOut);
+		Assert.Contains("was sold for 50SP.", szOut);
+		Assert.Equal(2, club.m_listEquip.Count);
+		Assert.Null(World.FindEquipment(club, iSell));
+		Assert.Equal(1, World.FindEquipment(club, iUp).m_iLevel);
+		Assert.Equal(GameWorld.START_SP - 100 + 50, club.m_iSP);
+	}
+
+	// two items combine into one shown by the equipment popup; the sale by grade then empties the cabinet
+	[Fact]
+	public void CombineThenSellByGrade()
+	{
+		string szData;
+		GameWorld.Club club = StartClub("cab2", "Cabinet2", out szData);
+		int iFirst = club.m_listEquip[0].m_iID, iSecond = club.m_listEquip[1].m_iID;
+		string szOut = m_fixture.RunGame(szData, Login("cab2") + CABINET
+			+ string.Format("send ILSPanelCabinet OnClickSelected {0}\nsend ILSPanelCabinet OnClickCombine\nwait 1\n", iFirst)
+			+ string.Format("send ILSCtrlPopupItemCombine OnClickItemSelect\nwait 1\nsend ILSCtrlPopupCabinetSelectItem OnClickCabinetList {0}\n", iSecond)
+			+ "send ILSCtrlPopupCabinetSelectItem OnClickApply\nwait 1\nshow\nsend ILSCtrlPopupItemCombine OnClickApply\n" + OK + "show\n"
+			+ "send ILSCtrlPopupEquipGet OnClickExit\nsend ILSPanelCabinet OnClickSellGradeType\nwait 1\nsend ILSCtrlPopupCabinetSell OnClickSellGradeType 2\n"
+			+ "show\nsend ILSCtrlPopupCabinetSell OnClickSell\n" + OK + "show\n");
+		Assert.Contains("ILSCtrlPopupItemCombine/m_lblPrice = 500", szOut);
+		Assert.Contains("ctrl ILSCtrlPopupEquipGet", szOut);
+		Assert.Contains("ILSCtrlPopupEquipGet/m_lblCount = Items [ffffff]2[-]/30", szOut);
+		Assert.Contains("ILSCtrlPopupCabinetSell/m_lblResult = Sell 2 B-grade items for ", szOut);
+		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = Item was sold for ", szOut);
+		Assert.Contains("ILSPanelCabinet/m_lblCount = 0/30", szOut);
+		Assert.Empty(club.m_listEquip);
+	}
+
+	// from the player detail popup: wear an item, upgrade it on the card, open and enhance its socket, take it off
+	[Fact]
+	public void WearUpgradeSocketAndDetachFromDetail()
+	{
+		string szData;
+		GameWorld.Club club = StartClub("cab3", "Cabinet3", out szData);
+		GameWorld.Player player = null;
+		foreach (GameWorld.Player p in club.m_listPlayer)
+		{
+			if (p.m_iFormation == (int)eILSFormation.Sub0)
+				player = p;
+		}
+		GameWorld.Equipment equip = null;
+		foreach (GameWorld.Equipment e in club.m_listEquip)
+		{
+			if (e.m_iWearType == 0)
+				equip = e;
+		}
+		World.Give(club, GameWorld.ITEM_SOCKET_EXPANSION, 1);
+		string szOut = m_fixture.RunGame(szData, Login("cab3") + "send m_ctrlMenu OnClickManagement\nwait 2\n"
+			+ string.Format("send ILSDataManager/ILSPanelManager/ILSPanelPlayer/m_ctrlView/m_grid/{0} OnActivateCheckMark\n", player.m_iID)
+			+ "send ILSPanelPlayer OnClickCard\nwait 1\nsend ILSCtrlPopupDetail OnClickEquipField 0\nwait 2\nshow\n"
+			+ string.Format("send ILSCtrlPopupCabinet OnClickCabinetList {0}\nsend ILSCtrlPopupCabinet OnClickEquip\nwait 2\nshow\n", equip.m_iID)
+			+ "send ILSCtrlPopupDetail OnClickEquipItem 0\nwait 1\nsend ILSCtrlPopupItemDesc OnClickUpgrade\nwait 5\nsend ILSCtrlPopupEquipUpgrade OnClickExit\n"
+			+ "send ILSCtrlPopupItemDesc OnClickSocketExpantion\n" + OK + "send ILSCtrlPopupItemDesc OnClickSocketInfo\nwait 1\nshow\n"
+			+ "send ILSCtrlPopupSocketInfo OnClickSocketEnhance\n" + OK + "show\nsend ILSCtrlPopupItemDesc OnClickDetach\nwait 2\nshow\n");
+		Assert.Contains(string.Format("ILSCtrlPopupCabinet/m_ctrlView/m_grid/{0}/m_lblContent = ", equip.m_iID), szOut);
+		Assert.Contains("ILSCtrlPopupDetail/m_ctrlItemIcon0/m_lblTitle = [000000][Attack C][-] [FF0000]+1[-]", szOut);
+		Assert.Contains("ILSCtrlPopupSocketInfo/m_lblCost = 1,000SP", szOut);
+		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The socket was enhanced!", szOut);
+		Assert.Null(player.m_arrEquip[0]);
+		Assert.Contains(equip, club.m_listEquip);
+		Assert.Equal(1, equip.m_iLevel);
+		Assert.Equal(1, player.m_arrSocket[(int)eILSSocketType.Item][0]);
+		Assert.Equal(0, club.m_mapInventory[GameWorld.ITEM_SOCKET_EXPANSION]);
+		Assert.Equal(GameWorld.START_SP - 100 - 1000, club.m_iSP);
+	}
+
+	// an upgrade is refused for too little SP and at the top level; the item stays as it was
+	[Fact]
+	public void UpgradeRefusedForTooLittleSPOrTopLevel()
+	{
+		GameWorld.Club club = NewClub("CabUp");
+		GameWorld.Equipment equip = club.m_listEquip[0];
+		club.m_iSP = 99;
+		Assert.Contains("\"ResultNumber\":2,", Send(club, eILSMessage.UpgradeEquipment, equip.m_iID, 0));
+		Assert.Equal(0, equip.m_iLevel);
+		Assert.Equal(99, club.m_iSP);
+		equip.m_iLevel = GameWorld.EQUIP_LEVEL_MAX;
+		club.m_iSP = GameWorld.START_SP;
+		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.UpgradeEquipment, equip.m_iID, 0));
+		Assert.Equal(GameWorld.START_SP, club.m_iSP);
+	}
+
+	// a sale by grade sells the equipment items up to that grade only, and pays their price; none left: refused
+	[Fact]
+	public void SaleByGradeSellsOnlyUpToThatGrade()
+	{
+		GameWorld.Club club = NewClub("CabSell");
+		club.m_listEquip[0].m_iGrade = 3;
+		club.m_listEquip[1].m_iGrade = 2;
+		Assert.Contains("\"ResultNumber\":0,\"Param\":200", Send(club, eILSMessage.SellEquipmentGrade, 2));
+		Assert.Single(club.m_listEquip);
+		Assert.Equal(3, club.m_listEquip[0].m_iGrade);
+		Assert.Equal(GameWorld.START_SP + 50 + 150, club.m_iSP);
+		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.SellEquipmentGrade, 2));
+	}
+
+	// combining needs two items of one type and grade; a worn item can't be sold; a full socket takes no more
+	[Fact]
+	public void RefusalsOfCombineSaleAndSocket()
+	{
+		GameWorld.Club club = NewClub("CabRefuse");
+		GameWorld.Equipment equip1 = club.m_listEquip[0], equip2 = club.m_listEquip[1];
+		equip2.m_iGrade = 2;
+		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.CombineEquipment, equip1.m_iID, equip2.m_iID));
+		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.CombineEquipment, equip1.m_iID, equip1.m_iID));
+		Assert.Equal(3, club.m_listEquip.Count);
+
+		GameWorld.Player player = club.m_listPlayer[0];
+		Assert.Contains("\"ResultNumber\":0,", Send(club, eILSMessage.WearEquipment, player.m_iID, equip1.m_iID, equip1.m_iWearType));
+		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.SellEquipment, equip1.m_iID));
+		Assert.Same(equip1, player.m_arrEquip[equip1.m_iWearType]);
+
+		player.m_arrSocket[(int)eILSSocketType.Item][0] = ILSGlobal.m_socketEnchanceMAX[player.m_iGrade];
+		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.SocketEnhance, player.m_iID, (int)eILSSocketType.Item, 0));
+		Assert.Equal(GameWorld.START_SP, club.m_iSP);
+		Assert.Contains("\"ResultNumber\":2,", Send(club, eILSMessage.DetachEquipment, player.m_iID, (equip1.m_iWearType + 1) % 3));
+	}
+}
