@@ -59,17 +59,19 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		return World.CreateClub(account, szName, 2);
 	}
 
-	// the cabinet lists a new club's three items; the description upgrades one and sells another, asked first
+	// the cabinet lists a new club's three items; the description upgrades one and sells another, asked first; a tab
+	// shows its wear type only
 	[Fact]
 	public void CabinetListsUpgradesAndSells()
 	{
 		string szData;
 		GameWorld.Club club = StartClub("cab1", "Cabinet1", out szData);
-		int iUp = club.m_listEquip[0].m_iID, iSell = club.m_listEquip[1].m_iID;
+		int iUp = club.m_listEquip[0].m_iID, iSell = club.m_listEquip[1].m_iID, iShoes = club.m_listEquip[2].m_iID;
 		string szOut = m_fixture.RunGame(szData, Login("cab1") + CABINET + "show\n"
 			+ string.Format("send ILSPanelCabinet OnClickSelected {0}\nsend ILSPanelCabinet OnClickCabientDesc {0}\nwait 1\nshow\n", iUp)
 			+ "send ILSCtrlPopupItemDesc OnClickUpgrade\nwait 5\nshow\nsend ILSCtrlPopupEquipUpgrade OnClickExit\nsend ILSCtrlPopupItemDesc OnClickExit\n"
-			+ string.Format("send ILSPanelCabinet OnClickCabientDesc {0}\nwait 1\nsend ILSCtrlPopupItemDesc OnClickSell\n", iSell) + OK + "show\n");
+			+ string.Format("send ILSPanelCabinet OnClickCabientDesc {0}\nwait 1\nsend ILSCtrlPopupItemDesc OnClickSell\n", iSell) + OK + "show\n"
+			+ "send ILSPanelCabinet OnClickTab 3\nshow\n");
 		Assert.Contains("panel Cabinet", szOut);
 		Assert.Contains("ILSPanelCabinet/m_lblCount = 3/30", szOut);
 		Assert.Contains(string.Format("ILSPanelCabinet/m_ctrlView/m_grid/{0}/m_lblAbility = Attack +1.5", iUp), szOut);
@@ -77,6 +79,9 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlPopupEquipUpgrade/m_lblResultSuccess = Upgrade succeeded!", szOut);
 		Assert.Contains(string.Format("ILSPanelCabinet/m_ctrlView/m_grid/{0}/m_trmAttach/m_ctrlPrefabIcon(Clone)/m_lblLevel = +1", iUp), szOut);
 		Assert.Contains("was sold for 50SP.", szOut);
+		string szTab = szOut.Substring(szOut.LastIndexOf("\npanel "));
+		Assert.Contains(string.Format("ILSPanelCabinet/m_ctrlView/m_grid/{0}/m_lblContent = ", iShoes), szTab);
+		Assert.DoesNotContain(string.Format("ILSPanelCabinet/m_ctrlView/m_grid/{0}/m_lblContent = ", iUp), szTab);
 		Assert.Equal(2, club.m_listEquip.Count);
 		Assert.Null(World.FindEquipment(club, iSell));
 		Assert.Equal(1, World.FindEquipment(club, iUp).m_iLevel);
@@ -105,7 +110,7 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		Assert.Empty(club.m_listEquip);
 	}
 
-	// from the player detail popup: wear an item, upgrade it on the card, open and enhance its socket, take it off
+	// from the player detail popup: wear an item, upgrade it on the card, open, enhance and remove its socket, take it off
 	[Fact]
 	public void WearUpgradeSocketAndDetachFromDetail()
 	{
@@ -130,17 +135,19 @@ public class CabinetTests : IClassFixture<ServerFixture>
 			+ string.Format("send ILSCtrlPopupCabinet OnClickCabinetList {0}\nsend ILSCtrlPopupCabinet OnClickEquip\nwait 2\nshow\n", equip.m_iID)
 			+ "send ILSCtrlPopupDetail OnClickEquipItem 0\nwait 1\nsend ILSCtrlPopupItemDesc OnClickUpgrade\nwait 5\nsend ILSCtrlPopupEquipUpgrade OnClickExit\n"
 			+ "send ILSCtrlPopupItemDesc OnClickSocketExpantion\n" + OK + "send ILSCtrlPopupItemDesc OnClickSocketInfo\nwait 1\nshow\n"
-			+ "send ILSCtrlPopupSocketInfo OnClickSocketEnhance\n" + OK + "show\nsend ILSCtrlPopupItemDesc OnClickDetach\nwait 2\nshow\n");
+			+ "send ILSCtrlPopupSocketInfo OnClickSocketEnhance\n" + OK + "show\nsend ILSCtrlPopupItemDesc OnClickSocketInfo\nwait 1\n"
+			+ "send ILSCtrlPopupSocketInfo OnClickSocketRemove\n" + OK + "show\nsend ILSCtrlPopupItemDesc OnClickDetach\nwait 2\nshow\n");
 		Assert.Contains(string.Format("ILSCtrlPopupCabinet/m_ctrlView/m_grid/{0}/m_lblContent = ", equip.m_iID), szOut);
 		Assert.Contains("ILSCtrlPopupDetail/m_ctrlItemIcon0/m_lblTitle = [000000][Attack C][-] [FF0000]+1[-]", szOut);
 		Assert.Contains("ILSCtrlPopupSocketInfo/m_lblCost = 1,000SP", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The socket was enhanced!", szOut);
+		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = Socket was deleted.", szOut);
 		Assert.Null(player.m_arrEquip[0]);
 		Assert.Contains(equip, club.m_listEquip);
 		Assert.Equal(1, equip.m_iLevel);
-		Assert.Equal(1, player.m_arrSocket[(int)eILSSocketType.Item][0]);
+		Assert.Equal(-1, player.m_arrSocket[(int)eILSSocketType.Item][0]);
 		Assert.Equal(0, club.m_mapInventory[GameWorld.ITEM_SOCKET_EXPANSION]);
-		Assert.Equal(GameWorld.START_SP - 100 - 1000, club.m_iSP);
+		Assert.Equal(GameWorld.START_SP - 100 - 1000 - GameWorld.SOCKET_REMOVE_SP, club.m_iSP);
 	}
 
 	// an upgrade is refused for too little SP and at the top level; the item stays as it was
