@@ -39,7 +39,7 @@ public partial class GameServer
 		// Param: the SP paid
 		m_mapHandler[eILSMessage.SellEquipmentGrade] = (req, answer) => {
 			int iCount = req.MyClub().m_listEquip.Count;
-			int iSP = req.PInt(0) > 0 ? m_world.SellEquipmentGrade(req.MyClub(), Math.Min(req.PInt(0), ILSGlobal.m_cabinetSellSP.Length - 1)) : 0;
+			int iSP = m_world.SellEquipmentGrade(req.MyClub(), req.PInt(0));
 			if (req.MyClub().m_listEquip.Count == iCount)
 				answer.m_iResult = (int)eILSServerErrorMessage.SellEquipmentGrade_IsNotEquipmentGrade - (int)eILSMessage.SellEquipmentGrade;
 			answer.m_iParam = iSP;

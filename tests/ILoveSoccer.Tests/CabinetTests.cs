@@ -150,6 +150,27 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		Assert.Equal(GameWorld.START_SP - 100 - 1000 - GameWorld.SOCKET_REMOVE_SP, club.m_iSP);
 	}
 
+	// the screens refuse first: an upgrade with too little SP, a combine with no item of the same grade
+	[Fact]
+	public void ScreensSayTooLittleSPAndNoPartner()
+	{
+		string szData;
+		GameWorld.Club club = StartClub("cab4", "Cabinet4", out szData);
+		GameWorld.Equipment equip = club.m_listEquip[0];
+		club.m_listEquip[1].m_iGrade = 2;
+		club.m_listEquip[2].m_iGrade = 3;
+		club.m_iSP = 50;
+		string szOut = m_fixture.RunGame(szData, Login("cab4") + CABINET
+			+ string.Format("send ILSPanelCabinet OnClickCabientDesc {0}\nwait 1\nsend ILSCtrlPopupItemDesc OnClickUpgrade\nwait 1\nshow\n", equip.m_iID)
+			+ "send ILSCtrlPopupMsg OnClickCancel\nsend ILSCtrlPopupItemDesc OnClickExit\n"
+			+ string.Format("send ILSPanelCabinet OnClickSelected {0}\nsend ILSPanelCabinet OnClickCombine\nwait 1\n", equip.m_iID)
+			+ "send ILSCtrlPopupItemCombine OnClickItemSelect\nwait 1\nshow\n");
+		Assert.Contains("= Not enough SP. Go to the shop?", szOut);
+		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = This item can't be worn by this player.", szOut);
+		Assert.Equal(0, equip.m_iLevel);
+		Assert.Equal(3, club.m_listEquip.Count);
+	}
+
 	// an upgrade is refused for too little SP and at the top level; the item stays as it was
 	[Fact]
 	public void UpgradeRefusedForTooLittleSPOrTopLevel()
