@@ -108,7 +108,7 @@ public partial class GameServer
 				answer.m_iResult = 1;
 				return;
 			}
-			answer.m_iParam = m_world.EnhanceSocket(club, player, req.PInt(1), iSlot) ? 0 : 1;
+			answer.m_iParam = m_world.EnhanceSocket(club, arrSocket, iSlot) ? 0 : 1;
 		};
 		// the socket closes again for its SP (refused: 1)
 		m_mapHandler[eILSMessage.SocketRemove] = (req, answer) => {
@@ -153,13 +153,13 @@ public partial class GameServer
 		return player;
 	}
 
-	// the sockets of P1's type of the player P0
+	// the sockets of P1's type of the player P0: the equipment slots' (skill and training sockets are the cards' own)
 	int[] MySockets(Request req)
 	{
 		GameWorld.Player player = MyPlayer(req, req.PInt(0));
-		if (req.PInt(1) < 0 || req.PInt(1) >= player.m_arrSocket.Length)
-			throw new FormatException("no such socket type");
-		return player.m_arrSocket[req.PInt(1)];
+		if (req.PInt(1) != (int)eILSSocketType.Item)
+			throw new FormatException("not an equipment socket");
+		return player.m_arrEquipSocket;
 	}
 
 	static int Slot(int iSlot)
@@ -216,7 +216,7 @@ public partial class GameServer
 				r[iBase + 3] = equip.m_iLevel.ToString();
 				r[iBase + 4] = equip.m_iLevelFail.ToString();
 			}
-			r[iBase + 5] = player.m_arrSocket[(int)eILSSocketType.Item][i].ToString();
+			r[iBase + 5] = player.m_arrEquipSocket[i].ToString();
 		}
 	}
 }

@@ -25,7 +25,7 @@ public partial class GameWorld
 	public partial class Player
 	{
 		public Equipment[] m_arrEquip = new Equipment[EQUIP_SLOTS];		// worn, by wear type
-		public int[][] m_arrSocket = { new int[] { -1, -1, -1 }, new int[] { -1, -1, -1 }, new int[] { -1, -1, -1 } };	// [eILSSocketType][slot], -1: closed
+		public int[] m_arrEquipSocket = { -1, -1, -1 };		// socket level of each slot, -1: closed
 	}
 
 	Random m_randEquip = new Random(6);
@@ -152,13 +152,13 @@ public partial class GameWorld
 	}
 
 	// a socket level up to the player grade's most, for its SP; level n+1 succeeds with 100 - 20n %
-	public bool EnhanceSocket(Club club, Player player, int iType, int iSlot)
+	public bool EnhanceSocket(Club club, int[] arrSocket, int iSlot)
 	{
-		int iSocket = player.m_arrSocket[iType][iSlot];
+		int iSocket = arrSocket[iSlot];
 		club.m_iSP -= ILSGlobal.m_socketEnchanceSP[iSocket + 1];
 		if (m_randEquip.Next(100) >= 100 - iSocket * 20)
 			return false;
-		player.m_arrSocket[iType][iSlot] = iSocket + 1;
+		arrSocket[iSlot] = iSocket + 1;
 		return true;
 	}
 }

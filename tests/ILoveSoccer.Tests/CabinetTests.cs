@@ -145,7 +145,7 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		Assert.Null(player.m_arrEquip[0]);
 		Assert.Contains(equip, club.m_listEquip);
 		Assert.Equal(1, equip.m_iLevel);
-		Assert.Equal(-1, player.m_arrSocket[(int)eILSSocketType.Item][0]);
+		Assert.Equal(-1, player.m_arrEquipSocket[0]);
 		Assert.Equal(0, club.m_mapInventory[GameWorld.ITEM_SOCKET_EXPANSION]);
 		Assert.Equal(GameWorld.START_SP - 100 - 1000 - GameWorld.SOCKET_REMOVE_SP, club.m_iSP);
 	}
@@ -217,7 +217,7 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.SellEquipment, equip1.m_iID));
 		Assert.Same(equip1, player.m_arrEquip[equip1.m_iWearType]);
 
-		player.m_arrSocket[(int)eILSSocketType.Item][0] = ILSGlobal.m_socketEnchanceMAX[player.m_iGrade];
+		player.m_arrEquipSocket[0] = ILSGlobal.m_socketEnchanceMAX[player.m_iGrade];
 		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.SocketEnhance, player.m_iID, (int)eILSSocketType.Item, 0));
 		Assert.Equal(GameWorld.START_SP, club.m_iSP);
 		Assert.Contains("\"ResultNumber\":2,", Send(club, eILSMessage.DetachEquipment, player.m_iID, (equip1.m_iWearType + 1) % 3));
