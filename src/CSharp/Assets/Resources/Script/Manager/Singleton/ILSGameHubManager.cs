@@ -65,6 +65,7 @@ public class ILSGameHubManager : ILSSingleton<ILSGameHubManager>
 		m_szWalletAddress = cPlayCoin.param[(int)eILSMSGPlayCoin.WalletAddress];
 		m_iPlayCoin = Convert.ToInt32(cPlayCoin.param[(int)eILSMSGPlayCoin.PlayCoin]);
 		ILSFile.Write(filename, m_szWalletAddress);
+		UpdateStateBar();
 
 		ILSCtrlPopupWallet popupWallet = (ILSCtrlPopupWallet)ILSSingleton<ILSCtrlManager>.inst.GetCtrl(eCtrl.PopupWallet);
 		if (popupWallet != null && popupWallet.gameObject.activeInHierarchy == true)
@@ -82,6 +83,17 @@ public class ILSGameHubManager : ILSSingleton<ILSGameHubManager>
 	public void OnReceiveRefreshPlayCoin(CPlayCoin cPlayCoin)
 	{
 		m_iPlayCoin = Convert.ToInt32(cPlayCoin.param[(int)eILSMSGPlayCoin.PlayCoin]);
+		UpdateStateBar();
+	}
+
+	// 상태바의 코인 표시
+	void UpdateStateBar()
+	{
+		ILSCtrlStateBar stateBar = ILSSingleton<ILSCtrlManager>.inst.GetCtrl(eCtrl.BackButton).GetComponentInChildren<ILSCtrlStateBar>();
+		if (stateBar != null)
+		{
+			stateBar.ForceUpdateCoin();
+		}
 	}
 
 	// 결제 요청 전에 요청 내용 보관
