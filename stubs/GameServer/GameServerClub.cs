@@ -34,7 +34,7 @@ public partial class GameServer
 			if (req.PInt(0) != club.m_iID)
 				throw new FormatException("not the account's club");
 			m_world.CheckDaily(club);
-			answer.m_iParam = (int)GameWorld.Now().TimeOfDay.TotalSeconds;
+			answer.m_iParam = (int)m_world.Clock().TimeOfDay.TotalSeconds;
 			string[] arrDaily = GameAnswer.Row((int)eILSMSGDaily.Num);
 			arrDaily[(int)eILSMSGDaily.DailyCount] = club.m_iDailyCount.ToString();
 			arrDaily[(int)eILSMSGDaily.DailyReward] = arrDaily[(int)eILSMSGDaily.Banner] = club.m_bDailyReward ? "1" : "0";

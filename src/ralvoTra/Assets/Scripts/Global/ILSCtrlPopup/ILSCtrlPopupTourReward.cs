@@ -51,6 +51,7 @@ public class ILSCtrlPopupTourReward : ILSCtrl
 
 			GameObject newItem = m_ctrlView.Adding(m_pfItem.gameObject);
 			newItem.name = string.Format("{0}", i);
+			newItem.SetActive(true);
 
 			ILSCtrlItemTourReward pItem = newItem.GetComponent<ILSCtrlItemTourReward>();
 			pItem.SetData(ILSSingleton<ILSDataManager>.inst.m_listTour[i], m_type%2, m_myJoin, m_myRank);
