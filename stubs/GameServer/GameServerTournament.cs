@@ -24,6 +24,7 @@ public partial class GameServer
 				// the client shows it as "{0} clubs"
 				r[(int)eILSMSGTournamentInfo.MatchClubName] = t.m_listJoin.Count.ToString();
 				r[(int)eILSMSGTournamentInfo.Rank] = iRank.ToString();
+				r[(int)eILSMSGTournamentInfo.WinnerClubName] = r[(int)eILSMSGTournamentInfo.WinnerClubNation] = string.Empty;
 				foreach (KeyValuePair<int, int> pair in t.m_mapRank)
 				{
 					if (pair.Value == 1)

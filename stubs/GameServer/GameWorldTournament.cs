@@ -108,12 +108,12 @@ public partial class GameWorld
 		return t;
 	}
 
-	// 0 not open yet, 1 entry open, 2 running, 3 finished
+	// 0 not open yet, 1 entry open, 2 running, 3 finished (or nobody entered)
 	public static int TourOpen(Tournament t)
 	{
 		if (t.m_iStep < 0)
 			return t.m_iSeason > 0 ? 3 : 0;
-		return t.m_iStep == 0 ? 1 : t.m_iStep < TOUR_STEPS - 1 ? 2 : 3;
+		return t.m_iStep == 0 ? 1 : t.m_iStep < TOUR_STEPS - 1 && t.m_iRound > 0 ? 2 : 3;
 	}
 
 	void DoStep(Tournament t, int iStep)
