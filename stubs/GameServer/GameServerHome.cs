@@ -7,6 +7,7 @@ public partial class GameServer
 {
 	void AddHomeHandlers()
 	{
+		m_world.ReadSettings();
 		m_mapHandler[eILSMessage.HomeInfo] = (req, answer) => {
 			GameWorld.Club club = req.MyClub();
 			string szYear = GameWorld.SeasonYear().ToString(), szRound = GameWorld.SeasonRound().ToString();
@@ -51,6 +52,7 @@ public partial class GameServer
 			answer.SetList("HomeTournamentInfoList", new List<string[]>());
 		};
 		m_mapHandler[eILSMessage.MyClubAlarm] = (req, answer) => {
+			m_world.CheckSeason(req.MyClub());
 			string[] arrRow = GameAnswer.Row((int)eILSMSGMyClubAlarm.Num);
 			for (int i = 0; i < arrRow.Length; i++)
 				arrRow[i] = req.MyClub().m_arrAlarm[i].ToString();
@@ -137,6 +139,25 @@ public partial class GameServer
 				arrRow[i + 1] = club.m_arrLastSeasonRank[i].ToString();
 			answer.Set("LastSeasonRankInfo", arrRow);
 		};
+		m_mapHandler[eILSMessage.WorldRankingNewSeasonAlarm] = (req, answer) => NewSeason(answer, "WorldRankingNewSeason", req.MyClub().m_arrWorldRankingNewSeason,
+			(int)eILSServerErrorMessage.WorldRankingNewSeasonAlarm_IsNotExistSeason - (int)eILSMessage.WorldRankingNewSeasonAlarm);
+		m_mapHandler[eILSMessage.DreamLeagueNewSeasonAlarm] = (req, answer) => NewSeason(answer, "DreamLeagueNewSeason", req.MyClub().m_arrDreamLeagueNewSeason,
+			(int)eILSServerErrorMessage.DreamLeagueNewSeasonAlarm_IsNotExistSeason - (int)eILSMessage.DreamLeagueNewSeasonAlarm);
+		// the challenge has no refusal of its own
+		m_mapHandler[eILSMessage.ChallengeNewSeasonAlarm] = (req, answer) => {
+			if (req.MyClub().m_arrChallengeNewSeason == null)
+				throw new FormatException("no challenge season");
+			answer.Set("ChallengeNewSeason", req.MyClub().m_arrChallengeNewSeason);
+		};
+		// the state bar's recovery items; the client asks only with one in hand and the points not full
+		m_mapHandler[eILSMessage.UsingMatchPoints] = (req, answer) => {
+			if (!m_world.UseMatchPoints(req.MyClub()))
+				throw new FormatException("no match point item or full");
+		};
+		m_mapHandler[eILSMessage.UsingConditions] = (req, answer) => {
+			if (!m_world.UseConditions(req.MyClub()))
+				throw new FormatException("no condition item or full");
+		};
 		// the chat ticker asks with each ChatList; the world keeps no pushes to refresh
 		m_mapHandler[eILSMessage.RefreshPush] = (req, answer) => { };
 		// the player went to rate the game from the review alarm
@@ -152,6 +173,15 @@ public partial class GameServer
 				club.m_arrAlarm[(int)eILSMSGMyClubAlarm.Review] = 0;
 			}
 		};
+	}
+
+	// last season's results of a mode, kept when the season turned (Param 0: the new season popup)
+	static void NewSeason(GameAnswer answer, string szKey, string[] arrRow, int iNotExist)
+	{
+		if (arrRow == null)
+			answer.m_iResult = iNotExist;
+		else
+			answer.Set(szKey, arrRow);
 	}
 
 	static string LastRank(GameWorld.Club club, eILSMSGLastSeasonRankInfo eRank)

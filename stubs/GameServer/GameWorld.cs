@@ -399,6 +399,7 @@ public partial class GameWorld
 		club.m_dtDaily = Now();
 		club.m_iDailyCount = (m_iDailyDays > 0) ? club.m_iDailyCount % m_iDailyDays + 1 : club.m_iDailyCount + 1;
 		club.m_bDailyReward = true;
+		PayDaily(club);
 	}
 	#endregion
 

@@ -1,0 +1,107 @@
+using Xunit;
+
+public class HomeTests : IClassFixture<ServerFixture>
+{
+	const string CLOSE_FIRST_POPUPS = "send ILSCtrlPopupDailyCheck OnClickExit\nwait 1\nsend ILSCtrlWebView OnClickExit\nwait 1\n";
+
+	ServerFixture m_fixture;
+
+	// a later start of a developer account: it logs in again from the login dialog
+	static string Login(string szAccount)
+	{
+		return string.Format("wait 1\nsend ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
+			+ "send ILSPanelLogin OnClickLogin\nwait 4\n", szAccount);
+	}
+
+	public HomeTests(ServerFixture fixture)
+	{
+		m_fixture = fixture;
+	}
+
+	GameWorld World { get { return m_fixture.m_server.World; } }
+
+	// J2: the first Home pays and shows the daily check, the menus open their panels, a match mode opens on its
+	// second tap, the back key goes back to Home and there asks to quit
+	[Fact]
+	public void HomeNavigatesThroughMenusAndBack()
+	{
+		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("hana", "Hawks") + CLOSE_FIRST_POPUPS
+			+ "send ILSPanelHome/m_ctrlMenu OnClickSquad\nwait 1\nshow\nkey Escape\nwait 1\n"
+			+ "send ILSPanelHome/m_ctrlContext OnClickOption\nwait 1\nshow\nkey Escape\nwait 1\n"
+			+ "send ILSPanelHome/m_ctrlMenu OnClickMatch\nwait 1\nsend ILSPanelMatch OnClickSelectMatch 0\nsend ILSPanelMatch OnClickSelectMatch 0\nwait 1\nshow\n"
+			+ "key Escape\nwait 1\nkey Escape\nwait 1\nkey Escape\nwait 1\nshow\n");
+		GameWorld.Club club = World.FindClub("Hawks");
+		Assert.Equal(GameWorld.START_SP + 1000, club.m_iSP);
+		Assert.Contains("ILSCtrlPopupDailyCheck/m_ctrlItemDaily0/m_lblName = 1000\\nSP", szOut);
+		Assert.Contains("ILSCtrlStateBar/m_lblSPoint = 11,000", szOut);
+		Assert.Contains("panel Squad", szOut);
+		Assert.Contains("panel Option", szOut);
+		Assert.Contains("panel MatchArcade", szOut);
+		Assert.Contains("ILSCtrlBackButton/m_lblTitle = Arcade", szOut);
+		Assert.Matches("panel Home\n(ctrl .*\n)*ctrl ILSCtrlPopupMsg\n", szOut.Substring(szOut.LastIndexOf("panel ")));
+		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Quit the game?", szOut);
+	}
+
+	// a mode below its level is refused, on Home and in the match panel
+	[Fact]
+	public void LockedMatchModeIsRefused()
+	{
+		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("ivan", "Ibis") + CLOSE_FIRST_POPUPS
+			+ "send ILSPanelHome OnClickMatchInfo 2\nwait 1\nshow\n"
+			+ "send ILSPanelHome/m_ctrlMenu OnClickMatch\nwait 1\nsend ILSPanelMatch OnClickSelectMatch 2\nsend ILSPanelMatch OnClickSelectMatch 2\nwait 1\nshow\n");
+		Assert.Contains("= Opens at club level 20.", szOut);
+		Assert.Contains("= Opens at club level 5.", szOut);
+		Assert.DoesNotContain("panel MatchWorldRaking", szOut);
+		Assert.DoesNotContain("panel MatchChallenge", szOut);
+	}
+
+	// a new season since the last start: the alarm brings the world ranking result, shown back on Home; a recovery item of the state
+	// bar fills the match points in the world and on screen, and OK of its popup goes back to the state bar
+	[Fact]
+	public void NewSeasonResultAndMatchPointRecovery()
+	{
+		string szData = ServerFixture.NewDataPath();
+		m_fixture.RunGame(szData, ServerFixture.Home("jade", "Jaguars"));
+		GameWorld.Club club = World.FindClub("Jaguars");
+		club.m_iSeason = GameWorld.Season() - 1;
+		club.m_bWorldRankingJoin = true;
+		club.m_iWorldRankingPoint = 1234;
+		club.m_iMatchPoint = 40;
+		club.m_iMatchPointItem = 2;
+		string szOut = m_fixture.RunGame(szData, Login("jade") + "send ILSCtrlWebView OnClickExit\nwait 1\n"
+			+ "send ILSPanelHome/m_ctrlMenu OnClickSquad\nwait 1\nkey Escape\nwait 2\nshow\nsend ILSCtrlPopupWorldRankingResult OnClickExit\nwait 1\n"
+			+ "send ILSCtrlStateBar OnClickUseMatchPointRecovery\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n");
+		Assert.Contains("ctrl ILSCtrlPopupWorldRankingResult", szOut);
+		Assert.Contains("ILSCtrlPopupWorldRankingResult/m_lblResult = Rank 1 / 1234P", szOut);
+		Assert.Equal(0, club.m_arrAlarm[(int)eILSMSGMyClubAlarm.WorldRankingNewSeason]);
+		Assert.Equal(100, club.m_iMatchPoint);
+		Assert.Equal(1, club.m_iMatchPointItem);
+		Assert.Contains("ILSCtrlStateBar/m_lblMPoint = 100", szOut);
+		Assert.Contains("ILSCtrlStateBar/m_lblMPointCount = x1", szOut);
+	}
+
+	// the server's gates: under maintenance nobody gets in; a blocked account is told so at its next start
+	[Fact]
+	public void ServerGatesShowTheirPopups()
+	{
+		World.m_bServerCheck = true;
+		string szOut;
+		try
+		{
+			szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("kim", "Kites"));
+		}
+		finally
+		{
+			World.m_bServerCheck = false;
+		}
+		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = The server is under maintenance. Please try again later.", szOut);
+		Assert.Null(World.FindAccount(eILSLogin.Dev, "kim"));
+
+		string szData = ServerFixture.NewDataPath();
+		m_fixture.RunGame(szData, ServerFixture.Home("lee", "Lynx"));
+		World.FindAccount(eILSLogin.Dev, "lee").m_bBlock = true;
+		szOut = m_fixture.RunGame(szData, Login("lee") + "show\n");
+		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = This account is blocked.", szOut);
+		Assert.DoesNotContain("panel Home", szOut);
+	}
+}
