@@ -12,6 +12,12 @@ public partial class GameWorld
 		public int m_iCount;
 	}
 
+	public partial class Account
+	{
+		public string m_szFCMID = string.Empty;
+		public bool m_bPush = true;
+	}
+
 	public partial class Club
 	{
 		public int m_iSeason;				// year * 100 + round of the season the club last played in

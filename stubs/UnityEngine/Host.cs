@@ -83,7 +83,7 @@ namespace UnityEngine
 			PlayerLoop.RunFrame();
 		}
 
-		// type <object> <text>: the UIInput's value, then a frame
+		// type <object> <text>: the UIInput's value (a UISlider's: 0 to 1), then a frame
 		static void TypeText(string szArgs)
 		{
 			string szText;
@@ -93,6 +93,15 @@ namespace UnityEngine
 				return;
 			foreach (Component c in go.m_listComponent)
 			{
+				// a slider (NGUI's UISlider): its value from 0 to 1
+				PropertyInfo piSlider = c.GetType().Name == "UISlider" ? c.GetType().GetProperty("value") : null;
+				float fValue;
+				if (piSlider != null && float.TryParse(szText, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue))
+				{
+					piSlider.SetValue(c, fValue);
+					PlayerLoop.RunFrame();
+					return;
+				}
 				MemberInfo mi = TextMember(c.GetType());
 				if (mi != null && mi.Name == "value")
 				{

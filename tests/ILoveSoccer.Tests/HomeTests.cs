@@ -104,4 +104,46 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = This account is blocked.", szOut);
 		Assert.DoesNotContain("panel Home", szOut);
 	}
+
+	// J18: the options panel keeps the sliders and the language in Option.inl across starts, sends the push
+	// setting, and a coupon pays by mail; logout quits and forgets the login
+	[Fact]
+	public void OptionsAreKeptAndCouponPays()
+	{
+		string szData = ServerFixture.NewDataPath();
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Home("mia", "Mustangs") + CLOSE_FIRST_POPUPS
+			+ "send ILSPanelHome/m_ctrlContext OnClickOption\nwait 1\ntype m_sliderBGM 0.3\nsend ILSPanelOption OnChangeSliderBGM\n"
+			+ "send ILSPanelOption OnClickPushAlarm 0\nsend ILSPanelOption OnClickLanguage\nwait 1\nsend ILSCtrlPopupLanguage OnClickLanguage 4\n"
+			+ "send ILSCtrlPopupLanguage OnClickApply\nwait 1\nsend ILSPanelOption OnClickCoupon\nwait 1\ntype m_inpCoupon welcome\n"
+			+ "send ILSCtrlPopupCoupon OnClickApply\nwait 2\nshow\n");
+		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The reward was sent to your mailbox.", szOut);
+		GameWorld.Club club = World.FindClub("Mustangs");
+		Assert.Equal(5000, club.m_listMail[0].m_iItemCount);
+		Assert.False(World.FindAccount(eILSLogin.Dev, "mia").m_bPush);
+		Assert.StartsWith("4,30,100,", System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Option.inl")));
+
+		szOut = m_fixture.RunGame(szData, Login("mia") + "send ILSCtrlWebView OnClickExit\nwait 1\nsend ILSPanelHome/m_ctrlContext OnClickOption\nwait 1\n"
+			+ "type m_sliderEffect 0.6\nsend ILSPanelOption OnChangeSliderEffect\nsend ILSPanelOption OnClickLogout\nwait 1\nshow\nsend ILSCtrlPopupMsg OnClickOK\nwait 1\n");
+		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Log out?", szOut);
+		Assert.Contains("Application.Quit", szOut);
+		Assert.StartsWith("4,30,60,", System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Option.inl")));
+		Assert.Equal(string.Empty, System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Login.inl")));
+	}
+
+	// an unknown coupon and a used one are refused by the server's codes; a guest's Google link goes back to Login
+	[Fact]
+	public void CouponRefusedAndGuestLinkGoesToLogin()
+	{
+		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n"
+			+ ServerFixture.CreateClub("Newts") + CLOSE_FIRST_POPUPS + "send ILSPanelHome/m_ctrlContext OnClickOption\nwait 1\n"
+			+ "send ILSPanelOption OnClickCoupon\nwait 1\ntype m_inpCoupon NOSUCH1\nsend ILSCtrlPopupCoupon OnClickApply\nwait 2\n"
+			+ "type m_inpCoupon GOLDENBALL\nsend ILSCtrlPopupCoupon OnClickApply\nwait 2\nsend ILSPanelOption OnClickCoupon\nwait 1\n"
+			+ "type m_inpCoupon GOLDENBALL\nsend ILSCtrlPopupCoupon OnClickApply\nwait 1\nshow\nsend ILSCtrlPopupCoupon OnClickExit\n"
+			+ "send ILSPanelOption OnClickGoogleLink\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 1\nshow\n");
+		Assert.Contains("\"Message\":901000000,\"ResultNumber\":1,", szOut);
+		Assert.Contains("\"Message\":901000000,\"ResultNumber\":2,", szOut);
+		Assert.Contains("= This coupon can't be used.", szOut);
+		Assert.Single(World.FindClub("Newts").m_listMail);
+		Assert.Contains("panel Login", szOut.Substring(szOut.LastIndexOf("panel ")));
+	}
 }
