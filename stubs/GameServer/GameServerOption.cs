@@ -21,6 +21,19 @@ public partial class GameServer
 				m_world.SendMail(club, "I Love Soccer", "Coupon " + szCode, coupon.m_iItemID, coupon.m_iCount, 0);
 			}
 		};
+		// a tutorial mission done (clearing one again changes nothing); Param 1: this one finished them all
+		m_mapHandler[eILSMessage.MissionTutorialClear] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			int iID = req.PInt(0);
+			if (!m_world.TutorialMissions().Contains(iID))
+				throw new FormatException("no tutorial mission " + iID);
+			if (!club.m_listTutorialClear.Contains(iID))
+			{
+				club.m_listTutorialClear.Add(iID);
+				answer.m_iParam = club.m_listTutorialClear.Count == m_world.TutorialMissions().Count ? 1 : 0;
+			}
+			answer.SetList("MissionTutorialList", m_world.TutorialMissionRows(club));
+		};
 		// the device's push id and whether it wants pushes
 		m_mapHandler[eILSMessage.FCMRegister] = (req, answer) => {
 			req.m_account.m_szFCMID = req.P(0);

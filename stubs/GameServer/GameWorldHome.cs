@@ -26,12 +26,14 @@ public partial class GameWorld
 		public string[] m_arrChallengeNewSeason;
 		public List<string> m_listCoupon = new List<string>();	// coupons used
 		public List<int> m_listTutorialClear = new List<int>();	// tutorial missions cleared
+		public List<int> m_listTutorialComplete = new List<int>();	// and their rewards taken
 	}
 
 	// codes a club may use once each
 	public Dictionary<string, Coupon> m_mapCoupon = new Dictionary<string, Coupon> {
 		{ "WELCOME", new Coupon { m_iItemID = 1, m_iCount = 5000 } }, { "GOLDENBALL", new Coupon { m_iItemID = 2, m_iCount = 50 } } };
 	Dictionary<int, int[]> m_mapDailyReward;	// day: item, count
+	List<int> m_listTutorialMission;			// the Mission table's tutorial missions (5000~)
 
 	// the gates as the server's settings say: ILS_SERVER_CHECK=1 (maintenance), ILS_SERVER_VERSION (lowest version let in)
 	public void ReadSettings()
@@ -119,5 +121,24 @@ public partial class GameWorld
 		club.m_iConditionItem--;
 		club.m_iCondition = CONDITION_MAX;
 		return true;
+	}
+
+	public List<int> TutorialMissions()
+	{
+		if (m_listTutorialMission == null)
+		{
+			m_listTutorialMission = new List<int>();
+			ReadTable("Mission", csv => { if (csv.GetFieldToInt(0) / 1000 == 5) m_listTutorialMission.Add(csv.GetFieldToInt(0)); });
+		}
+		return m_listTutorialMission;
+	}
+
+	// the club's tutorial missions as MissionTutorialList rows (eILSMSGMissionTutorial)
+	public List<string[]> TutorialMissionRows(Club club)
+	{
+		List<string[]> list = new List<string[]>();
+		foreach (int iID in TutorialMissions())
+			list.Add(new string[] { iID.ToString(), club.m_listTutorialClear.Contains(iID) ? "1" : "0", club.m_listTutorialComplete.Contains(iID) ? "1" : "0" });
+		return list;
 	}
 }

@@ -146,4 +146,25 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.Single(World.FindClub("Newts").m_listMail);
 		Assert.Contains("panel Login", szOut.Substring(szOut.LastIndexOf("panel ")));
 	}
+
+	// J20: founding a club with the tutorial shows the first stage's steps; Skip ends it and Tutorial.inl keeps it
+	// across starts; the club menu clears its tutorial mission on the server; the help button starts a stage
+	[Fact]
+	public void TutorialRunsAndIsKept()
+	{
+		string szData = ServerFixture.NewDataPath();
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Home("nora", "Narwhals").Replace("OnClickCheckNO", "OnClickCheckOK")
+			+ "send ILSCtrlPopupTutorial OnClickAddStep\nwait 1\nshow\nsend ILSCtrlPopupTutorial OnClickSkip\nwait 1\n"
+			+ "send ILSPanelHome/m_ctrlMenu OnClickClubInfo\nwait 2\nkey Escape\nwait 1\nsend ILSPanelManager OnClickHelp 1\nwait 1\nshow\n"
+			+ "send ILSCtrlPopupTutorial OnClickBaseSkip\nwait 1\n");
+		Assert.Contains("ILSCtrlPopupTutorial/eStep1/m_lblText = Tutorial step 1", szOut);
+		Assert.Contains("ILSCtrlPopupTutorial/eStep2/m_lblText = Tutorial step 2", szOut);
+		Assert.Contains("ILSCtrlPopupTutorial/eStepClub1/m_lblText = Tutorial step 1", szOut);
+		Assert.Contains(5000, World.FindClub("Narwhals").m_listTutorialClear);
+		Assert.StartsWith("1,1,0,", System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Tutorial.inl")));
+
+		szOut = m_fixture.RunGame(szData, Login("nora") + "show\n");
+		Assert.Contains("panel Home", szOut);
+		Assert.DoesNotContain("ctrl ILSCtrlPopupTutorial", szOut);
+	}
 }
