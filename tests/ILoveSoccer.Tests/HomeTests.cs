@@ -130,7 +130,8 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.Equal(string.Empty, System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Login.inl")));
 	}
 
-	// an unknown coupon and a used one are refused by the server's codes; a guest's Google link goes back to Login
+	// an unknown coupon and a used one are refused by the server's codes; a guest's Google link goes back to Login,
+	// whose Google sign-in takes the guest's club
 	[Fact]
 	public void CouponRefusedAndGuestLinkGoesToLogin()
 	{
@@ -139,12 +140,13 @@ public class HomeTests : IClassFixture<ServerFixture>
 			+ "send ILSPanelOption OnClickCoupon\nwait 1\ntype m_inpCoupon NOSUCH1\nsend ILSCtrlPopupCoupon OnClickApply\nwait 2\n"
 			+ "type m_inpCoupon GOLDENBALL\nsend ILSCtrlPopupCoupon OnClickApply\nwait 2\nsend ILSPanelOption OnClickCoupon\nwait 1\n"
 			+ "type m_inpCoupon GOLDENBALL\nsend ILSCtrlPopupCoupon OnClickApply\nwait 1\nshow\nsend ILSCtrlPopupCoupon OnClickExit\n"
-			+ "send ILSPanelOption OnClickGoogleLink\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 1\nshow\n");
+			+ "send ILSPanelOption OnClickGoogleLink\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 1\nshow\nsend ILSPanelLogin OnClickGoogleLogin\nwait 4\n", "gus");
 		Assert.Contains("\"Message\":901000000,\"ResultNumber\":1,", szOut);
 		Assert.Contains("\"Message\":901000000,\"ResultNumber\":2,", szOut);
 		Assert.Contains("= This coupon can't be used.", szOut);
 		Assert.Single(World.FindClub("Newts").m_listMail);
 		Assert.Contains("panel Login", szOut.Substring(szOut.LastIndexOf("panel ")));
+		Assert.Equal(World.FindClub("Newts").m_iID, World.FindAccount(eILSLogin.Google, "gus").m_iClubID);
 	}
 
 	// J20: founding a club with the tutorial shows the first stage's steps; Skip ends it and Tutorial.inl keeps it
