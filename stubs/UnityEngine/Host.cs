@@ -84,7 +84,7 @@ namespace UnityEngine
 			});
 		}
 
-		// type <object> <text>: the UIInput's value, then a frame
+		// type <object> <text>: the UIInput's value (a UISlider's: 0 to 1), then a frame
 		static void TypeText(string szArgs)
 		{
 			string szText;
@@ -94,6 +94,15 @@ namespace UnityEngine
 				return;
 			foreach (Component c in go.m_listComponent)
 			{
+				// a slider (NGUI's UISlider): its value from 0 to 1
+				PropertyInfo piSlider = c.GetType().Name == "UISlider" ? c.GetType().GetProperty("value") : null;
+				float fValue;
+				if (piSlider != null && float.TryParse(szText, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue))
+				{
+					piSlider.SetValue(c, fValue);
+					PlayerLoop.RunFrame();
+					return;
+				}
 				MemberInfo mi = TextMember(c.GetType());
 				if (mi != null && mi.Name == "value")
 				{
