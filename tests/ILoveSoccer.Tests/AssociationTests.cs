@@ -56,7 +56,7 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		Assert.Contains("\"Message\":162000000,\"ResultNumber\":2", szOut);
 		Assert.Contains("\"Message\":161000000,\"ResultNumber\":2", szOut);
 		Assert.Equal(GameWorld.ASSOCIATION_ATTENDANCE + GameWorld.ASSOCIATION_DONATION_CONTRIBUTION[0], member.m_iContributionTotal);
-		Assert.Equal(GameWorld.START_SP - GameWorld.ASSOCIATION_DONATION_SP[0], member.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP - GameWorld.ASSOCIATION_DONATION_SP[0], member.m_iSP);
 		Assert.Equal(10, member.m_iContributionUse);
 		Assert.Equal(GameWorld.ASSOCIATION_DONATION_TICKET[0] + 5, member.m_mapInventory[GameWorld.ITEM_AUTO_MATCH]);
 

@@ -85,7 +85,7 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		Assert.Equal(2, club.m_listEquip.Count);
 		Assert.Null(World.FindEquipment(club, iSell));
 		Assert.Equal(1, World.FindEquipment(club, iUp).m_iLevel);
-		Assert.Equal(GameWorld.START_SP - 100 + 50, club.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP - 100 + 50, club.m_iSP);
 	}
 
 	// two items combine into one shown by the equipment popup; the sale by grade then empties the cabinet
@@ -147,7 +147,7 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		Assert.Equal(1, equip.m_iLevel);
 		Assert.Equal(-1, player.m_arrEquipSocket[0]);
 		Assert.Equal(0, club.m_mapInventory[GameWorld.ITEM_SOCKET_EXPANSION]);
-		Assert.Equal(GameWorld.START_SP - 100 - 1000 - GameWorld.SOCKET_REMOVE_SP, club.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP - 100 - 1000 - GameWorld.SOCKET_REMOVE_SP, club.m_iSP);
 	}
 
 	// the screens refuse first: an upgrade with too little SP, a combine with no item of the same grade

@@ -106,7 +106,7 @@ public class ClubTests : IClassFixture<ServerFixture>
 		Assert.Contains("\"Message\":46000000,\"ResultNumber\":1", szOut);
 		GameWorld.Club club = World.FindClub("Crows");
 		Assert.Equal(0, club.m_arrSocial[0]);
-		Assert.Equal(GameWorld.START_SP - 1000, club.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP - 1000, club.m_iSP);
 
 		// the upgrade's time is over; the stadium (level 1) has earned a day
 		club.m_arrSocialEnd[0] = GameWorld.Now().AddSeconds(-1);
@@ -116,6 +116,6 @@ public class ClubTests : IClassFixture<ServerFixture>
 		Assert.Contains(SOCIAL1 + "m_lblLevel = [030303]Lv.[-]1", szOut);
 		Assert.Contains(SOCIAL1 + "m_lblAddmoney = +100 SP a day", szOut);
 		Assert.Equal(1, club.m_arrSocial[0]);
-		Assert.Equal(GameWorld.START_SP - 1000 + 100, club.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP - 1000 + 100, club.m_iSP);
 	}
 }

@@ -31,7 +31,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 			+ "send ILSPanelHome/m_ctrlMenu OnClickMatch\nwait 1\nsend ILSPanelMatch OnClickSelectMatch 0\nsend ILSPanelMatch OnClickSelectMatch 0\nwait 1\nshow\n"
 			+ "key Escape\nwait 1\nkey Escape\nwait 1\nkey Escape\nwait 1\nshow\n");
 		GameWorld.Club club = World.FindClub("Hawks");
-		Assert.Equal(GameWorld.START_SP + 1000, club.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP, club.m_iSP);
 		Assert.Contains("ILSCtrlPopupDailyCheck/m_ctrlItemDaily0/m_lblName = 1000\\nSP", szOut);
 		Assert.Contains("ILSCtrlStateBar/m_lblSPoint = 11,000", szOut);
 		Assert.Contains("panel Squad", szOut);

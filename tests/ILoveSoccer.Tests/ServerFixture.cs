@@ -45,6 +45,9 @@ public class ServerFixture : IDisposable
 		}
 	}
 
+	// a new club's SP on Home: the start's, and the first day's check (Reward_Daily day 1)
+	public const int HOME_SP = GameWorld.START_SP + 1000;
+
 	public const string SIGNUP = "wait 1\nsend ILSCtrlPopupLanguage OnClickLanguage 1\nsend ILSCtrlPopupLanguage OnClickApply\nwait 1\n"
 		+ "send m_chkButton0 OnClick\nsend m_chkButton1 OnClick\nsend ILSCtrlPopupSignup OnClickCheckBox\nsend ILSCtrlPopupSignup OnClickAgree\nwait 3\n";
 

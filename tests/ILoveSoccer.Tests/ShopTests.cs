@@ -40,9 +40,9 @@ public class ShopTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = You bought 5,000 SP.", szOut);
 		GameWorld.Club club = World.FindClub("Buyers");
 		Assert.Equal(GameWorld.START_GP - 30 - 20 - 10, club.m_iGP);
-		Assert.Equal(GameWorld.START_SP + 5000, club.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP + 5000, club.m_iSP);
 		Assert.Equal(19, club.m_listPlayer.Count);
-		Assert.Single(club.m_listEquip);
+		Assert.Equal(4, club.m_listEquip.Count);	// the three a new club has, and the one bought
 		Assert.Equal(60, club.m_iVIP);
 	}
 
@@ -123,7 +123,7 @@ public class ShopTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlPopupEventBox/m_ctrlRewardItem/m_lblName = 100 SP", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The next ad is not ready yet.", szOut);
 		GameWorld.Club club = World.FindClub("Viewers");
-		Assert.Equal(GameWorld.START_SP + 100, club.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP + 100, club.m_iSP);
 		Assert.Equal(1, club.m_iAdCount);
 	}
 

@@ -53,7 +53,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		GameWorld.Tournament t = World.GetTournament(1);
 		GameWorld.Club lions = World.FindClub("TLions");
 		Assert.Contains(lions, t.m_listJoin);
-		Assert.Equal(GameWorld.START_SP - World.TourFee(t), lions.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP - World.TourFee(t), lions.m_iSP);
 		for (int i = 0; i < 15; i++)
 			Assert.Equal(0, World.JoinTournament(NewClub("TClub" + i), t));
 		ClockTo(ROUND16, 0);

@@ -89,7 +89,7 @@ public class ILSGameHubManager : ILSSingleton<ILSGameHubManager>
 	// 상태바의 코인 표시
 	void UpdateStateBar()
 	{
-		ILSCtrlStateBar stateBar = ILSSingleton<ILSCtrlManager>.inst.GetCtrl(eCtrl.BackButton).GetComponentInChildren<ILSCtrlStateBar>();
+		ILSCtrlStateBar stateBar = ILSSingleton<ILSCtrlManager>.inst.GetCtrl(eCtrl.BottomChat).GetComponent<ILSCtrlStateBar>();
 		if (stateBar != null)
 		{
 			stateBar.ForceUpdateCoin();
