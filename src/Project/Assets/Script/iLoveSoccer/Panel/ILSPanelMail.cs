@@ -402,7 +402,7 @@ public class ILSPanelMail : ILSPanel
 		m_bLockControls = true;
 		m_iFailCount = 0;
 		
-		while (m_ctrlView.GetChildCount() > m_iFailCount) 
+		while (m_ctrlView.GetVisibleChildCount() > m_iFailCount) 
 		{
 			if (!m_Msg.IsEnable())
 			{
