@@ -58,8 +58,8 @@ public class MailTests : IClassFixture<ServerFixture>
 
 	const string GRID = "ILSPanelMail/m_ctrlView/m_grid/";
 
-	// J8: the mail box lists the world's mails newest first (or oldest first), takes an attachment into the
-	// club with its popup, takes all currency mails, and deletes one
+	// J8: the mail box lists the world's mails newest first (or oldest first), by tab; takes an attachment into the
+	// club with its popup (card, equipment, box), takes all currency mails, and deletes one
 	[Fact]
 	public void MailBoxListsTakesAndDeletes()
 	{
@@ -68,24 +68,32 @@ public class MailTests : IClassFixture<ServerFixture>
 		int iSP = World.SendMail(club, "ILS", "103", 1, 500, 0).m_iID;
 		int iCard = World.SendMail(club, "ILS", "100", 1013, 1, 0).m_iID;
 		int iEquip = World.SendMail(club, "ILS", "105", 2113, 1, 0).m_iID;
-		string szOut = Run(OpenMail("Postmen") + "send ILSPanelMail OnClickListOrder\nwait 2\nshow\n"
-			+ string.Format("send ILSPanelMail OnClickMailGet {0}\nwait 5\nshow\nsend ILSPanelMail OnClickGetAll\nwait 5\nshow\n", iCard)
-			+ string.Format("send ILSPanelMail OnClickMailDel {0}\nwait 1\nshow\nsend ILSPanelMail OnPopupOK {0}\nwait 2\nshow\n", iEquip));
+		int iBox = World.SendMail(club, "ILS", "105", 702, 1, 0).m_iID;
+		int iOld = World.SendMail(club, "ILS", "100", 1011, 1, 0).m_iID;
+		string szOut = Run(OpenMail("Postmen") + "send ILSPanelMail OnClickListOrder\nwait 2\nsend ILSPanelMail OnClickTab 2\nwait 1\nshow\n"
+			+ string.Format("send ILSPanelMail OnClickTab 0\nsend ILSPanelMail OnClickMailGet {0}\nwait 5\nshow\nsend ILSPanelMail OnClickMailGet {1}\nwait 5\nshow\n", iCard, iEquip)
+			+ string.Format("send ILSPanelMail OnClickMailGet {0}\nwait 3\nshow\nsend ILSPanelMail OnClickGetAll\nwait 5\n", iBox)
+			+ string.Format("send ILSPanelMail OnClickMailDel {0}\nwait 1\nshow\nsend ILSPanelMail OnPopupOK {0}\nwait 2\nshow\n", iOld));
 
-		int iNewest = szOut.IndexOf(GRID + iEquip + "/m_lblContent1 = A magic equipment");
+		int iNewest = szOut.IndexOf(GRID + iBox + "/m_lblContent1 = Lucky box");
 		Assert.True(iNewest > 0 && iNewest < szOut.IndexOf(GRID + iGP + "/m_lblContent1 = 30 GP"));
 		Assert.Contains(GRID + iCard + "/m_lblContent1 = A player card", szOut);
 		Assert.Contains(GRID + iSP + "/m_lblContent2 = [999999]-[-] [FF602b]Daily check reward[-]", szOut);
 		Assert.Contains("\"MailList\":[[\"" + iGP + "\"", szOut);		// oldest first after the order changed
-		Assert.Contains("ctrl ILSCtrlPopupCardGet", szOut);
+		string szTab = szOut.Substring(szOut.IndexOf("panel Mail", szOut.IndexOf("\"MailList\":[[\"" + iGP + "\"")));
+		Assert.Contains(GRID + iSP + "/m_lblContent1 = 500 SP", szTab);		// the currency tab only
+		Assert.DoesNotContain(GRID + iCard + "/", szTab.Substring(0, szTab.IndexOf("panel Mail", 1)));
 		Assert.Contains("ILSCtrlPopupCardGet/m_lblCount = Cards [ffffff]19[-]/30", szOut);
+		Assert.Contains("ILSCtrlPopupEquipGet/m_Equip/m_lblGrade = A", szOut);
+		Assert.Contains("ILSCtrlPopupEventBox/m_ctrlRewardItem/m_lblName = Lucky box", szOut);
 		Assert.Contains("You received 500 SP from Daily check reward.", szOut);
-		Assert.Contains("Delete A magic equipment?", szOut);
+		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Delete C player card?", szOut);
 		Assert.EndsWith("ILSPanelMail/m_lblCount = 0/80\n", szOut);
 		Assert.Equal(19, club.m_listPlayer.Count);
+		Assert.Single(club.m_listEquip);
+		Assert.Equal(1, club.m_mapInventory[702]);
 		Assert.Equal(GameWorld.START_GP + 30, club.m_iGP);
 		Assert.Equal(GameWorld.START_SP + 500, club.m_iSP);
-		Assert.Empty(club.m_listEquip);
 		Assert.Empty(club.m_listMail);
 	}
 
