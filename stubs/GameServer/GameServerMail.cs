@@ -9,7 +9,7 @@ public partial class GameServer
 		// P0 0: newest first, 1: oldest first
 		m_mapHandler[eILSMessage.MailList] = (req, answer) => {
 			GameWorld.Club club = req.MyClub();
-			m_world.FindMail(club, 0);
+			m_world.ExpireMails(club);
 			List<string[]> list = new List<string[]>();
 			foreach (GameWorld.Mail mail in club.m_listMail)
 			{
@@ -88,7 +88,7 @@ public partial class GameServer
 			GameWorld.Club club = req.MyClub();
 			GameWorld.Mail mail = m_world.FindMail(club, req.PInt(0));
 			if (mail == null)
-				answer.m_iResult = (int)eILSServerErrorMessage.ReceiveMail_ExpiryTimeOver - (int)eILSMessage.ReceiveMail;
+				answer.m_iResult = 1;		// gone (expired): the client drops it, as after ReceiveMail_ExpiryTimeOver
 			else
 				club.m_listMail.Remove(mail);
 		};

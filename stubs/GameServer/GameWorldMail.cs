@@ -45,10 +45,15 @@ public partial class GameWorld
 		return null;
 	}
 
-	// the club's mail of that id; expired mails leave the box first
-	public Mail FindMail(Club club, int iMailID)
+	// expired mails leave the box
+	public void ExpireMails(Club club)
 	{
 		club.m_listMail.RemoveAll(mail => SecondsLeft(mail.m_dtEnd) == 0);
+	}
+
+	public Mail FindMail(Club club, int iMailID)
+	{
+		ExpireMails(club);
 		foreach (Mail mail in club.m_listMail)
 		{
 			if (mail.m_iID == iMailID)
