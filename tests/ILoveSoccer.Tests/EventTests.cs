@@ -47,6 +47,7 @@ public class EventTests : IClassFixture<ServerFixture>
 		string szOut = Run(szScript + "send " + HOME_LIST + "m_ctrlSmallView/m_grid/1 OnClickBuffInfo\nwait 1\nshow\n"
 			+ "send " + HOME_LIST + "m_ctrlLongView/m_grid/701 OnClickEventDetail 701\nwait 1\nsend ILSCtrlPopupEvent OnClickMyRank\nwait 1\nshow\n"
 			+ "send ILSCtrlPopupEvent OnClickExchange 0\nwait 3\nshow\nsend ILSCtrlPopupEvent OnClickGetReward\nwait 2\n");
+		Assert.DoesNotMatch("(Event|m_ctrlHomeItemList)[^\n]* = _empty", szOut);
 		Assert.DoesNotContain("Error -> Message:EventInfo", szOut);
 		Assert.DoesNotContain("Error -> Message:BingoInfo", szOut);
 		Assert.Contains(HOME_LIST + "m_ctrlLongView/m_grid/701/m_lblItemName = Event ball", szOut);
@@ -74,6 +75,7 @@ public class EventTests : IClassFixture<ServerFixture>
 		string szOut = Run(szScript + "send " + HOME_LIST + "m_ctrlLongView/m_grid/0 OnClickEventBingo\nwait 2\nshow\n"
 			+ "send ILSCtrlPopupEventBingo OnClickGetReward\nwait 3\nshow\nsend ILSCtrlPopupEventBingo OnClickGetReward\nwait 3\nshow\n"
 			+ "send ILSCtrlPopupEventBingo OnClickGetReward\nwait 2\n");
+		Assert.DoesNotMatch("(Event|m_ctrlHomeItemList)[^\n]* = _empty", szOut);
 		Assert.Contains("ILSCtrlPopupEventBingo/m_ctrlField/m_grid/4/m_trmCardPos/4/m_lblName = Pablo Garcia", szOut);
 		Assert.Contains("ILSCtrlPopupEventBingo/m_ctrlView/m_grid/0/m_lblReward1 = SP x1,000", szOut);
 		Assert.Contains("ILSCtrlPopupEventBingo/m_lblCompleteCount = [Line 1] Get reward", szOut);

@@ -75,6 +75,7 @@ public class MailTests : IClassFixture<ServerFixture>
 			+ string.Format("send ILSPanelMail OnClickMailGet {0}\nwait 3\nshow\nsend ILSPanelMail OnClickGetAll\nwait 5\n", iBox)
 			+ string.Format("send ILSPanelMail OnClickMailDel {0}\nwait 1\nshow\nsend ILSPanelMail OnPopupOK {0}\nwait 2\nshow\n", iOld));
 
+		Assert.DoesNotContain("_empty", szOut);
 		int iNewest = szOut.IndexOf(GRID + iBox + "/m_lblContent1 = Lucky box");
 		Assert.True(iNewest > 0 && iNewest < szOut.IndexOf(GRID + iGP + "/m_lblContent1 = 30 GP"));
 		Assert.Contains(GRID + iCard + "/m_lblContent1 = A player card", szOut);
@@ -161,6 +162,7 @@ public class MailTests : IClassFixture<ServerFixture>
 
 		szOut = Run(OpenMail("Readers") + "send ILSPanelMail OnClickMemo\nwait 2\nshow\n"
 			+ string.Format("send ILSCtrlPopupMemo OnClickMemoGet {0}\nwait 2\nshow\nsend ILSCtrlPopupEMailRead OnClickDelete\nwait 2\n", memo.m_iID));
+		Assert.DoesNotContain("_empty", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = You have a new memo.", szOut);
 		Assert.Contains("ILSCtrlPopupMemo/m_ctrlView/m_grid/" + memo.m_iID + "/m_lblContent2 = [999999]-[-] [FF602b]Writers[-]", szOut);
 		Assert.Contains("ILSCtrlPopupEMailRead/m_lblSendName = Writers", szOut);

@@ -39,6 +39,7 @@ public class MissionTests : IClassFixture<ServerFixture>
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), szScript + "send ILSPanelMission OnClickReward 1002\nwait 2\nshow\n"
 			+ "send ILSPanelMission OnClickTab 1\nwait 2\nshow\nsend ILSPanelMission OnClickReward 2200\nwait 2\nshow\n"
 			+ "send ILSPanelMission OnClickTab 2\nwait 2\nshow\nsend ILSPanelMission OnClickReward 5000\nwait 2\nshow\n");
+		Assert.DoesNotContain("_empty", szOut);
 		Assert.Contains(GRID + "1001/m_lblTitle = Play 3 matches", szOut);
 		Assert.Contains(GRID + "1001/m_lblCur = 1", szOut);
 		Assert.Contains(GRID + "1002/m_lblReward = SP x2,000", szOut);
