@@ -69,7 +69,7 @@ public partial class GameWorld
 			return false;
 		bool bPaid = false;
 		ReadTable("Reward_Event_Collect", csv => {
-			string szRank = csv.GetField(1);
+			string szRank = csv.GetField(1);		// its range's last rank: "2nd~3rd" 3
 			if (bPaid || iRank > int.Parse(szRank.Substring(szRank.IndexOf('~') + 1).TrimEnd('s', 't', 'n', 'd', 'r', 'h')))
 				return;
 			int iCardItem = 1010 + Array.IndexOf(ILSGlobal.m_szGradeName, csv.GetField(2).Substring(5));
