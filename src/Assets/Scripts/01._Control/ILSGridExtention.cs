@@ -26,6 +26,7 @@ public class ILSGridExtention : MonoBehaviour
 	public GameObject AddItem(GameObject prefab)
 	{
 		GameObject goItem = NGUITools.AddChild(gameObject, prefab);
+		goItem.SetActive(true);		// the callers hide their prefabs and show what they add
 		Reposition();
 		return goItem;
 	}
@@ -35,12 +36,9 @@ public class ILSGridExtention : MonoBehaviour
 		m_bAdding = true;
 	}
 
-	// a list's item, shown even when its prefab was hidden
 	public GameObject Add(GameObject prefab)
 	{
-		GameObject goItem = AddItem(prefab);
-		goItem.SetActive(true);
-		return goItem;
+		return AddItem(prefab);
 	}
 
 	public void End()
