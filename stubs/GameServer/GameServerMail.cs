@@ -92,31 +92,6 @@ public partial class GameServer
 			else
 				club.m_listMail.Remove(mail);
 		};
-		// P0: the association of the invitation mail
-		m_mapHandler[eILSMessage.AssociationInviteAccept] = (req, answer) => {
-			GameWorld.Club club = req.MyClub();
-			if (club.m_iAssociationID != 0)
-				answer.m_iResult = (int)eILSServerErrorMessage.AssociationInviteAccept_AlreadyJoinOtherAssociation - (int)eILSMessage.AssociationInviteAccept;
-			else if (!m_world.m_mapAssociation.ContainsKey(req.PInt(0)))
-				answer.m_iResult = (int)eILSServerErrorMessage.AssociationInviteAccept_IsNotExistAssociation - (int)eILSMessage.AssociationInviteAccept;
-			else
-				club.m_iAssociationID = req.PInt(0);
-		};
-		// P0: the club that asked to join the association of the leader who accepts
-		m_mapHandler[eILSMessage.AssociationJoinAccept] = (req, answer) => {
-			GameWorld.Club club = req.MyClub(), other = m_world.GetClub(req.PInt(0));
-			GameWorld.Association association;
-			if (other == null)
-				throw new FormatException("no club " + req.P(0));
-			if (!m_world.m_mapAssociation.TryGetValue(club.m_iAssociationID, out association))
-				answer.m_iResult = (int)eILSServerErrorMessage.AssociationJoinAccept_IsNotJoinAssociation - (int)eILSMessage.AssociationJoinAccept;
-			else if (club.m_iID != association.m_iLeaderID && club.m_iID != association.m_iSubLeaderID)
-				answer.m_iResult = (int)eILSServerErrorMessage.AssociationJoinAccept_IsNotAssociationLeader - (int)eILSMessage.AssociationJoinAccept;
-			else if (other.m_iAssociationID != 0)
-				answer.m_iResult = (int)eILSServerErrorMessage.AssociationJoinAccept_AlreadyJoinOtherAssociation - (int)eILSMessage.AssociationJoinAccept;
-			else
-				other.m_iAssociationID = association.m_iID;
-		};
 		AddMemoHandlers();
 	}
 

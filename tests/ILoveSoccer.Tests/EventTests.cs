@@ -102,7 +102,7 @@ public class EventTests : IClassFixture<ServerFixture>
 			World.m_dtEventExchangeEnd = GameWorld.Now().AddDays(3);
 			World.Give(club, GameWorld.EVENT_ITEM, 500);
 		}
-		string szOut = Run(szScript + "send m_ctrlMenu OnClickClubInfo\nwait 2\nsend m_ctrlInven OnClickInvenTab 1\nwait 2\nshow\n"
+		string szOut = Run(szScript + "send m_ctrlMenu OnClickClubInfo\nwait 2\nsend ILSPanelClub OnClickTab 2\nwait 1\nsend m_ctrlInven OnClickInvenTab 1\nwait 2\nshow\n"
 			+ "send ILSDataManager/ILSPanelManager/ILSPanelClub/m_ctrlInven/m_ctrlEventView/m_grid/701 OnClickEventDetail 701\nwait 2\n"
 			+ "send ILSCtrlPopupEvent OnClickGetReward\nwait 2\nshow\nsend ILSCtrlPopupEvent OnClickGetReward\nwait 2\n");
 		Assert.Contains("ILSPanelClub/m_ctrlInven/m_ctrlEventView/m_grid/701/m_lblItemName = (Ended) Event ball", szOut);

@@ -91,10 +91,10 @@ public class MailTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Delete C player card?", szOut);
 		Assert.EndsWith("ILSPanelMail/m_lblCount = 0/80\n", szOut);
 		Assert.Equal(19, club.m_listPlayer.Count);
-		Assert.Single(club.m_listEquip);
+		Assert.Equal(4, club.m_listEquip.Count);	// the three a new club has, and the one taken
 		Assert.Equal(1, club.m_mapInventory[702]);
 		Assert.Equal(GameWorld.START_GP + 30, club.m_iGP);
-		Assert.Equal(GameWorld.START_SP + 500, club.m_iSP);
+		Assert.Equal(ServerFixture.HOME_SP + 500, club.m_iSP);
 		Assert.Empty(club.m_listMail);
 	}
 
