@@ -107,7 +107,7 @@ public partial class GameServer
 		};
 		// Param 1 on entering a channel (last chat 0): only the newest chat, to start from; else 0 with the chats after P0
 		m_mapHandler[eILSMessage.ChatList] = (req, answer) => {
-			GameWorld.Club club = req.MyClub();
+			GameWorld.Club club = Connect(req);
 			int iLastChatID = req.PInt(0), iChannel = req.PInt(1);
 			string[] arrInfo = GameAnswer.Row((int)eILSMSGChatInfo.Num);
 			arrInfo[(int)eILSMSGChatInfo.UpdateMannerPoint] = (club.m_iMannerPoint < GameWorld.MANNER_MAX && GameWorld.SecondsLeft(club.m_dtMannerCool) == 0) ? "1" : "0";
