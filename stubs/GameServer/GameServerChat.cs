@@ -1,4 +1,5 @@
-// Stand-in for the game server: the answers of chat (J17) from the world.
+// Stand-in for the game server: the answers of chat (J17) from the world: the lines sent (ChatList in
+// GameServerHome.cs gives them out), a GM's block, manner points, the club of a chat line.
 using System;
 using System.Collections.Generic;
 
@@ -6,6 +7,48 @@ public partial class GameServer
 {
 	void AddChatHandlers()
 	{
+		// P0 channel, P1 eILSChatType, P2 club name, P3 nation, P4 badge, P5 whisper's club name, P6 the line
+		m_mapHandler[eILSMessage.SendChat] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			eILSChatType eType = (eILSChatType)req.PInt(1);
+			GameWorld.Club other = eType == eILSChatType.Whisper ? m_world.FindClub(req.P(5)) : null;
+			if (m_world.IsChatBlocked(club))
+			{
+				Refuse(answer, eILSServerErrorMessage.SendChat_ChatBlock);
+				answer.m_iParam = GameWorld.SecondsLeft(club.m_dtChatBlock);
+				return;
+			}
+			if (eType == eILSChatType.Whisper && other == null)
+			{
+				Refuse(answer, eILSServerErrorMessage.SendChat_IsNotExistWhisperClub);
+				return;
+			}
+			string[] chat = m_world.AddChat(club, eType, req.PInt(0), req.P(6));
+			chat[(int)eILSMSGChat.SendClubNation] = req.P(3);
+			chat[(int)eILSMSGChat.SendClubBadge] = req.PInt(4).ToString();
+			if (other != null)
+			{
+				chat[(int)eILSMSGChat.ReceiveClubID] = other.m_iID.ToString();
+				chat[(int)eILSMSGChat.ReceiveClubName] = other.m_szName;
+			}
+			GameWorld.Association association;
+			if (eType == eILSChatType.Association && m_world.m_mapAssociation.TryGetValue(club.m_iAssociationID, out association))
+			{
+				chat[(int)eILSMSGChat.ReceiveAssociationID] = association.m_iID.ToString();
+				chat[(int)eILSMSGChat.ReceiveAssociationName] = association.m_szName;
+			}
+		};
+		// a GM blocks a club in chat for P1 hours (0: lets it chat again); its lines stop showing meanwhile
+		m_mapHandler[eILSMessage.ChatBlock] = (req, answer) => {
+			GameWorld.Club other = m_world.GetClub(req.PInt(0));
+			if (req.MyClub().m_iAdmin == (int)eILSAdminType.None || other == null)
+				throw new FormatException("no chat block " + req.P(0));
+			other.m_dtChatBlock = GameWorld.Now().AddHours(req.PInt(1));
+		};
+		m_mapHandler[eILSMessage.UpdateMannerPoint] = (req, answer) => {
+			m_world.RecoverManner(req.MyClub());
+			answer.Set("ClubInfo", ClubInfoRow(req.MyClub()));
+		};
 		// another club as ILSCtrlPopupClubInfo shows it: P0 its id (P1 its name, for a chat line without the id)
 		m_mapHandler[eILSMessage.ChatClubInfo] = (req, answer) => {
 			GameWorld.Club club = m_world.GetClub(req.PInt(0)) ?? m_world.FindClub(req.P(1));

@@ -79,6 +79,7 @@ public partial class GameServer
 		r[(int)eILSMSGClubInfo.Name] = club.m_szName;
 		r[(int)eILSMSGClubInfo.CreateTime] = club.m_dtCreate.ToString("yyyy-MM-dd");
 		r[(int)eILSMSGClubInfo.ClubIntroduce] = club.m_szIntroduce;
+		r[(int)eILSMSGClubInfo.Admin] = club.m_iAdmin.ToString();
 		r[(int)eILSMSGClubInfo.MannerPoint] = club.m_iMannerPoint.ToString();
 		r[(int)eILSMSGClubInfo.MannerPointCool] = GameWorld.SecondsLeft(club.m_dtMannerCool).ToString();
 		r[(int)eILSMSGClubInfo.Nation] = club.m_szNation;

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 public partial class GameServer
 {
-	const int NO_MANNER_POINT = 10;		// manner points a report takes from the reported club
-
 	void AddFriendHandlers()
 	{
 		m_mapHandler[eILSMessage.FriendList] = (req, answer) => answer.SetList("FriendList", FriendRows(Connect(req), eILSFriendState.Complete));
@@ -106,7 +104,7 @@ public partial class GameServer
 		m_mapHandler[eILSMessage.NoMannerReport] = (req, answer) => {
 			GameWorld.Club club = Connect(req), other = OtherClub(req);
 			if (other != club)
-				other.m_iMannerPoint = Math.Max(0, other.m_iMannerPoint - NO_MANNER_POINT);
+				m_world.ReportNoManner(other);
 		};
 	}
 

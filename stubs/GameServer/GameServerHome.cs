@@ -116,7 +116,7 @@ public partial class GameServer
 			List<string[]> list = new List<string[]>();
 			foreach (string[] chat in m_world.m_listChat)
 			{
-				if (int.Parse(chat[(int)eILSMSGChat.ChatID]) > iLastChatID && IsChatFor(chat, club, iChannel))
+				if (int.Parse(chat[(int)eILSMSGChat.ChatID]) > iLastChatID && IsChatFor(chat, club, iChannel) && !m_world.IsChatBlocked(m_world.GetClub(int.Parse(chat[(int)eILSMSGChat.SendClubID]))))
 					list.Add(chat);
 			}
 			if (iLastChatID == 0)
@@ -159,7 +159,7 @@ public partial class GameServer
 		return club.m_arrLastSeasonRank[(int)eRank - 1].ToString();
 	}
 
-	// general and boast chats of the channel, the club's association, whispers to or from it, notices
+	// general chats of the channel, the club's association, whispers to or from it, notices and boasts
 	static bool IsChatFor(string[] chat, GameWorld.Club club, int iChannel)
 	{
 		switch ((eILSChatType)int.Parse(chat[(int)eILSMSGChat.ChatType]))
@@ -169,6 +169,7 @@ public partial class GameServer
 		case eILSChatType.Whisper:
 			return chat[(int)eILSMSGChat.SendClubID] == club.m_iID.ToString() || chat[(int)eILSMSGChat.ReceiveClubID] == club.m_iID.ToString();
 		case eILSChatType.Notice:
+		case eILSChatType.Boast:
 			return true;
 		default:
 			return chat[(int)eILSMSGChat.ChannelID] == iChannel.ToString();
