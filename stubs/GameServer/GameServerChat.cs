@@ -49,11 +49,14 @@ public partial class GameServer
 			m_world.RecoverManner(req.MyClub());
 			answer.Set("ClubInfo", ClubInfoRow(req.MyClub()));
 		};
-		// another club as ILSCtrlPopupClubInfo shows it: P0 its id (P1 its name, for a chat line without the id)
+		// another club as ILSCtrlPopupClubInfo shows it: P0 its id (P1 its name as a chat line shows it, for a line without the id)
 		m_mapHandler[eILSMessage.ChatClubInfo] = (req, answer) => {
-			GameWorld.Club club = m_world.GetClub(req.PInt(0)) ?? m_world.FindClub(req.P(1));
+			GameWorld.Club club = m_world.GetClub(req.PInt(0)) ?? m_world.FindClub(req.P(1).Trim());
 			if (club == null)
-				throw new FormatException("no club " + req.P(0));
+			{
+				Refuse(answer, eILSServerErrorMessage.ChatClubInfo_IsNotExistWhisperClub);
+				return;
+			}
 			GameWorld.Association association;
 			m_world.m_mapAssociation.TryGetValue(club.m_iAssociationID, out association);
 			string[] r = GameAnswer.Row((int)eILSMSGChatClubInfo.Num);

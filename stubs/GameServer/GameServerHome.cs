@@ -105,7 +105,8 @@ public partial class GameServer
 			answer.Set("AssociationBuildingInfo", arrRow);
 			answer.m_iParam = (club.m_iID == association.m_iLeaderID || club.m_iID == association.m_iSubLeaderID) ? 1 : 0;
 		};
-		// Param 1 on entering a channel (last chat 0): only the newest chat, to start from; else 0 with the chats after P0
+		// Param 1 on entering a channel (last chat 0): only the newest chat, to start from; else 0 with the chats from P0 on
+		// (the client passes over the one it has)
 		m_mapHandler[eILSMessage.ChatList] = (req, answer) => {
 			GameWorld.Club club = Connect(req);
 			int iLastChatID = req.PInt(0), iChannel = req.PInt(1);
@@ -116,7 +117,7 @@ public partial class GameServer
 			List<string[]> list = new List<string[]>();
 			foreach (string[] chat in m_world.m_listChat)
 			{
-				if (int.Parse(chat[(int)eILSMSGChat.ChatID]) > iLastChatID && IsChatFor(chat, club, iChannel) && !m_world.IsChatBlocked(m_world.GetClub(int.Parse(chat[(int)eILSMSGChat.SendClubID]))))
+				if (int.Parse(chat[(int)eILSMSGChat.ChatID]) >= iLastChatID && IsChatFor(chat, club, iChannel) && !m_world.IsChatBlocked(m_world.GetClub(int.Parse(chat[(int)eILSMSGChat.SendClubID]))))
 					list.Add(chat);
 			}
 			if (iLastChatID == 0)

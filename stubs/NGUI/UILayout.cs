@@ -122,9 +122,20 @@ public class UIAnchor : MonoBehaviour
 
 public class UICamera : MonoBehaviour
 {
-	// the camera that sends the UI events, and what the last event's ray hit
+	// the camera that sends the UI events
 	public static Camera currentCamera;
-	public static RaycastHit lastHit;
+
+	// what the last event's ray hit: a console send clicks its object just inside its left edge
+	public static RaycastHit lastHit
+	{
+		get
+		{
+			RaycastHit hit = new RaycastHit();
+			if (Host.lastTarget != null)
+				hit.point = Host.lastTarget.transform.position + new Vector3(0.01f, 0f, 0f);
+			return hit;
+		}
+	}
 
 	void Awake()
 	{

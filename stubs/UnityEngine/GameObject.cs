@@ -250,6 +250,7 @@ namespace UnityEngine
 		static bool CallMessage(MonoBehaviour mb, string szMethod, object value)
 		{
 			bool bNeedsArg = false;
+			MethodInfo miNoArg = null;		// with a value, an overload that takes it goes first
 			for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
 				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -265,15 +266,30 @@ namespace UnityEngine
 					}
 					if (arrParam.Length > 1 || (arrParam.Length == 1 && !ConvertArg(value, arrParam[0].ParameterType, out arrArg)))
 						continue;
-					object oRet = PlayerLoop.Call(mb, mi, arrArg);
-					if (oRet is System.Collections.IEnumerator)
-						mb.StartCoroutine((System.Collections.IEnumerator)oRet);
+					if (arrParam.Length == 0 && value != null)
+					{
+						miNoArg = miNoArg ?? mi;
+						continue;
+					}
+					Call(mb, mi, arrArg);
 					return true;
 				}
+			}
+			if (miNoArg != null)
+			{
+				Call(mb, miNoArg, null);
+				return true;
 			}
 			if (bNeedsArg)
 				Debug.LogError("Failed to call function " + szMethod + " of class " + mb.GetType().Name + ". Calling function " + szMethod + " with no parameters but the function requires 1.");
 			return bNeedsArg;
+		}
+
+		static void Call(MonoBehaviour mb, MethodInfo mi, object[] arrArg)
+		{
+			object oRet = PlayerLoop.Call(mb, mi, arrArg);
+			if (oRet is System.Collections.IEnumerator)
+				mb.StartCoroutine((System.Collections.IEnumerator)oRet);
 		}
 
 		// a value of the parameter's type goes as it is; numbers, text and enums convert

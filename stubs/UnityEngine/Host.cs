@@ -13,6 +13,9 @@ namespace UnityEngine
 	{
 		static Dictionary<Type, MemberInfo> s_dicText = new Dictionary<Type, MemberInfo>();
 
+		// the object that the last send clicked (where UICamera.lastHit lands)
+		public static GameObject lastTarget;
+
 		// runs a first frame, then the commands until quit, the end of input or the game's own quit;
 		// fnPanel names the current panel, fnCtrls gives the controls (the active ones are shown)
 		public static void Run(TextReader input, Func<string> fnPanel, Func<IEnumerable<Component>> fnCtrls)
@@ -74,6 +77,7 @@ namespace UnityEngine
 			if (go == null)
 				return;
 			int iArg;
+			lastTarget = go;
 			PlayerLoop.RunFrame(() => {
 				if (szArg.Length == 0)
 					go.SendMessage(szMethod);

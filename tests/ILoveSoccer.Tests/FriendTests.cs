@@ -91,8 +91,8 @@ public class FriendTests : IClassFixture<ServerFixture>
 		Assert.Equal(eILSFriendState.Ready, world.FriendState(doves, owls.m_iID));
 	}
 
-	// the club info popup of a friend: a memo popup to it, a whisper to it, a chat cut-out kept in Cutout.inl
-	// over a new start, and a no-manner report that takes the world's manner points
+	// the club info popup of a friend: a memo popup to it, a whisper to it, a no-manner report that takes the
+	// world's manner points, and a chat cut-out kept in Cutout.inl over a new start, until its release
 	[Fact]
 	public void ClubInfoActs()
 	{
@@ -111,5 +111,16 @@ public class FriendTests : IClassFixture<ServerFixture>
 		Assert.Contains("ctrl ILSCtrlPopupChatting", szOut);
 		Assert.Equal(GameWorld.MANNER_MAX - GameWorld.MANNER_REPORT, geese.m_iMannerPoint);
 		Assert.Equal("1,Geese", File.ReadAllText(Path.Combine(szData, "Cutout.inl")).Trim());
+
+		// the cut-out club's lines stay out of the chat; a chat line's club info lists it for release
+		m_fixture.m_server.World.AddChat(geese, eILSChatType.General, 3, "honk");
+		m_fixture.m_server.World.AddChat(swans, eILSChatType.General, 3, "quack");
+		szOut = m_fixture.RunGame(szData, "wait 4\nsend ILSCtrlChat OnClickChat\nwait 10\nsend ILSCtrlPopupChatting/Scroll/m_grdOutput/0 OnClick\nwait 1\nshow\n"
+			+ "send btnRelease OnClick\nwait 1\nshow\n");
+		Assert.Contains("Swans: quack", szOut);
+		Assert.DoesNotContain("honk", szOut);
+		Assert.Contains("/lblTitle = Geese", szOut);
+		Assert.Contains("The club was unblocked in chat.", szOut);
+		Assert.Equal(string.Empty, File.ReadAllText(Path.Combine(szData, "Cutout.inl")));
 	}
 }

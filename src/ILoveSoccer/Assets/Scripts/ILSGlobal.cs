@@ -212,7 +212,8 @@ public static class ILSGlobal
 		return szName;
 	}
 
-	// one line of the chat list, empty if it is not for this club
+	// one line of the chat list, empty if it is not for this club; the club's name right before the colon,
+	// "(association)" before it, as ILSDataManager.IsCutout and ILSCtrlPopupChatting.SetClubInfo read it
 	public static string GetChatString(CChat cChat, ref Color32 color)
 	{
 		ILSDataManager data = ILSSingleton<ILSDataManager>.inst;
@@ -250,7 +251,7 @@ public static class ILSGlobal
 				return string.Empty;
 			}
 			color = new Color32(0xFF, 0x7E, 0xD2, 0xFF);
-			return string.Format("[{0}] {1} > {2} : {3}", data.GetString("chat", "whisper"), szName, cChat.param[(int)eILSMSGChat.ReceiveClubName], szMsg);
+			return string.Format("[{0}]{1}>{2}: {3}", data.GetString("chat", "whisper"), szName, cChat.param[(int)eILSMSGChat.ReceiveClubName], szMsg);
 		}
 		if (eType == eILSChatType.Association)
 		{
@@ -259,10 +260,10 @@ public static class ILSGlobal
 				return string.Empty;
 			}
 			color = new Color32(0x7E, 0xFF, 0x7E, 0xFF);
-			return string.Format("[{0}] {1} : {2}", data.GetString("chat", "association"), szName, szMsg);
+			return string.Format("({0}){1}: {2}", data.GetString("chat", "association"), szName, szMsg);
 		}
 		color = new Color32(0xFF, 0xFF, 0xFF, 0xFF);
-		return string.Format("{0} : {1}", szName, szMsg);
+		return string.Format("{0}: {1}", szName, szMsg);
 	}
 
 	// a system line when the chat of a channel starts
