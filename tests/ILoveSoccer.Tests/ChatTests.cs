@@ -24,19 +24,21 @@ public class ChatTests : IClassFixture<ServerFixture>
 	}
 
 	// a line in the chosen colour with an emoticon, its bad word replaced by the ChatFilter table, reaches the
-	// other player's ticker and chat popup; a whisper reaches it too
+	// other player's ticker and chat popup; a whisper reaches it too, one to a club that does not exist is refused
 	[Fact]
 	public void LineSentIsSeenByTheOther()
 	{
 		string szRavens = ServerFixture.NewDataPath(), szRobins = ServerFixture.NewDataPath();
 		Guest(szRavens, "Ravens");
 		Guest(szRobins, "Robins");
-		m_fixture.RunGame(szRavens, CHAT + "send ILSCtrlPopupChatting OnClickColorTable\nsend m_ctrlChatColorTable OnClickColorPick 1\n"
+		string szOut = m_fixture.RunGame(szRavens, CHAT + "send ILSCtrlPopupChatting OnClickColorTable\nsend m_ctrlChatColorTable OnClickColorPick 1\n"
 			+ "type ILSCtrlPopupChatting/m_inpChat what a stupid goal\nsend ILSCtrlPopupChatting OnClickChatSend\nwait 1\n"
 			+ "send ILSCtrlPopupChatting OnClickEmiticon\nsend m_ctrlChatEmoticon OnClickEmoticon 6\nwait 1\n"
-			+ "type ILSCtrlPopupChatting/m_inpChat /w Robins  see you\nsend ILSCtrlPopupChatting OnClickChatSend\nwait 1\n");
+			+ "type ILSCtrlPopupChatting/m_inpChat /w Robins  see you\nsend ILSCtrlPopupChatting OnClickChatSend\nwait 1\n"
+			+ "type ILSCtrlPopupChatting/m_inpChat /w Nobody  hi\nsend ILSCtrlPopupChatting OnClickChatSend\nwait 1\nshow\n");
+		Assert.Contains("That club does not exist.", szOut);
 
-		string szOut = m_fixture.RunGame(szRobins, CHAT + "wait 10\nshow\n");
+		szOut = m_fixture.RunGame(szRobins, CHAT + "wait 10\nshow\n");
 		Assert.Contains(POPUP, szOut);
 		Assert.Contains("/m_lblOutput = [FFFFFF]Ravens: [FFD200]what a (*｀д´) goal[-][-]", szOut);
 		Assert.Contains("/m_lblOutput = [FFFFFF]Ravens: [FFD200]^^[-][-]", szOut);
