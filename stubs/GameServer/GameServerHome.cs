@@ -107,9 +107,10 @@ public partial class GameServer
 			answer.Set("AssociationBuildingInfo", arrRow);
 			answer.m_iParam = (club.m_iID == association.m_iLeaderID || club.m_iID == association.m_iSubLeaderID) ? 1 : 0;
 		};
-		// Param 1 on entering a channel (last chat 0): only the newest chat, to start from; else 0 with the chats after P0
+		// Param 1 on entering a channel (last chat 0): only the newest chat, to start from; else 0 with the chats from P0 on
+		// (the client passes over the one it has)
 		m_mapHandler[eILSMessage.ChatList] = (req, answer) => {
-			GameWorld.Club club = req.MyClub();
+			GameWorld.Club club = Connect(req);
 			int iLastChatID = req.PInt(0), iChannel = req.PInt(1);
 			string[] arrInfo = GameAnswer.Row((int)eILSMSGChatInfo.Num);
 			arrInfo[(int)eILSMSGChatInfo.UpdateMannerPoint] = (club.m_iMannerPoint < GameWorld.MANNER_MAX && GameWorld.SecondsLeft(club.m_dtMannerCool) == 0) ? "1" : "0";
@@ -118,7 +119,7 @@ public partial class GameServer
 			List<string[]> list = new List<string[]>();
 			foreach (string[] chat in m_world.m_listChat)
 			{
-				if (int.Parse(chat[(int)eILSMSGChat.ChatID]) > iLastChatID && IsChatFor(chat, club, iChannel))
+				if (int.Parse(chat[(int)eILSMSGChat.ChatID]) >= iLastChatID && IsChatFor(chat, club, iChannel) && !m_world.IsChatBlocked(m_world.GetClub(int.Parse(chat[(int)eILSMSGChat.SendClubID]))))
 					list.Add(chat);
 			}
 			if (iLastChatID == 0)
@@ -189,7 +190,7 @@ public partial class GameServer
 		return club.m_arrLastSeasonRank[(int)eRank - 1].ToString();
 	}
 
-	// general and boast chats of the channel, the club's association, whispers to or from it, notices
+	// general chats of the channel, the club's association, whispers to or from it, notices and boasts
 	static bool IsChatFor(string[] chat, GameWorld.Club club, int iChannel)
 	{
 		switch ((eILSChatType)int.Parse(chat[(int)eILSMSGChat.ChatType]))
@@ -199,6 +200,7 @@ public partial class GameServer
 		case eILSChatType.Whisper:
 			return chat[(int)eILSMSGChat.SendClubID] == club.m_iID.ToString() || chat[(int)eILSMSGChat.ReceiveClubID] == club.m_iID.ToString();
 		case eILSChatType.Notice:
+		case eILSChatType.Boast:
 			return true;
 		default:
 			return chat[(int)eILSMSGChat.ChannelID] == iChannel.ToString();
