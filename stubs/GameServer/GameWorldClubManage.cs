@@ -9,7 +9,6 @@ public partial class GameWorld
 	public const int SOCIAL_COUNT = 3;			// sponsor, stadium, staff (eILSClubSocial 1~3)
 	public const int PROCEEDS_SEC = 86400;		// each building pays its Social table iAddmoney SP a day
 	public const int COLLECTION_GRADES = 5;		// grades 1~5 of a player go into the collection
-	public const int ITEM_HP = 6;				// the Item table's honor points, the collection's reward
 
 	public partial class Club
 	{

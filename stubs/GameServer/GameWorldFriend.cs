@@ -9,7 +9,6 @@ public partial class GameWorld
 	public const int FRIEND_DELETE_DAY = 5;			// friends a club may delete a day
 	public const int TROPHY_RECEIVE_DAY = 30;		// trophies a club may receive a day
 	public const int TROPHY_HP = 10;				// honor points a trophy brings
-	public const int ITEM_HP = 6;					// the Item table's honor points
 	public const string MAIL_TROPHY = "110";		// String.csv mail title: a gift from a friend
 
 	// another club as one club sees it

@@ -32,6 +32,7 @@ public partial class GameWorld
 	}
 
 	public const int MAIL_DAYS = 7;		// a mail is kept so long
+	public const int ITEM_HP = 6;		// the Item table's honor points
 
 	int m_iNextEquip = 1;
 	int m_iNextMail = 1;
