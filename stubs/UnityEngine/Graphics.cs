@@ -57,7 +57,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		[SerializeField] Material m_matShared;
+		[SerializeField] Material m_matShared = new Material((Shader)null);	// the scene's renderers have one
 		bool m_bInstanced;
 		public bool enabled = true;
 

@@ -26,6 +26,8 @@ namespace UnityEngine
 		}
 
 		static bool s_bHasQuit;
+		// a UI event of the host's console: delivered in the frame's Update phase, where NGUI's UICamera does
+		public static Action s_actUIEvent;
 
 		// the root GameObjects of the scene, in creation order
 		public static IList<GameObject> roots { get { return s_listRoot.AsReadOnly(); } }
@@ -63,6 +65,12 @@ namespace UnityEngine
 				}
 			}
 			RunPhase(list, 0);
+			if (s_actUIEvent != null)
+			{
+				Action act = s_actUIEvent;
+				s_actUIEvent = null;
+				act();
+			}
 			RunPhase(list, 1);
 			RunCoroutines(false);
 			RunInvokes();
