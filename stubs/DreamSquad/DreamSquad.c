@@ -58,9 +58,9 @@ enum { FOUL_TACKLE = 0, FOUL_NONE = 3 };
 #define TEAM_PLAYERS 18
 #define ALL_PLAYERS 36
 #define MATCH_SEC 5400.f		/* 90 minutes */
-#define SEC_PER_UNIT 37.5f		/* match seconds per unit of accumulated time (1.2 units a second at normal speed) */
-#define STEP_SEC 3.f			/* one action of the ball holder */
-#define MOVE_PER_SEC 0.25f		/* metres a player runs per match second (scaled down with the clock) */
+#define SEC_PER_UNIT 90.f		/* match seconds per unit of accumulated time: 90 minutes in about 90 s of game time at normal speed */
+#define STEP_SEC 5.f			/* one action of the ball holder */
+#define MOVE_PER_SEC 0.5f		/* metres a player runs per match second (slow: the clock runs fast) */
 
 static ILS_PLAYER s_player[2][TEAM_PLAYERS];
 static ILS_CLUB s_club[2];
@@ -227,7 +227,7 @@ static void Step(void)
 	fDef = Strength(iOther, 0);
 	s_state.eFoulType = FOUL_NONE;
 
-	if (s_tactics[iTeam].krgPlayer[iHolder % TEAM_PLAYERS].kPosition.byY >= 3 && Rand01() < 0.045f * fAtt / fDef)
+	if (s_tactics[iTeam].krgPlayer[iHolder % TEAM_PLAYERS].kPosition.byY >= 3 && Rand01() < 0.035f * fAtt / fDef)
 	{
 		/* a shot */
 		s_state.iShootCount[Arr(iTeam)]++;
@@ -239,16 +239,16 @@ static void Step(void)
 				Score(iHolder);
 				return;
 			}
-			Pause(GK_Catch, 0.8f, PlayIng);
+			Pause(GK_Catch, 0.4f, PlayIng);
 		}
 		else if (Rand01() < 0.3f)
 		{
 			s_state.iCornerKicks[Arr(iTeam)]++;
-			Pause(Corners, 0.8f, PlayIng);
+			Pause(Corners, 0.4f, PlayIng);
 			return;
 		}
 		else
-			Pause(GoalKick, 0.8f, PlayIng);
+			Pause(GoalKick, 0.4f, PlayIng);
 		s_state.iBallPlayer = PickPlayer(iOther, 2, -1);
 		s_iLastPasser = -1;
 		return;
@@ -276,7 +276,7 @@ static void Step(void)
 			s_state.iFoulCount[Arr(iOther)]++;
 			s_state.iFreeKicks[Arr(iTeam)]++;
 			s_state.eFoulType = FOUL_TACKLE;
-			Pause(Whistle, 0.6f, PlayIng);
+			Pause(Whistle, 0.4f, PlayIng);
 			return;
 		}
 		s_state.iTacklesSuccess[Arr(iOther)]++;
@@ -305,7 +305,7 @@ static void UpdateRates(void)
 static void MovePlayers(float fSec)
 {
 	int i;
-	float fMax = fSec * MOVE_PER_SEC * 30.f;
+	float fMax = fSec * MOVE_PER_SEC;
 	for (i = 0; i < ALL_PLAYERS; i++)
 	{
 		sPlayerData *d = &s_data[i];

@@ -36,7 +36,7 @@ public class ILSCtrlBackButton : ILSCtrl
 		}
 		else
 		{
-			if (eCurPanel == eILSPanel.LivePrevious)
+			if (eCurPanel == eILSPanel.LivePrevious || eCurPanel == eILSPanel.Live)
 				m_bActive = false;
 			else if (eCurPanel >= eILSPanel.SharpshooterConfirm && eCurPanel <= eILSPanel.SharpshooterResult)
 			{
@@ -44,7 +44,7 @@ public class ILSCtrlBackButton : ILSCtrl
 				m_bActive = false;
 			}
 
-			if (m_bPushHistory && m_eOldPanel > eILSPanel.Home)
+			if (m_bPushHistory && m_eOldPanel > eILSPanel.Home && m_eOldPanel != eILSPanel.LivePrevious && m_eOldPanel != eILSPanel.Live)
 				m_listHistory.Add(m_eOldPanel);
 		}
 
