@@ -37,19 +37,18 @@ public class MatchTests : IClassFixture<ServerFixture>
 		return mc[mc.Count - 1].Groups[1].Value;
 	}
 
-	// J10, J12: the first arcade stage, its pre-match screen, the whole match, the result pages and the reward;
-	// the world keeps the result, the experience, the points spent and (on a win) the stage and the reward
+	// J10, J12: the first arcade stage, its pre-match screen, the whole match and the result pages; the game stops
+	// there, and the next start offers the match again, sends its result and goes on to the reward. The world keeps
+	// the result, the experience, the points spent and (on a win) the stage and the reward
 	[Fact]
 	public void ArcadeStageIsPlayedThroughItsResult()
 	{
-		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("arc1", "Arcaders") + Mode(0)
+		string szData = ServerFixture.NewDataPath();
+		string szOut = m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub("Arcaders") + Mode(0)
 			+ "send ILSPanelMatchArcade OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\n"
-			+ "send ILSPanelLivePrevious OnClickStart\nwait 20\nshow\nwait 10\nshow\nwait 75\nshow\n"
-			+ "send ILSCtrlPopupLiveResult OnClickNext\nwait 1\nshow\nsend ILSCtrlPopupLiveResult OnClickConfirm\nwait 3\n"
-			+ "send ILSPanelLiveReward OnClickReward 1\nwait 3\nshow\nsend ILSPanelLiveReward OnClickExit\nwait 3\nshow\n");
+			+ "send ILSPanelLivePrevious OnClickStart\nwait 20\nshow\nwait 10\nshow\nwait 75\nshow\nsend ILSCtrlPopupLiveResult OnClickNext\nwait 1\nshow\n");
 		Assert.Contains("ILSPanelMatchArcade/m_ctrlView/m_grid/0/m_lblTeamName = Min-jun Park", szOut);
 		Assert.Contains("ILSPanelMatchArcade/m_ctrlViewMission/m_grid/0/m_lblTitle = Win the match", szOut);
-		Assert.Contains("panel LivePrevious", szOut);
 		Assert.Contains("ILSPanelLivePrevious/m_lblTeame0 = Arcaders", szOut);
 		Assert.Contains("ILSPanelLive/m_ctrlScore/m_lblName1 = Min-jun Park", szOut);
 		List<int> listClock = Clock(szOut);
@@ -65,11 +64,18 @@ public class MatchTests : IClassFixture<ServerFixture>
 		Assert.Equal(bWon ? 40 : (match.m_iMyScore == match.m_iOppScore ? 25 : 15), club.m_iExp);
 		Assert.Contains(string.Format("ILSCtrlPopupLiveResult/m_lblClubExp = [00ff00]{0}[-]/120 [00ff00]{0}EXP[-]", club.m_iExp), szOut);
 		Assert.Equal(bWon ? 1 : 0, club.m_arrArcade[0]);
+
+		szOut = m_fixture.RunGame(szData, "wait 5\nshow\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\nsend ILSCtrlPopupLiveResult OnClickConfirm\nwait 3\n"
+			+ "send ILSPanelLiveReward OnClickReward 1\nwait 3\nshow\nsend ILSPanelLiveReward OnClickExit\nwait 3\nshow\n");
+		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = An unfinished match was found. Its result will be sent now.", szOut);
+		Assert.Contains(string.Format("ILSCtrlPopupLiveResult/m_lblScore = {0}:{1}", match.m_iMyScore, match.m_iOppScore), szOut);
+		Assert.Contains("MatchResult => szRevMessage", szOut);
+		Assert.Equal(bWon ? 40 : (match.m_iMyScore == match.m_iOppScore ? 25 : 15), club.m_iExp);
 		Assert.Equal(bWon ? 1 : 0, match.m_iPicks);
 		Assert.Equal(bWon, szOut.Contains("panel LiveReward"));
 		if (bWon)
 			Assert.Contains("ILSPanelLiveReward/m_pfRewardItem1/m_lblName = ", szOut);
-		Assert.Equal("MatchArcade", LastPanel(szOut));
+		Assert.Equal("Home", LastPanel(szOut));
 	}
 
 	// J10: the nations with their stages, a match against one, given up by the back key: a loss kept without experience
