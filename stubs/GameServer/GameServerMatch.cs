@@ -103,9 +103,7 @@ public partial class GameServer
 		// a give-up is a lost match without experience or reward
 		m_mapHandler[eILSMessage.MatchGiveup] = (req, answer) => {
 			GameWorld.Club club = OpenMatch(req, false);
-			m_world.EndMatch(club, 0, 0);
-			club.m_arrRecord[1]--;
-			club.m_arrRecord[2]++;
+			m_world.EndMatch(club, 0, 1);
 			club.m_match = null;
 			answer.Set("ClubInfo", ClubInfoRow(club));
 			answer.SetList("PlayerList", PlayerRows(club));

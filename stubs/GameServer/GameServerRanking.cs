@@ -6,5 +6,111 @@ public partial class GameServer
 {
 	void AddRankingHandlers()
 	{
+		m_mapHandler[eILSMessage.WorldRankingInfo] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			m_world.EnsureRivals();
+			string[] r = GameAnswer.Row((int)eILSMSGWorldRankingInfo.Num);
+			r[(int)eILSMSGWorldRankingInfo.Year] = GameWorld.SeasonYear().ToString();
+			r[(int)eILSMSGWorldRankingInfo.Round] = GameWorld.SeasonRound().ToString();
+			r[(int)eILSMSGWorldRankingInfo.Join] = club.m_bWorldRankingJoin ? "1" : "0";
+			r[(int)eILSMSGWorldRankingInfo.DailyMatchCount] = m_world.WorldRankingToday(club).ToString();
+			answer.Set("WorldRankingInfo", r);
+			// the rating of each day of the week so far: today's
+			string[] d = GameAnswer.Row((int)eILSMSGWorldRankingDaily.Num);
+			d[(int)eILSMSGWorldRankingDaily.Daily] = ((int)GameWorld.Now().DayOfWeek + 6) % 7 + 1 + "";
+			d[(int)eILSMSGWorldRankingDaily.Point] = club.m_iWorldRankingPoint.ToString();
+			answer.SetList("WorldRankingDailyList", club.m_bWorldRankingJoin ? new List<string[]> { d } : new List<string[]>());
+		};
+		m_mapHandler[eILSMessage.WorldRankingJoin] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			if (club.m_iLevel < GameWorld.WORLD_RANKING_LEVEL)
+				throw new FormatException("club level " + club.m_iLevel);
+			club.m_bWorldRankingJoin = true;
+		};
+		// P0: 0 the clubs near the club's rating, 1 all by rating with the club last
+		m_mapHandler[eILSMessage.WorldRankingRankerList] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			m_world.EnsureRivals();
+			List<GameWorld.Club> listClub = new List<GameWorld.Club>();
+			foreach (GameWorld.Club other in m_world.m_mapClub.Values)
+			{
+				if (other.m_bWorldRankingJoin)
+					listClub.Add(other);
+			}
+			listClub.Sort((a, b) => b.m_iWorldRankingPoint != a.m_iWorldRankingPoint ? b.m_iWorldRankingPoint - a.m_iWorldRankingPoint : a.m_iID - b.m_iID);
+			List<string[]> list = new List<string[]>();
+			foreach (GameWorld.Club other in listClub)
+			{
+				if (req.PInt(0) == 1 || Math.Abs(other.m_iWorldRankingPoint - club.m_iWorldRankingPoint) <= 300)
+					list.Add(RankerRow(other));
+			}
+			if (req.PInt(0) == 1 && club.m_bWorldRankingJoin)
+				list.Add(RankerRow(club));
+			answer.SetList("WorldRankingRankerList", list);
+		};
+		m_mapHandler[eILSMessage.WorldRankingHistory] = (req, answer) => {
+			List<string[]> list = new List<string[]>();
+			foreach (GameWorld.MatchHistory history in req.MyClub().m_listWorldRankingHistory)
+			{
+				string[] r = GameAnswer.Row((int)eILSMSGMatchHistory.Num);
+				r[(int)eILSMSGMatchHistory.MatchClubID] = history.m_iClubID.ToString();
+				r[(int)eILSMSGMatchHistory.MatchClubName] = history.m_szClubName;
+				r[(int)eILSMSGMatchHistory.HomeScore] = history.m_iMyScore.ToString();
+				r[(int)eILSMSGMatchHistory.AwayScore] = history.m_iOppScore.ToString();
+				r[(int)eILSMSGMatchHistory.MatchTime] = history.m_dtTime.ToString("yyyy-MM-dd HH:mm");
+				list.Add(r);
+			}
+			answer.SetList("MatchHistoryList", list);
+		};
+		// the opponent nearest in rating: its club, its squad and both squads' match stats
+		m_mapHandler[eILSMessage.WorldRankingMatchTeamSearch] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			GameWorld.Club opponent = m_world.FindWorldRankingOpponent(club);
+			if (!club.m_bWorldRankingJoin)
+				answer.m_iResult = (int)eILSServerErrorMessage.WorldRankingMatchTeamSearch_ComingSoonNewSeason - (int)eILSMessage.WorldRankingMatchTeamSearch;
+			else if (m_world.WorldRankingToday(club) >= GameWorld.WORLD_RANKING_DAILY)
+				answer.m_iResult = (int)eILSServerErrorMessage.WorldRankingMatchTeamSearch_MatchDayMaxOver - (int)eILSMessage.WorldRankingMatchTeamSearch;
+			else if (opponent == null)
+				answer.m_iResult = (int)eILSServerErrorMessage.WorldRankingMatchTeamSearch_CannotSearchMatchTeam - (int)eILSMessage.WorldRankingMatchTeamSearch;
+			else
+				SetOpponent(answer, club, opponent);
+		};
+	}
+
+	// the opponent of a ranked match: its club, its squad in the client's order and both squads' match stats
+	void SetOpponent(GameAnswer answer, GameWorld.Club club, GameWorld.Club opponent)
+	{
+		answer.Set("ClubInfo", ClubInfoRow(opponent));
+		List<GameWorld.Player> listSquad = new List<GameWorld.Player>();
+		foreach (GameWorld.Player player in opponent.m_listPlayer)
+		{
+			if (player.m_iFormation < (int)eILSFormation.Reserve)
+				listSquad.Add(player);
+		}
+		List<string[]> listPlayer = new List<string[]>();
+		foreach (GameWorld.Player player in SortByFormation(listSquad))
+			listPlayer.Add(PlayerRow(opponent, player));
+		answer.SetList("PlayerList", listPlayer);
+		List<string[]> listStats = SquadStats(club);
+		listStats.AddRange(SquadStats(opponent));
+		answer.SetList("MatchAddStatsList", listStats);
+	}
+
+	string[] RankerRow(GameWorld.Club club)
+	{
+		string[] r = GameAnswer.Row((int)eILSMSGWorldRankingRanker.Num);
+		r[(int)eILSMSGWorldRankingRanker.ClubID] = club.m_iID.ToString();
+		r[(int)eILSMSGWorldRankingRanker.ClubName] = club.m_szName;
+		r[(int)eILSMSGWorldRankingRanker.ClubNation] = club.m_szNation;
+		r[(int)eILSMSGWorldRankingRanker.ClubLevel] = club.m_iLevel.ToString();
+		r[(int)eILSMSGWorldRankingRanker.Emblem] = club.m_iEmblem.ToString();
+		r[(int)eILSMSGWorldRankingRanker.Point] = club.m_iWorldRankingPoint.ToString();
+		for (int i = 0; i < 3; i++)
+			r[(int)eILSMSGWorldRankingRanker.Win + i] = club.m_arrWorldRanking[i].ToString();
+		r[(int)eILSMSGWorldRankingRanker.Goals] = club.m_arrWorldRankingGoal[0].ToString();
+		r[(int)eILSMSGWorldRankingRanker.Conceded] = club.m_arrWorldRankingGoal[1].ToString();
+		r[(int)eILSMSGWorldRankingRanker.PrevPoint] = club.m_iWorldRankingPrevPoint.ToString();
+		r[(int)eILSMSGWorldRankingRanker.PrevRank] = m_world.WorldRankingRank(club).ToString();
+		return r;
 	}
 }

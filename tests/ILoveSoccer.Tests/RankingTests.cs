@@ -1,0 +1,63 @@
+using Xunit;
+
+// J11 ranked modes: world ranking, dream league, challenge, through the scene and the server stand-in
+public class RankingTests : IClassFixture<ServerFixture>
+{
+	const string TO_MATCH = "send ILSCtrlPopupDailyCheck OnClickExit\nwait 1\nsend ILSCtrlWebView OnClickExit\nsend m_ctrlMenu OnClickMatch\nwait 1\n";
+
+	ServerFixture m_fixture;
+
+	public RankingTests(ServerFixture fixture)
+	{
+		m_fixture = fixture;
+	}
+
+	GameWorld World { get { return m_fixture.m_server.World; } }
+
+	static string Mode(int iMode)
+	{
+		return TO_MATCH + string.Format("send ILSPanelMatch OnClickSelectMatch {0}\nsend ILSPanelMatch OnClickSelectMatch {0}\nwait 2\nshow\n", iMode);
+	}
+
+	// a guest's club, raised to the level in the world; the script runs on its second start
+	string RunAtLevel(string szClub, int iLevel, string szScript)
+	{
+		string szData = ServerFixture.NewDataPath();
+		m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub(szClub));
+		World.FindClub(szClub).m_iLevel = iLevel;
+		return m_fixture.RunGame(szData, "wait 4\n" + szScript);
+	}
+
+	// world ranking: joined, the rankers and the club's rating show; a match found by the search and given up
+	// moves the club's points down and the opponent's up, and shows in the history
+	[Fact]
+	public void WorldRankingMatchMovesThePoints()
+	{
+		string szOut = RunAtLevel("Climbers", GameWorld.WORLD_RANKING_LEVEL, Mode(2) + "send ILSPanelMatchRanking OnClickLeagueJoin\nwait 2\nshow\n"
+			+ "send ILSPanelMatchRanking OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n"
+			+ "send ILSPanelLivePrevious OnClickStart\nwait 5\nkey Escape\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\n");
+		GameWorld.Club club = World.FindClub("Climbers");
+		Assert.True(club.m_bWorldRankingJoin);
+		Assert.Contains("ILSPanelMatchRanking/m_lblLeagePoint = 1000P", szOut);
+		Assert.Contains("m_lblClubName = Stonegate FC", szOut);
+		Assert.Single(club.m_listWorldRankingHistory);
+		GameWorld.Club opponent = World.GetClub(club.m_listWorldRankingHistory[0].m_iClubID);
+		Assert.Contains("ILSPanelLivePrevious/m_lblTeame1 = " + opponent.m_szName, szOut);
+		Assert.True(club.m_iWorldRankingPoint < GameWorld.WORLD_RANKING_POINT);
+		Assert.Equal(new int[] { 0, 0, 1 }, club.m_arrWorldRanking);
+		Assert.Equal(1, opponent.m_arrWorldRanking[0]);
+		Assert.Contains(string.Format("ILSPanelMatchRanking/m_lblLeagePoint = {0}P", club.m_iWorldRankingPoint), szOut);
+		Assert.Contains("ILSPanelMatchRanking/m_lblLeageCount = [FFA800]14[-]", szOut);
+	}
+
+	// below the level a mode needs, the Match panel refuses it with the code's message
+	[Fact]
+	public void ModesAreRefusedBelowTheirLevel()
+	{
+		string szOut = RunAtLevel("Rookies", 4, Mode(2) + Mode(5).Substring(TO_MATCH.Length));
+		Assert.Contains("Opens at club level 5.", szOut);
+		Assert.Contains("Opens at club level 20.", szOut);
+		Assert.DoesNotContain("panel MatchWorldRaking", szOut);
+		Assert.DoesNotContain("panel MatchChallenge", szOut);
+	}
+}
