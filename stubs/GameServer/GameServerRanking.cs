@@ -75,6 +75,68 @@ public partial class GameServer
 			else
 				SetOpponent(answer, club, opponent);
 		};
+		m_mapHandler[eILSMessage.DreamLeagueInfo] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			m_world.EnsureRivals();
+			string[] r = GameAnswer.Row((int)eILSMSGDreamLeagueInfo.Num);
+			r[(int)eILSMSGDreamLeagueInfo.Year] = GameWorld.SeasonYear().ToString();
+			r[(int)eILSMSGDreamLeagueInfo.Round] = GameWorld.SeasonRound().ToString();
+			r[(int)eILSMSGDreamLeagueInfo.League] = club.m_iLeagueID.ToString();
+			r[(int)eILSMSGDreamLeagueInfo.Group] = club.m_iLeagueGroup.ToString();
+			r[(int)eILSMSGDreamLeagueInfo.Daily] = (((int)GameWorld.Now().DayOfWeek + 6) % 7 + 1).ToString();
+			answer.Set("DreamLeagueInfo", r);
+		};
+		// P0 league, P1 group, P2 day: the group's table
+		m_mapHandler[eILSMessage.DreamLeagueClubList] = (req, answer) => answer.SetList("DreamLeagueClubList", LeagueRows(req.MyClub(), req.PInt(0), req.PInt(1), req.PInt(2)));
+		// P0 league (6 world, 7 master), P1 group: that league's table; Param: its groups
+		m_mapHandler[eILSMessage.DreamLeagueOtherLeagueInfo] = (req, answer) => {
+			answer.SetList("DreamLeagueClubList", LeagueRows(req.MyClub(), req.PInt(0), req.PInt(1), 0));
+			answer.m_iParam = 1;
+		};
+		m_mapHandler[eILSMessage.DreamLeagueMatchTeamInfo] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			GameWorld.Club opponent = m_world.GetClub(req.PInt(0));
+			if (opponent == null || club.m_iLeagueID == 0 || opponent.m_iLeagueID != club.m_iLeagueID || opponent.m_iLeagueGroup != club.m_iLeagueGroup || opponent == club)
+				answer.m_iResult = (int)eILSServerErrorMessage.DreamLeagueMatchTeamInfo_IsNotSameDreamLeague - (int)eILSMessage.DreamLeagueMatchTeamInfo;
+			else if (club.m_mapLeagueResult.ContainsKey(opponent.m_iID))
+				answer.m_iResult = (int)eILSServerErrorMessage.DreamLeagueMatchTeamInfo_MatchDayMaxOver - (int)eILSMessage.DreamLeagueMatchTeamInfo;
+			else
+				SetOpponent(answer, club, opponent);
+		};
+	}
+
+	// a dream league group's table by points, each club's state against the asking club
+	List<string[]> LeagueRows(GameWorld.Club club, int iLeague, int iGroup, int iDaily)
+	{
+		List<GameWorld.Club> listClub = new List<GameWorld.Club>();
+		foreach (GameWorld.Club other in m_world.m_mapClub.Values)
+		{
+			if (other.m_iLeagueID == iLeague && (iGroup == 0 || other.m_iLeagueGroup == iGroup))
+				listClub.Add(other);
+		}
+		listClub.Sort((a, b) => m_world.LeagueRank(a) != m_world.LeagueRank(b) ? m_world.LeagueRank(a) - m_world.LeagueRank(b) : a.m_iID - b.m_iID);
+		List<string[]> list = new List<string[]>();
+		foreach (GameWorld.Club other in listClub)
+		{
+			string[] r = GameAnswer.Row((int)eILSMSGDreamLeagueClub.Num);
+			r[(int)eILSMSGDreamLeagueClub.Daily] = iDaily.ToString();
+			r[(int)eILSMSGDreamLeagueClub.Rank] = m_world.LeagueRank(other).ToString();
+			r[(int)eILSMSGDreamLeagueClub.ClubID] = other.m_iID.ToString();
+			r[(int)eILSMSGDreamLeagueClub.ClubName] = other.m_szName;
+			r[(int)eILSMSGDreamLeagueClub.ClubNation] = other.m_szNation;
+			r[(int)eILSMSGDreamLeagueClub.ClubLevel] = other.m_iLevel.ToString();
+			r[(int)eILSMSGDreamLeagueClub.Emblem] = other.m_iEmblem.ToString();
+			for (int i = 0; i < 3; i++)
+				r[(int)eILSMSGDreamLeagueClub.Win + i] = other.m_arrLeague[i].ToString();
+			r[(int)eILSMSGDreamLeagueClub.Goals] = other.m_arrLeagueGoal[0].ToString();
+			r[(int)eILSMSGDreamLeagueClub.Conceded] = other.m_arrLeagueGoal[1].ToString();
+			int iState;
+			if (!club.m_mapLeagueResult.TryGetValue(other.m_iID, out iState))
+				iState = (other == club || other.m_iLeagueID != club.m_iLeagueID || other.m_iLeagueGroup != club.m_iLeagueGroup) ? 0 : 1;
+			r[(int)eILSMSGDreamLeagueClub.MatchState] = iState.ToString();
+			list.Add(r);
+		}
+		return list;
 	}
 
 	// the opponent of a ranked match: its club, its squad in the client's order and both squads' match stats

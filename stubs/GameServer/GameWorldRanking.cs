@@ -26,6 +26,8 @@ public partial class GameWorld
 		public int[] m_arrWorldRankingGoal = new int[2];	// scored, conceded
 		public List<MatchHistory> m_listWorldRankingHistory = new List<MatchHistory>();
 		public bool m_bRival;						// a club of the world's own
+		public int[] m_arrLeagueGoal = new int[2];	// dream league: scored, conceded
+		public Dictionary<int, int> m_mapLeagueResult = new Dictionary<int, int>();	// opponent: 2 won, 3 drawn, 4 lost this season
 	}
 
 	bool m_bRivals;
@@ -47,6 +49,8 @@ public partial class GameWorld
 			club.m_iLevel = 3 + i * 2;
 			club.m_bWorldRankingJoin = true;
 			club.m_iWorldRankingPoint = WORLD_RANKING_POINT - 150 + i * 60;
+			club.m_iLeagueID = 1;
+			club.m_iLeagueGroup = 1;
 			foreach (Player player in club.m_listPlayer)
 				player.m_iLevel = club.m_iLevel;
 		}
@@ -104,5 +108,20 @@ public partial class GameWorld
 			opponent.m_iWorldRankingPoint = Math.Max(0, opponent.m_iWorldRankingPoint - iMove);
 			opponent.m_arrWorldRanking[2 - iOutcome]++;
 		}
+	}
+
+	// a dream league result: the table of both clubs and the pairing's state
+	public void EndLeagueMatch(Club club, Club opponent, int iMyScore, int iOppScore)
+	{
+		int iOutcome = iMyScore > iOppScore ? 0 : (iMyScore == iOppScore ? 1 : 2);
+		club.m_arrLeague[iOutcome]++;
+		club.m_arrLeagueGoal[0] += iMyScore;
+		club.m_arrLeagueGoal[1] += iOppScore;
+		if (opponent == null)
+			return;
+		club.m_mapLeagueResult[opponent.m_iID] = 2 + iOutcome;
+		opponent.m_arrLeague[2 - iOutcome]++;
+		opponent.m_arrLeagueGoal[0] += iOppScore;
+		opponent.m_arrLeagueGoal[1] += iMyScore;
 	}
 }

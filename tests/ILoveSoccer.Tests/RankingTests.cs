@@ -20,11 +20,12 @@ public class RankingTests : IClassFixture<ServerFixture>
 	}
 
 	// a guest's club, raised to the level in the world; the script runs on its second start
-	string RunAtLevel(string szClub, int iLevel, string szScript)
+	string RunAtLevel(string szClub, int iLevel, string szScript, int iLeague = 0)
 	{
 		string szData = ServerFixture.NewDataPath();
 		m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub(szClub));
 		World.FindClub(szClub).m_iLevel = iLevel;
+		World.FindClub(szClub).m_iLeagueID = World.FindClub(szClub).m_iLeagueGroup = iLeague;
 		return m_fixture.RunGame(szData, "wait 4\n" + szScript);
 	}
 
@@ -59,5 +60,27 @@ public class RankingTests : IClassFixture<ServerFixture>
 		Assert.Contains("Opens at club level 20.", szOut);
 		Assert.DoesNotContain("panel MatchWorldRaking", szOut);
 		Assert.DoesNotContain("panel MatchChallenge", szOut);
+	}
+
+	// dream league: the group's table with the world's clubs; a match against one, given up, shows in the table
+	// and the pairing can't be played again
+	[Fact]
+	public void DreamLeagueMatchUpdatesTheTable()
+	{
+		int iRival;
+		lock (World)
+		{
+			World.EnsureRivals();
+			iRival = World.FindClub("Northfield FC").m_iID;
+		}
+		string szOut = RunAtLevel("Leaguers", 3, Mode(3) + string.Format("send ILSPanelMatchDSLeague OnClickDSLeagueMatch {0}\nwait 1\n", iRival)
+			+ "send ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\nsend ILSPanelLivePrevious OnClickStart\nwait 5\nkey Escape\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\n"
+			+ "send ILSPanelMatch OnClickSelectMatch 3\nwait 2\nshow\n", 1);
+		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + iRival + "/m_lblClubName = Northfield FC", szOut);
+		Assert.Contains("ILSPanelLivePrevious/m_lblTeame1 = Northfield FC", szOut);
+		GameWorld.Club club = World.FindClub("Leaguers");
+		Assert.Equal(new int[] { 0, 0, 1 }, club.m_arrLeague);
+		Assert.Equal(4, club.m_mapLeagueResult[iRival]);
+		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + iRival + "/m_lblWin = " + World.GetClub(iRival).m_arrLeague[0], szOut);
 	}
 }
