@@ -103,6 +103,103 @@ public partial class GameServer
 			else
 				SetOpponent(answer, club, opponent);
 		};
+		m_mapHandler[eILSMessage.ChallengeInfo] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			string[] r = GameAnswer.Row((int)eILSMSGChallengeInfo.Num);
+			r[(int)eILSMSGChallengeInfo.Year] = GameWorld.SeasonYear().ToString();
+			r[(int)eILSMSGChallengeInfo.Round] = GameWorld.SeasonRound().ToString();
+			r[(int)eILSMSGChallengeInfo.AreaID] = club.m_iChallengeArea.ToString();
+			r[(int)eILSMSGChallengeInfo.Win] = club.m_iChallengeWin.ToString();
+			r[(int)eILSMSGChallengeInfo.CurCount] = club.m_iChallengeCount.ToString();
+			r[(int)eILSMSGChallengeInfo.MaxCount] = club.m_iChallengeMax.ToString();
+			answer.Set("ChallengeInfo", r);
+			// each area: its clubs, the one with the most wins and the one with the longest streak
+			List<string[]> list = new List<string[]>();
+			foreach (int iArea in m_world.ChallengeAreas())
+			{
+				string[] a = GameAnswer.Row((int)eILSMSGChallengeAreaInfo.Num);
+				a[(int)eILSMSGChallengeAreaInfo.AreaID] = iArea.ToString();
+				int iCount = 0;
+				GameWorld.Club win = null, max = null;
+				foreach (GameWorld.Club other in m_world.m_mapClub.Values)
+				{
+					if (other.m_iChallengeArea != iArea)
+						continue;
+					iCount++;
+					if (other.m_iChallengeWin > 0 && (win == null || other.m_iChallengeWin > win.m_iChallengeWin))
+						win = other;
+					if (other.m_iChallengeMax > 0 && (max == null || other.m_iChallengeMax > max.m_iChallengeMax))
+						max = other;
+				}
+				a[(int)eILSMSGChallengeAreaInfo.AreaJoinCount] = iCount.ToString();
+				if (win != null)
+				{
+					a[(int)eILSMSGChallengeAreaInfo.WinClubID] = win.m_iID.ToString();
+					a[(int)eILSMSGChallengeAreaInfo.WinClubName] = win.m_szName;
+					a[(int)eILSMSGChallengeAreaInfo.WinClubLevel] = win.m_iLevel.ToString();
+					a[(int)eILSMSGChallengeAreaInfo.Win] = win.m_iChallengeWin.ToString();
+					a[(int)eILSMSGChallengeAreaInfo.WinEmblem] = win.m_iEmblem.ToString();
+				}
+				if (max != null)
+				{
+					a[(int)eILSMSGChallengeAreaInfo.MaxCountClubID] = max.m_iID.ToString();
+					a[(int)eILSMSGChallengeAreaInfo.MaxCountClubName] = max.m_szName;
+					a[(int)eILSMSGChallengeAreaInfo.MaxCountClubLevel] = max.m_iLevel.ToString();
+					a[(int)eILSMSGChallengeAreaInfo.MaxCount] = max.m_iChallengeMax.ToString();
+					a[(int)eILSMSGChallengeAreaInfo.MaxCountEmblem] = max.m_iEmblem.ToString();
+				}
+				list.Add(a);
+			}
+			answer.SetList("ChallengeAreaInfoList", list);
+		};
+		m_mapHandler[eILSMessage.ChallengeAreaJoin] = (req, answer) => {
+			if (!m_world.JoinChallengeArea(req.MyClub(), req.PInt(0)))
+				throw new FormatException("not an area of the club's band " + req.P(0));
+		};
+		// P0: 0 all areas, a group (10, 20...) or an area (11...); by the longest streak
+		m_mapHandler[eILSMessage.ChallengeRankerList] = (req, answer) => {
+			int iRange = req.PInt(0);
+			List<GameWorld.Club> listClub = new List<GameWorld.Club>();
+			foreach (GameWorld.Club other in m_world.m_mapClub.Values)
+			{
+				if (other.m_iChallengeArea != 0 && (iRange == 0 || (iRange % 10 == 0 ? other.m_iChallengeArea / 10 == iRange / 10 : other.m_iChallengeArea == iRange)))
+					listClub.Add(other);
+			}
+			listClub.Sort((a, b) => b.m_iChallengeMax != a.m_iChallengeMax ? b.m_iChallengeMax - a.m_iChallengeMax : a.m_iID - b.m_iID);
+			List<string[]> list = new List<string[]>();
+			for (int i = 0; i < listClub.Count; i++)
+			{
+				string[] r = GameAnswer.Row((int)eILSMSGChallengeRanker.Num);
+				r[(int)eILSMSGChallengeRanker.RangeID] = iRange.ToString();
+				r[(int)eILSMSGChallengeRanker.AreaID] = listClub[i].m_iChallengeArea.ToString();
+				r[(int)eILSMSGChallengeRanker.ClubID] = listClub[i].m_iID.ToString();
+				r[(int)eILSMSGChallengeRanker.ClubName] = listClub[i].m_szName;
+				r[(int)eILSMSGChallengeRanker.ClubNation] = listClub[i].m_szNation;
+				r[(int)eILSMSGChallengeRanker.ClubLevel] = listClub[i].m_iLevel.ToString();
+				r[(int)eILSMSGChallengeRanker.Rank] = (i + 1).ToString();
+				r[(int)eILSMSGChallengeRanker.Count] = listClub[i].m_iChallengeMax.ToString();
+				r[(int)eILSMSGChallengeRanker.Emblem] = listClub[i].m_iEmblem.ToString();
+				list.Add(r);
+			}
+			answer.SetList("ChallengeRankerList", list);
+		};
+		// Param 1: a club of the area (its club, squad and both squads' stats), 0: the area's AI team (my squad's stats)
+		m_mapHandler[eILSMessage.ChallengeMatchTeamInfo] = (req, answer) => {
+			GameWorld.Club club = req.MyClub();
+			if (club.m_iChallengeArea == 0 || club.m_iChallengeArea != req.PInt(0))
+			{
+				answer.m_iResult = (int)eILSServerErrorMessage.ChallengeMatchTeamInfo_ComingSoonNewSeason - (int)eILSMessage.ChallengeMatchTeamInfo;
+				return;
+			}
+			GameWorld.Club opponent = m_world.FindChallengeOpponent(club);
+			if (opponent != null)
+			{
+				answer.m_iParam = 1;
+				SetOpponent(answer, club, opponent);
+			}
+			else
+				answer.SetList("MatchAddStatsList", SquadStats(club));
+		};
 	}
 
 	// a dream league group's table by points, each club's state against the asking club

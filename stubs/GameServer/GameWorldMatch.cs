@@ -192,12 +192,12 @@ public partial class GameWorld
 			return iOpponent / 1000 - 1 < ARCADE_STEPS - 1 ? 5 + iOpponent / 1000 - 1 : 5;
 		if (eType == eILSMatchType.AMatch || eType == eILSMatchType.WorldRanking || eType == eILSMatchType.DreamLeague)
 			return AMATCH_POINT;
-		return 5;
+		return eType == eILSMatchType.Challenge ? 7 : 5;
 	}
 
 	public int ConditionCost(eILSMatchType eType)
 	{
-		return (eType == eILSMatchType.AMatch || eType == eILSMatchType.WorldRanking || eType == eILSMatchType.DreamLeague) ? AMATCH_POINT : 5;
+		return (eType == eILSMatchType.Arcade || eType == eILSMatchType.Friendly || eType == eILSMatchType.Tournament) ? 5 : AMATCH_POINT;
 	}
 
 	// a new match of the club; null when its match points are too few. The condition goes down as far as it can.
@@ -246,6 +246,8 @@ public partial class GameWorld
 			EndWorldRankingMatch(club, GetClub(match.m_iOpponent), iMyScore, iOppScore);
 		if (match.m_eType == eILSMatchType.DreamLeague)
 			EndLeagueMatch(club, GetClub(match.m_iOpponent), iMyScore, iOppScore);
+		if (match.m_eType == eILSMatchType.Challenge)
+			EndChallengeMatch(club, iMyScore, iOppScore);
 		int[] arrClubExp = { 40, 25, 15 };
 		int[] arrPlayerExp = { 12, 8, 5 };
 		match.m_iClubExp = arrClubExp[iOutcome];

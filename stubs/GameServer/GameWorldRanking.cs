@@ -28,7 +28,10 @@ public partial class GameWorld
 		public bool m_bRival;						// a club of the world's own
 		public int[] m_arrLeagueGoal = new int[2];	// dream league: scored, conceded
 		public Dictionary<int, int> m_mapLeagueResult = new Dictionary<int, int>();	// opponent: 2 won, 3 drawn, 4 lost this season
+		public int m_iChallengeWin;					// challenge wins this season
 	}
+
+	List<int> m_listChallengeArea;
 
 	bool m_bRivals;
 
@@ -123,5 +126,52 @@ public partial class GameWorld
 		opponent.m_arrLeague[2 - iOutcome]++;
 		opponent.m_arrLeagueGoal[0] += iOppScore;
 		opponent.m_arrLeagueGoal[1] += iMyScore;
+	}
+
+	// the challenge's areas (Infinity table)
+	public List<int> ChallengeAreas()
+	{
+		if (m_listChallengeArea == null)
+		{
+			m_listChallengeArea = new List<int>();
+			ReadTable("Infinity", csv => m_listChallengeArea.Add(csv.GetFieldToInt(0)));
+		}
+		return m_listChallengeArea;
+	}
+
+	// an area of the club's level band (ILSGlobal.m_challengeGroupLvLimit); false: not one
+	public bool JoinChallengeArea(Club club, int iArea)
+	{
+		int iGroup = iArea / 10;
+		if (!ChallengeAreas().Contains(iArea) || iGroup < 1 || iGroup > 4
+			|| club.m_iLevel < ILSGlobal.m_challengeGroupLvLimit[iGroup - 1] || club.m_iLevel >= ILSGlobal.m_challengeGroupLvLimit[iGroup])
+			return false;
+		club.m_iChallengeArea = iArea;
+		club.m_iChallengeCount = 0;
+		return true;
+	}
+
+	// another club of the area to play, else null: the area's AI team
+	public Club FindChallengeOpponent(Club club)
+	{
+		foreach (Club other in m_mapClub.Values)
+		{
+			if (other != club && other.m_iChallengeArea == club.m_iChallengeArea)
+				return other;
+		}
+		return null;
+	}
+
+	// a challenge result: a win extends the streak (and the best), anything else ends it
+	public void EndChallengeMatch(Club club, int iMyScore, int iOppScore)
+	{
+		if (iMyScore > iOppScore)
+		{
+			club.m_iChallengeWin++;
+			club.m_iChallengeCount++;
+			club.m_iChallengeMax = Math.Max(club.m_iChallengeMax, club.m_iChallengeCount);
+		}
+		else
+			club.m_iChallengeCount = 0;
 	}
 }

@@ -83,4 +83,28 @@ public class RankingTests : IClassFixture<ServerFixture>
 		Assert.Equal(4, club.m_mapLeagueResult[iRival]);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + iRival + "/m_lblWin = " + World.GetClub(iRival).m_arrLeague[0], szOut);
 	}
+
+	// challenge: the areas of the club's band, joining one, a match against the area's AI team given up
+	// (the streak stays 0) and the ranks of the area
+	[Fact]
+	public void ChallengeAreaIsJoinedAndPlayed()
+	{
+		string szOut = RunAtLevel("Streakers", 20, Mode(5) + "send ILSPanelMatchInfinity OnClickSelectArea 21\nwait 1\nsend ILSPanelMatchInfinity OnClickJoinArea\nwait 1\n"
+			+ "send ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\nsend ILSPanelMatchInfinity OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n"
+			+ "send ILSPanelLivePrevious OnClickStart\nwait 5\nkey Escape\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\n");
+		GameWorld.Club club = World.FindClub("Streakers");
+		Assert.Equal(21, club.m_iChallengeArea);
+		Assert.Contains("Group2/SelectArea21/lblCount = 1", szOut);
+		Assert.Contains("panel LivePrevious", szOut);
+		Assert.Equal(0, club.m_iChallengeCount);
+		Assert.Equal(new int[] { 0, 0, 1 }, club.m_arrRecord);
+		lock (World)
+		{
+			Assert.False(World.JoinChallengeArea(club, 11));
+			World.StartMatch(club, eILSMatchType.Challenge, 21);
+			World.EndMatch(club, 2, 1);
+			Assert.Equal(1, club.m_iChallengeCount);
+			Assert.Equal(1, club.m_iChallengeMax);
+		}
+	}
 }
