@@ -112,7 +112,10 @@ public partial class GameServer
 		m_mapHandler[eILSMessage.MatchResult] = (req, answer) => {
 			GameWorld.Club club = OpenMatch(req, false);
 			m_world.EndMatch(club, req.PInt(2), req.PInt(3));
+			bool bFirst = club.m_match.m_listPlayed.Count == 0;
 			club.m_match.m_listPlayed = req.m_mapField.ContainsKey("P5") ? new List<int>(Ints(req.P(5))) : new List<int>();
+			if (bFirst && club.m_match.m_listPlayed.Count > 0)
+				m_world.RecordPlayers(club, club.m_match.m_eType, Ints(req.P(5)), Ints(req.P(6)), Ints(req.P(7)));
 			answer.m_iParam = (int)(GameWorld.Now() - club.m_match.m_dtStart).TotalSeconds;
 			answer.SetList("MatchResultList", new List<string[]> { MatchResultRow(club, false) });
 		};

@@ -200,6 +200,46 @@ public partial class GameServer
 			else
 				answer.SetList("MatchAddStatsList", SquadStats(club));
 		};
+		m_mapHandler[eILSMessage.DreamLeaguePlayerRecordList] = (req, answer) => answer.SetList("RecordPlayerList", RecordRows(0, req.PInt(0)));
+		m_mapHandler[eILSMessage.WorldRankingPlayerRecordList] = (req, answer) => answer.SetList("RecordPlayerList", RecordRows(3, req.PInt(0)));
+	}
+
+	// the players of the season with the most goals (tab 0) or assists (tab 1) in a mode (record base 0 or 3)
+	List<string[]> RecordRows(int iBase, int iTab)
+	{
+		List<KeyValuePair<GameWorld.Club, GameWorld.Player>> listPlayer = new List<KeyValuePair<GameWorld.Club, GameWorld.Player>>();
+		foreach (GameWorld.Club club in m_world.m_mapClub.Values)
+		{
+			foreach (GameWorld.Player player in club.m_listPlayer)
+			{
+				if (player.m_arrSeasonRecord[iBase] > 0)
+					listPlayer.Add(new KeyValuePair<GameWorld.Club, GameWorld.Player>(club, player));
+			}
+		}
+		int iStat = iBase + (iTab == 1 ? 2 : 1);
+		listPlayer.Sort((a, b) => b.Value.m_arrSeasonRecord[iStat] != a.Value.m_arrSeasonRecord[iStat] ? b.Value.m_arrSeasonRecord[iStat] - a.Value.m_arrSeasonRecord[iStat] : a.Value.m_iID - b.Value.m_iID);
+		List<string[]> list = new List<string[]>();
+		for (int i = 0; i < listPlayer.Count && i < 20; i++)
+		{
+			GameWorld.Club club = listPlayer[i].Key;
+			GameWorld.Player player = listPlayer[i].Value;
+			string[] r = GameAnswer.Row((int)eILSMSGRecordPlayer.Num);
+			r[(int)eILSMSGRecordPlayer.ID] = player.m_iID.ToString();
+			r[(int)eILSMSGRecordPlayer.ClubID] = club.m_iID.ToString();
+			r[(int)eILSMSGRecordPlayer.ClubName] = club.m_szName;
+			r[(int)eILSMSGRecordPlayer.License] = player.m_iLicense.ToString();
+			r[(int)eILSMSGRecordPlayer.CardType] = player.m_data.iType.ToString();
+			r[(int)eILSMSGRecordPlayer.Grade] = player.m_iGrade.ToString();
+			r[(int)eILSMSGRecordPlayer.Name] = player.m_szName;
+			r[(int)eILSMSGRecordPlayer.Level] = player.m_iLevel.ToString();
+			r[(int)eILSMSGRecordPlayer.Enhance] = player.m_iEnhance.ToString();
+			r[(int)eILSMSGRecordPlayer.Formation] = player.m_iFormation.ToString();
+			r[(int)eILSMSGRecordPlayer.Position] = player.m_data.iPosition.ToString();
+			for (int k = 0; k < 6; k++)
+				r[(int)eILSMSGRecordPlayer.DreamLeagueSeasonMatch + k] = player.m_arrSeasonRecord[k].ToString();
+			list.Add(r);
+		}
+		return list;
 	}
 
 	// a dream league group's table by points, each club's state against the asking club

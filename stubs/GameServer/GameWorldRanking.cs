@@ -19,6 +19,11 @@ public partial class GameWorld
 		public DateTime m_dtTime;
 	}
 
+	public partial class Player
+	{
+		public int[] m_arrSeasonRecord = new int[6];	// dream league matches, goals, assists; the same in the world ranking
+	}
+
 	public partial class Club
 	{
 		public int m_iWorldRankingToday;			// matches played today
@@ -173,5 +178,24 @@ public partial class GameWorld
 		}
 		else
 			club.m_iChallengeCount = 0;
+	}
+
+	// the season record of the players who played a dream league or world ranking match (ids, goals, assists)
+	public void RecordPlayers(Club club, eILSMatchType eType, int[] arrID, int[] arrGoal, int[] arrAssist)
+	{
+		int iBase = eType == eILSMatchType.DreamLeague ? 0 : (eType == eILSMatchType.WorldRanking ? 3 : -1);
+		if (iBase < 0)
+			return;
+		for (int i = 0; i < arrID.Length; i++)
+		{
+			foreach (Player player in club.m_listPlayer)
+			{
+				if (player.m_iID != arrID[i])
+					continue;
+				player.m_arrSeasonRecord[iBase]++;
+				player.m_arrSeasonRecord[iBase + 1] += i < arrGoal.Length ? arrGoal[i] : 0;
+				player.m_arrSeasonRecord[iBase + 2] += i < arrAssist.Length ? arrAssist[i] : 0;
+			}
+		}
 	}
 }
