@@ -73,20 +73,6 @@ public partial class GameServer
 		};
 		// one auto match ticket (item 102) a match of an auto run
 		m_mapHandler[eILSMessage.UsingAutoMatch] = (req, answer) => UseItem(req.MyClub(), 102);
-		m_mapHandler[eILSMessage.UsingMatchPoints] = (req, answer) => {
-			GameWorld.Club club = req.MyClub();
-			if (club.m_iMatchPointItem == 0)
-				throw new FormatException("no match point item");
-			club.m_iMatchPointItem--;
-			club.m_iMatchPoint = Math.Max(club.m_iMatchPoint, m_world.GetClubLevel(club.m_iLevel).iStamina);
-		};
-		m_mapHandler[eILSMessage.UsingConditions] = (req, answer) => {
-			GameWorld.Club club = req.MyClub();
-			if (club.m_iConditionItem == 0)
-				throw new FormatException("no condition item");
-			club.m_iConditionItem--;
-			club.m_iCondition = GameWorld.CONDITION_MAX;
-		};
 
 		// P0 the match type, P1 the opponent (stage, nation, club)
 		m_mapHandler[eILSMessage.MatchStart] = (req, answer) => {

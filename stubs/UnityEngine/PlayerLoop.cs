@@ -26,8 +26,6 @@ namespace UnityEngine
 		}
 
 		static bool s_bHasQuit;
-		// a UI event of the host's console: delivered in the frame's Update phase, where NGUI's UICamera does
-		public static Action s_actUIEvent;
 
 		// the root GameObjects of the scene, in creation order
 		public static IList<GameObject> roots { get { return s_listRoot.AsReadOnly(); } }
@@ -44,8 +42,8 @@ namespace UnityEngine
 			while (Time.time < fEnd && !s_bHasQuit);
 		}
 
-		// runs one frame
-		public static void RunFrame()
+		// runs one frame; actInput, if any, at the start of Update, where NGUI's UICamera delivers its events
+		public static void RunFrame(Action actInput = null)
 		{
 			if (s_bHasQuit)
 				return;
@@ -65,12 +63,8 @@ namespace UnityEngine
 				}
 			}
 			RunPhase(list, 0);
-			if (s_actUIEvent != null)
-			{
-				Action act = s_actUIEvent;
-				s_actUIEvent = null;
-				act();
-			}
+			if (actInput != null)
+				actInput();
 			RunPhase(list, 1);
 			RunCoroutines(false);
 			RunInvokes();
