@@ -76,6 +76,8 @@ public class MatchTests : IClassFixture<ServerFixture>
 		if (bWon)
 			Assert.Contains("ILSPanelLiveReward/m_pfRewardItem1/m_lblName = ", szOut);
 		Assert.Equal("Home", LastPanel(szOut));
+		MatchCollection mcPoint = Regex.Matches(szOut, @"ILSCtrlStateBar/m_lblMPoint = (\d+)");
+		Assert.Equal("95", mcPoint[mcPoint.Count - 1].Groups[1].Value);
 	}
 
 	// J10: the nations with their stages, a match against one, given up by the back key: a loss kept without experience
@@ -118,7 +120,8 @@ public class MatchTests : IClassFixture<ServerFixture>
 		Assert.Equal(3, club.m_iMatchPoint);
 	}
 
-	// the world's match rules: a loss gives no pick; a win gives two, the second for GP; arcade stages open in order
+	// the world's match rules: a loss gives no pick; a win gives two, the second for GP; arcade stages open in order;
+	// an A-match win moves the stage on
 	[Fact]
 	public void MatchRewardsAndArcadeOrder()
 	{
@@ -142,6 +145,13 @@ public class MatchTests : IClassFixture<ServerFixture>
 			Assert.Equal(0, World.PickReward(club, 1, out iItem, out iCount));
 			Assert.Equal(iGP - GameWorld.MATCH_REWARD_GP, club.m_iGP - (iItem == 2 ? iCount : 0));
 			Assert.Equal(2, World.PickReward(club, 2, out iItem, out iCount));
+
+			// a won A-match moves the nation's stage on and pays its GP
+			iGP = club.m_iGP;
+			World.StartMatch(club, eILSMatchType.AMatch, 3);
+			World.EndMatch(club, 1, 0);
+			Assert.Equal(2, World.ATeamLevel(club, 3));
+			Assert.Equal(iGP + GameWorld.AMATCH_WIN_GP, club.m_iGP);
 
 			// the stage's won missions pay by mail once, then all five
 			World.ClearArcadeMissions(club, 1000, new int[] { 1, 1, 1, 1, 1 });
