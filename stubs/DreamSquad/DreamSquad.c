@@ -392,6 +392,13 @@ __attribute__((visibility("default"))) void Interface_UpdateFootballGame(float f
 	{
 		s_fPhase -= fAccumTime;
 		MovePlayers(fAccumTime * SEC_PER_UNIT * 0.3f);
+		if (s_state.ePlayMode >= FreeKick)
+		{
+			/* the clock runs on through a set piece */
+			s_fClock += fAccumTime * SEC_PER_UNIT;
+			s_state.iMin = (int)s_fClock / 60;
+			s_state.iSec = (int)s_fClock % 60;
+		}
 		if (s_fPhase > 0.f)
 			return;
 		if (s_iNextMode == Celemony)

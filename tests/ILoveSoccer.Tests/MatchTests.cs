@@ -46,7 +46,7 @@ public class MatchTests : IClassFixture<ServerFixture>
 		string szData = ServerFixture.NewDataPath();
 		string szOut = m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub("Arcaders") + Mode(0)
 			+ "send ILSPanelMatchArcade OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\n"
-			+ "send ILSPanelLivePrevious OnClickStart\nwait 20\nshow\nwait 10\nshow\nwait 75\nshow\nsend ILSCtrlPopupLiveResult OnClickNext\nwait 1\nshow\n");
+			+ "send ILSPanelLivePrevious OnClickStart\nwait 20\nshow\nwait 10\nshow\nwait 85\nshow\nsend ILSCtrlPopupLiveResult OnClickNext\nwait 1\nshow\n");
 		Assert.Contains("ILSPanelMatchArcade/m_ctrlView/m_grid/0/m_lblTeamName = Min-jun Park", szOut);
 		Assert.Contains("ILSPanelMatchArcade/m_ctrlViewMission/m_grid/0/m_lblTitle = Win the match", szOut);
 		Assert.Contains("ILSPanelLivePrevious/m_lblTeame0 = Arcaders", szOut);
