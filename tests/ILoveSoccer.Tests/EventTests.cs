@@ -14,10 +14,8 @@ public class EventTests : IClassFixture<ServerFixture>
 	// a club of a developer account, made in the world, and the script that logs it in to Home
 	string Login(string szName, out GameWorld.Club club)
 	{
-		lock (World)
-			club = World.CreateClub(World.NewAccount(eILSLogin.Dev, szName, "pw"), szName, 2);
-		return ServerFixture.SIGNUP + string.Format("send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 3\nshow\n", szName);
+		club = m_fixture.NewClub(szName);
+		return ServerFixture.Login(szName) + "show\n";
 	}
 
 	string Run(string szScript)

@@ -13,18 +13,15 @@ public class MailTests : IClassFixture<ServerFixture>
 
 	GameWorld World { get { return m_fixture.m_server.World; } }
 
-	// a club of a developer account, made in the world
 	GameWorld.Club NewClub(string szName)
 	{
-		lock (World)
-			return World.CreateClub(World.NewAccount(eILSLogin.Dev, szName, "pw"), szName, 2);
+		return m_fixture.NewClub(szName);
 	}
 
 	// the script that logs the club's account in to Home and opens the mail box
 	static string OpenMail(string szName)
 	{
-		return ServerFixture.SIGNUP + string.Format("send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 3\nsend m_ctrlContext OnClickMail\nwait 2\nshow\n", szName);
+		return ServerFixture.Login(szName) + "send m_ctrlContext OnClickMail\nwait 2\nshow\n";
 	}
 
 	string Run(string szScript)

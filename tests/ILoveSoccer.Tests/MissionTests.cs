@@ -14,10 +14,8 @@ public class MissionTests : IClassFixture<ServerFixture>
 	// a club of a developer account, made in the world, and the script that logs it in and opens the missions
 	string OpenMissions(string szName, out GameWorld.Club club)
 	{
-		lock (World)
-			club = World.CreateClub(World.NewAccount(eILSLogin.Dev, szName, "pw"), szName, 2);
-		return ServerFixture.SIGNUP + string.Format("send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 3\nsend m_ctrlContext OnClickMission\nwait 2\nshow\n", szName);
+		club = m_fixture.NewClub(szName);
+		return ServerFixture.Login(szName) + "send m_ctrlContext OnClickMission\nwait 2\nshow\n";
 	}
 
 	const string GRID = "ILSPanelMission/m_ctrlView/m_grid/";

@@ -65,6 +65,20 @@ public class ServerFixture : IDisposable
 			+ "send ILSPanelCreateClub OnClickCheckNO\nwait 3\nshow\n", szName);
 	}
 
+	// a club of a developer account made in the world, for a test that sets its world before it logs in
+	public GameWorld.Club NewClub(string szName)
+	{
+		lock (m_server.World)
+			return m_server.World.CreateClub(m_server.World.NewAccount(eILSLogin.Dev, szName, "pw"), szName, 2);
+	}
+
+	// a first start on a fresh data folder that logs a developer account in, up to Home
+	public static string Login(string szAccount)
+	{
+		return SIGNUP + string.Format("send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
+			+ "send ILSPanelLogin OnClickLogin\nwait 3\n", szAccount);
+	}
+
 	// a first start up to Home: a new developer account and its club (names unique in the fixture's world)
 	public static string Home(string szAccount, string szClub)
 	{
