@@ -59,7 +59,7 @@ namespace UnityEngine
 		}
 
 		#region commands
-		// send <object> <method> [argument]: then a frame, so that the effects show
+		// send <object> <method> [argument]: in the Update phase of a frame, as a touch comes, so that the effects show
 		static void Send(string szArgs)
 		{
 			string szMethod, szArg;
@@ -75,11 +75,11 @@ namespace UnityEngine
 				return;
 			int iArg;
 			if (szArg.Length == 0)
-				go.SendMessage(szMethod);
+				PlayerLoop.s_actEvent = () => go.SendMessage(szMethod);
 			else if (int.TryParse(szArg, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out iArg))
-				go.SendMessage(szMethod, iArg);
+				PlayerLoop.s_actEvent = () => go.SendMessage(szMethod, iArg);
 			else
-				go.SendMessage(szMethod, szArg);
+				PlayerLoop.s_actEvent = () => go.SendMessage(szMethod, szArg);
 			PlayerLoop.RunFrame();
 		}
 

@@ -27,6 +27,9 @@ namespace UnityEngine
 
 		static bool s_bHasQuit;
 
+		// a UI event of the host's, delivered in the next frame's Update phase as NGUI's camera would
+		internal static Action s_actEvent;
+
 		// the root GameObjects of the scene, in creation order
 		public static IList<GameObject> roots { get { return s_listRoot.AsReadOnly(); } }
 
@@ -63,6 +66,10 @@ namespace UnityEngine
 				}
 			}
 			RunPhase(list, 0);
+			Action actEvent = s_actEvent;
+			s_actEvent = null;
+			if (actEvent != null)
+				actEvent();
 			RunPhase(list, 1);
 			RunCoroutines(false);
 			RunInvokes();

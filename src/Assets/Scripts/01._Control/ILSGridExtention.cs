@@ -26,6 +26,7 @@ public class ILSGridExtention : MonoBehaviour
 	public GameObject AddItem(GameObject prefab)
 	{
 		GameObject goItem = NGUITools.AddChild(gameObject, prefab);
+		goItem.SetActive(true);		// a prefab kept asleep gives items that show
 		Reposition();
 		return goItem;
 	}
