@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of player cards (J5) from the world.
+// Stand-in for the game server: the answers of the player cards (J5) from the world.
 using System;
 using System.Collections.Generic;
 
@@ -6,5 +6,67 @@ public partial class GameServer
 {
 	void AddCardHandlers()
 	{
+		// P0 target, P1 count, P2 the material ids, P3~P7 unused
+		m_mapHandler[eILSMessage.Addup] = (req, answer) => {
+			GameWorld.Player target = m_world.MyPlayer(req.MyClub(), req.PInt(0));
+			CardAnswer(answer, req, target, m_world.Addup(req.MyClub(), target, PInts(req, 2)));
+		};
+		// P0 target, P1 material card (0: a joker), P2 the jokers by grade
+		m_mapHandler[eILSMessage.Enhance] = (req, answer) => {
+			GameWorld.Player target = m_world.MyPlayer(req.MyClub(), req.PInt(0));
+			CardAnswer(answer, req, target, m_world.Enhance(req.MyClub(), target, req.PInt(1), PInts(req, 2)));
+		};
+		m_mapHandler[eILSMessage.Combine] = (req, answer) => {
+			GameWorld.Player result;
+			eILSServerErrorMessage eResult = m_world.Combine(req.MyClub(), m_world.MyPlayer(req.MyClub(), req.PInt(0)), req.PInt(1), PInts(req, 2), out result);
+			CardAnswer(answer, req, result, eResult);
+		};
+		// P0 target, P1/P2 unused, P3 the experience cards by grade
+		m_mapHandler[eILSMessage.ExpTransfer] = (req, answer) => {
+			GameWorld.Player target = m_world.MyPlayer(req.MyClub(), req.PInt(0));
+			if (!m_world.ExpTransfer(req.MyClub(), target, PInts(req, 3)))
+				throw new FormatException("no experience cards to give");
+			CardAnswer(answer, req, target, eILSServerErrorMessage.ExpTransfer);
+		};
+		m_mapHandler[eILSMessage.SellPlayerCard] = (req, answer) =>
+			CardAnswer(answer, req, null, m_world.SellPlayerCard(req.MyClub(), m_world.MyPlayer(req.MyClub(), req.PInt(0))));
+		m_mapHandler[eILSMessage.LockPlayerCard] = (req, answer) => {
+			int iLock = req.PInt(1);
+			if (iLock != 0 && iLock != 1)
+				throw new FormatException("lock " + iLock);
+			m_world.MyPlayer(req.MyClub(), req.PInt(0)).m_iLock = iLock;
+		};
+		m_mapHandler[eILSMessage.ChangePlayerName] = (req, answer) => {
+			string szName = req.P(1).Trim();
+			if (szName == string.Empty || szName.Length > 20)
+				throw new FormatException("player name");
+			m_world.MyPlayer(req.MyClub(), req.PInt(0)).m_szName = szName;
+		};
+		// P1: 18 digits, each a tactics button's choice
+		m_mapHandler[eILSMessage.ChangePrivateTactics] = (req, answer) => {
+			string szTactics = req.P(1);
+			if (szTactics.Length != 18 || szTactics.Trim("0123456789".ToCharArray()) != string.Empty)
+				throw new FormatException("tactics " + szTactics);
+			m_world.MyPlayer(req.MyClub(), req.PInt(0)).m_szTactics = szTactics;
+		};
+		m_mapHandler[eILSMessage.ChangePlayerSkill] = (req, answer) =>
+			CardAnswer(answer, req, null, m_world.ChangePlayerSkill(req.MyClub(), m_world.MyPlayer(req.MyClub(), req.PInt(0)), req.PInt(1)));
+	}
+
+	// a card rule's answer: its result number and, when done, the changed card's row
+	void CardAnswer(GameAnswer answer, Request req, GameWorld.Player player, eILSServerErrorMessage eResult)
+	{
+		answer.m_iResult = (int)eResult - (int)req.m_eMessage;
+		if (answer.m_iResult == 0 && player != null)
+			answer.SetList("PlayerList", new List<string[]> { PlayerRow(req.MyClub(), player) });
+	}
+
+	// what the cards add to their PlayerList row: the level's top, the skills
+	void CardFields(GameWorld.Player player, string[] r)
+	{
+		r[(int)eILSMSGPlayer.MaxLevel] = GameWorld.MaxLevel(player).ToString();
+		int[] arrSkill = m_world.Skills(player);
+		for (int i = 0; i < arrSkill.Length; i++)
+			r[(int)eILSMSGPlayer.Skill1 + i] = arrSkill[i].ToString();
 	}
 }

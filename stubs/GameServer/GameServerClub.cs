@@ -151,6 +151,7 @@ public partial class GameServer
 		for (int i = 0; i < 8; i++)
 			r[(int)eILSMSGPlayer.Attack + i] = GameWorld.GetStat(player, i).ToString(CultureInfo.InvariantCulture);
 		r[(int)eILSMSGPlayer.Locking] = player.m_iLock.ToString();
+		CardFields(player, r);
 		return r;
 	}
 }
