@@ -10,6 +10,7 @@ public partial class GameWorld
 	public const int LEVEL_PER_GRADE = 10;		// a card's level runs to 10 x its grade (ILSCtrlPopupCombine reads it so)
 	public const int SKILL_RESET_GP = 10;		// ILSCtrlPopupSkillDesc's price
 	public const int SKILL_SOCKETS = 3;
+	public const int SKILL_FROM_GRADE = 3;		// the first grade that comes with a skill
 	public const int EXP_CARD_ITEM = 200;		// inventory items 201~205: experience cards of grade 1~5
 	public const int JOKER_CARD_ITEM = 210;		// 211~215: joker cards of grade 1~5
 
@@ -26,7 +27,8 @@ public partial class GameWorld
 		return player.m_iGrade * LEVEL_PER_GRADE;
 	}
 
-	// a card's three skills, drawn from the PlayerSkill table when first asked
+	// a card's skill sockets, drawn from the PlayerSkill table when first asked: a skill for each grade from A
+	// (SKILL_FROM_GRADE), the others empty; all sockets closed
 	public int[] Skills(Player player)
 	{
 		if (player.m_arrSkill == null)
@@ -40,7 +42,8 @@ public partial class GameWorld
 			player.m_arrSkill = new int[SKILL_SOCKETS * 3];
 			for (int i = 0; i < SKILL_SOCKETS; i++)
 			{
-				player.m_arrSkill[i * 3] = m_listSkillID[rand.Next(m_listSkillID.Count)];
+				if (i <= player.m_iGrade - SKILL_FROM_GRADE)
+					player.m_arrSkill[i * 3] = m_listSkillID[rand.Next(m_listSkillID.Count)];
 				player.m_arrSkill[i * 3 + 1] = 1;
 				player.m_arrSkill[i * 3 + 2] = -1;
 			}

@@ -1,0 +1,122 @@
+using System;
+using Xunit;
+
+public class CardTests : IClassFixture<ServerFixture>
+{
+	const string LIST = "ILSPanelPlayer/m_ctrlView/m_grid/";
+
+	ServerFixture m_fixture;
+
+	public CardTests(ServerFixture fixture)
+	{
+		m_fixture = fixture;
+	}
+
+	// a club made in the world with reserve cards of the given licenses, and the script that logs it in and opens the player panel
+	GameWorld.Club NewClub(string szAccount, string szClub, int[] arrLicense, out string szScript)
+	{
+		GameWorld world = m_fixture.m_server.World;
+		GameWorld.Club club = world.CreateClub(world.NewAccount(eILSLogin.Dev, szAccount, "pw"), szClub, 2);
+		foreach (int iLicense in arrLicense)
+			club.m_listPlayer.Add(world.NewPlayer(iLicense));
+		szScript = ServerFixture.SIGNUP + "send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev " + szAccount + "\ntype m_inpPasswordDev pw\n"
+			+ "send ILSPanelLogin OnClickLogin\nwait 3\nkey Escape\nsend m_ctrlMenu OnClickManagement\nwait 2\n";
+		return club;
+	}
+
+	static string Pick(GameWorld.Player player)
+	{
+		return "send " + LIST + player.m_iID + " OnActivateCheckMark\nsend ILSPanelPlayer OnClickCard\n";
+	}
+
+	// J5: in the player panel a card grows from two reserve cards (Addup); in the detail popup a skill is drawn
+	// anew for GP (a second time there is too little GP), a card is renamed, gets its own tactics, is locked (and
+	// then can't be sold), unlocked and sold
+	[Fact]
+	public void CardsGrowAndChangeInTheDetailPopup()
+	{
+		string szScript;
+		GameWorld.Club club = NewClub("card1", "Cards", new int[] { 10000, 10005, 10006 }, out szScript);
+		GameWorld.Player junLi = club.m_listPlayer.Find(p => p.m_iLicense == 30018);
+		GameWorld.Player[] arrNew = club.m_listPlayer.GetRange(18, 3).ToArray();
+		int iSkill = m_fixture.m_server.World.Skills(junLi)[0];
+		club.m_iGP = 15;
+		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), szScript
+			+ Pick(junLi) + "send ILSPanelPlayer SetMode 1\nwait 1\n" + Pick(arrNew[0]) + Pick(arrNew[1])
+			+ "send m_ctrlPopupAddup OnClickApply\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\nkey Escape\nwait 1\n"
+			+ Pick(junLi) + "send ILSCtrlPopupDetail OnClickSkillItem 0\nsend ILSCtrlPopupSkillDesc OnClickSkillReset\nsend ILSCtrlPopupPriceGP OnClickBuy\nwait 2\n"
+			+ "send ILSCtrlPopupSkillDesc OnClickSkillReset\nsend ILSCtrlPopupPriceGP OnClickBuy\nwait 1\nshow\nsend ILSCtrlPopupMsg OnClickCancel\n"
+			+ "send ILSCtrlPopupSkillDesc OnClickExit\ntype m_inpName Zico\nsend ILSCtrlPopupDetail OnClickNameChange\nwait 2\n"
+			+ "send ILSCtrlPopupDetail OnClickPrivateTacticsOpen\nsend ILSCtrlPopupDetail OnChangeDribble 1\nsend ILSCtrlPopupDetail OnClickPrivateTacticsSave\nwait 2\n"
+			+ Pick(arrNew[2]) + "send ILSCtrlPopupDetail OnClickLock\nwait 2\nsend ILSCtrlPopupDetail OnClickSell\nwait 1\n"
+			+ "send ILSCtrlPopupDetail OnClickLock\nwait 2\nsend ILSCtrlPopupDetail OnClickSell\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
+		Assert.Contains("m_ctrlPopupAddup/m_lblGradeExp = EXP 20/400", szOut);
+		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Not enough GP.", szOut);
+		Assert.Contains(LIST + junLi.m_iID + "/m_lblName = Zico", szOut);
+		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The player card was sold.", szOut);
+		Assert.Equal(1, szOut.Split("SellPlayerCard =>").Length - 1);
+
+		Assert.Equal(20, junLi.m_iGradeExp);
+		Assert.NotEqual(iSkill, junLi.m_arrSkill[0]);
+		Assert.Equal(5, club.m_iGP);
+		Assert.Equal("Zico", junLi.m_szName);
+		Assert.NotEqual("0", junLi.m_szTactics);
+		Assert.Equal(18, club.m_listPlayer.Count);
+		Assert.Equal(GameWorld.START_SP - 20 + ILSGlobal.m_playerSellSP[1], club.m_iSP);
+	}
+
+	// the rules of the cards: materials are free reserve cards, Enhance takes the same player, Combine one grade
+	// and gives a card of the next, each costs its price, and a locked or playing card is not sold
+	[Fact]
+	public void CardRulesAndRefusals()
+	{
+		GameWorld world = m_fixture.m_server.World;
+		string szScript;
+		GameWorld.Club club = NewClub("card2", "Rules", new int[] { 10001, 10000, 10005, 10006, 10007 }, out szScript);
+		GameWorld.Player gk = club.m_listPlayer[0], same = club.m_listPlayer[18], other = club.m_listPlayer[19];
+		GameWorld.Player c1 = club.m_listPlayer[20], c2 = club.m_listPlayer[21], locked = club.m_listPlayer[22];
+		locked.m_iLock = 1;
+
+		Assert.Equal(eILSServerErrorMessage.Enhance_IsNotConsumeCard, world.Enhance(club, gk, other.m_iID, new int[5]));
+		Assert.Equal(eILSServerErrorMessage.Enhance_ConsumeCardIsNotReservePlayerCard, world.Enhance(club, same, gk.m_iID, new int[5]));
+		club.m_iSP = ILSGlobal.m_enhanceSP[1] - 1;
+		Assert.Equal(eILSServerErrorMessage.Enhance_IsNotEnoughSP, world.Enhance(club, gk, same.m_iID, new int[5]));
+		club.m_iSP = ILSGlobal.m_enhanceSP[1];
+		Assert.Equal(eILSServerErrorMessage.Enhance, world.Enhance(club, gk, same.m_iID, new int[5]));
+		Assert.Equal(1, gk.m_iEnhance);
+		Assert.Equal(0, club.m_iSP);
+		Assert.Equal(eILSServerErrorMessage.Enhance_AlreadyMaxEnhance, world.Enhance(club, gk, other.m_iID, new int[5]));
+
+		GameWorld.Player result;
+		Assert.Equal(eILSServerErrorMessage.Combine_IsNotEnoughSP, world.Combine(club, c1, c2.m_iID, new int[5], out result));
+		club.m_iSP = ILSGlobal.m_combineSP[1];
+		Assert.Equal(eILSServerErrorMessage.Combine_PlayerCard2IsNotReservePlayerCard, world.Combine(club, c1, locked.m_iID, new int[5], out result));
+		Assert.Equal(eILSServerErrorMessage.Combine_PlayerCard1IsNotReservePlayerCard, world.Combine(club, gk, c1.m_iID, new int[5], out result));
+		Assert.Equal(eILSServerErrorMessage.Combine, world.Combine(club, c1, c2.m_iID, new int[5], out result));
+		Assert.Equal(2, result.m_iGrade);
+		Assert.Contains(result, club.m_listPlayer);
+		Assert.DoesNotContain(c1, club.m_listPlayer);
+		Assert.DoesNotContain(c2, club.m_listPlayer);
+
+		Assert.Equal(eILSServerErrorMessage.SellPlayerCard_CanSellReservePlayerCard, world.SellPlayerCard(club, locked));
+		Assert.Equal(eILSServerErrorMessage.SellPlayerCard_CanSellReservePlayerCard, world.SellPlayerCard(club, gk));
+		Assert.Contains(locked, club.m_listPlayer);
+
+		club.m_iSP = 0;
+		Assert.Equal(eILSServerErrorMessage.Addup_IsNotEnoughSP, world.Addup(club, gk, new int[] { other.m_iID }));
+		Assert.Equal(eILSServerErrorMessage.Addup_ConsumeCardIsNotReservePlayerCard, world.Addup(club, gk, new int[] { locked.m_iID }));
+		GameWorld.Player junLi = club.m_listPlayer.Find(p => p.m_iLicense == 30018);
+		club.m_iGP = GameWorld.SKILL_RESET_GP - 1;
+		Assert.Equal(eILSServerErrorMessage.ChangePlayerSkill_IsNotEnoughGP, world.ChangePlayerSkill(club, junLi, 0));
+		club.m_iGP = GameWorld.SKILL_RESET_GP;
+		Assert.Equal(eILSServerErrorMessage.ChangePlayerSkill_IsNotPlayerSkill, world.ChangePlayerSkill(club, junLi, 2));
+
+		// experience cards of the inventory raise the level, up to 10 x the grade
+		club.m_iSP = 100000;
+		club.m_mapInventory[GameWorld.EXP_CARD_ITEM + 2] = 1;
+		Assert.True(world.ExpTransfer(club, other, new int[] { 0, 1, 0, 0, 0 }));
+		Assert.Equal(3, other.m_iLevel);
+		Assert.False(club.m_mapInventory.ContainsKey(GameWorld.EXP_CARD_ITEM + 2));
+		Assert.False(world.ExpTransfer(club, other, new int[] { 0, 1, 0, 0, 0 }));
+	}
+}
