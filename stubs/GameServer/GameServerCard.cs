@@ -49,6 +49,22 @@ public partial class GameServer
 				throw new FormatException("tactics " + szTactics);
 			m_world.MyPlayer(req.MyClub(), req.PInt(0)).m_szTactics = szTactics;
 		};
+		// P0 card, P1 camp, P2 slot
+		m_mapHandler[eILSMessage.TrainingCamp] = (req, answer) =>
+			CardAnswer(answer, req, null, m_world.StartTraining(req.MyClub(), m_world.MyPlayer(req.MyClub(), req.PInt(0)), req.PInt(1), req.PInt(2)));
+		m_mapHandler[eILSMessage.TrainingCampComplete] = (req, answer) =>
+			CardAnswer(answer, req, null, m_world.CompleteTraining(req.MyClub(), m_world.MyPlayer(req.MyClub(), req.PInt(0)), false));
+		// paid early; its refusals: 1 not in the camp (as TrainingCampComplete's), 2 too little GP (as TrainingCamp's)
+		m_mapHandler[eILSMessage.TrainingCampEarlyComplete] = (req, answer) => {
+			eILSServerErrorMessage eResult = m_world.CompleteTraining(req.MyClub(), m_world.MyPlayer(req.MyClub(), req.PInt(0)), true);
+			answer.m_iResult = eResult == eILSServerErrorMessage.TrainingCampComplete ? 0 : (int)eResult - (int)(eResult < eILSServerErrorMessage.TrainingCampComplete ? eILSMessage.TrainingCamp : eILSMessage.TrainingCampComplete);
+		};
+		m_mapHandler[eILSMessage.TrainingCampCancel] = (req, answer) =>
+			CardAnswer(answer, req, null, m_world.CancelTraining(m_world.MyPlayer(req.MyClub(), req.PInt(0))));
+		m_mapHandler[eILSMessage.TrainingCampList] = (req, answer) => {
+			answer.Set("ClubInfo", ClubInfoRow(req.MyClub()));
+			answer.SetList("PlayerList", PlayerRows(req.MyClub()));
+		};
 		m_mapHandler[eILSMessage.ChangePlayerSkill] = (req, answer) =>
 			CardAnswer(answer, req, null, m_world.ChangePlayerSkill(req.MyClub(), m_world.MyPlayer(req.MyClub(), req.PInt(0)), req.PInt(1)));
 	}
@@ -61,10 +77,13 @@ public partial class GameServer
 			answer.SetList("PlayerList", new List<string[]> { PlayerRow(req.MyClub(), player) });
 	}
 
-	// what the cards add to their PlayerList row: the level's top, the skills
+	// what the cards add to their PlayerList row: the level's top, the skills, the training camp
 	void CardFields(GameWorld.Player player, string[] r)
 	{
 		r[(int)eILSMSGPlayer.MaxLevel] = GameWorld.MaxLevel(player).ToString();
+		r[(int)eILSMSGPlayer.TrainingCampCool] = (player.m_iFormation == (int)eILSFormation.TrainingCamp ? GameWorld.SecondsLeft(player.m_dtTrainingEnd) : 0).ToString();
+		for (int i = 0; i < player.m_arrTraining.Length; i++)
+			r[(int)eILSMSGPlayer.TrainingCamp1 + i] = player.m_arrTraining[i].ToString();
 		int[] arrSkill = m_world.Skills(player);
 		for (int i = 0; i < arrSkill.Length; i++)
 			r[(int)eILSMSGPlayer.Skill1 + i] = arrSkill[i].ToString();

@@ -14,10 +14,19 @@ public partial class GameWorld
 	public const int EXP_CARD_ITEM = 200;		// inventory items 201~205: experience cards of grade 1~5
 	public const int JOKER_CARD_ITEM = 210;		// 211~215: joker cards of grade 1~5
 
+	public const int TRAINING_RETRAIN_GP = 30;	// ILSCtrlPopupTrainingDesc's price of training a slot anew
+	public const int TRAINING_ADVANTAGE = 5;	// tenths of a point won (and TRAINING_PENALTY lost) per hour of a camp
+	public const int TRAINING_PENALTY = 2;
+
 	public partial class Player
 	{
 		public int[] m_arrSkill;			// per socket: skill id, skill level, socket (-1: closed)
+		public int[] m_arrTraining = { 0, 0, 0, -1, 0, 0, 0, -1, 0, 0, 0, -1 };	// per slot: camp id, advantage, penalty, socket (-1: closed)
+		public int m_iTrainingSlot = -1;	// the slot in training, -1: none
+		public DateTime m_dtTrainingEnd;
 	}
+
+	Dictionary<int, int[]> m_mapTraining;		// camp id: nation, advantage stat, penalty stat, hours, SP
 
 	Dictionary<int, int[]> m_mapLevelExp;		// level: exp to reach it (general, hero)
 	List<int> m_listSkillID;
@@ -271,4 +280,85 @@ public partial class GameWorld
 		arrSkill[iSocket * 3 + 1] = 1;
 		return eILSServerErrorMessage.ChangePlayerSkill;
 	}
+
+	#region Training camp
+	public int[] TrainingCamp(int iCampID)
+	{
+		if (m_mapTraining == null)
+		{
+			m_mapTraining = new Dictionary<int, int[]>();
+			ReadTable("Training", csv => m_mapTraining[csv.GetFieldToInt(0)] = new int[] { csv.GetFieldToInt(1), csv.GetFieldToInt(2), csv.GetFieldToInt(3), csv.GetFieldToInt(4), csv.GetFieldToInt(5) });
+		}
+		int[] arr;
+		if (!m_mapTraining.TryGetValue(iCampID, out arr))
+			throw new FormatException("no training camp " + iCampID);
+		return arr;
+	}
+
+	// a reserve card goes to a camp for its hours, for its SP; a slot that was trained before costs TRAINING_RETRAIN_GP more
+	public eILSServerErrorMessage StartTraining(Club club, Player player, int iCampID, int iSlot)
+	{
+		int[] arrCamp = TrainingCamp(iCampID);
+		if (iSlot < 0 || iSlot >= 3)
+			throw new FormatException("training slot " + iSlot);
+		if (player.m_iFormation == (int)eILSFormation.TrainingCamp)
+			return eILSServerErrorMessage.TrainingCamp_AlreadyTrainingCamp;
+		if (player.m_iFormation != (int)eILSFormation.Reserve)
+			return eILSServerErrorMessage.TrainingCamp_IsNotReservePlayerCard;
+		int iGP = player.m_arrTraining[iSlot * 4] != 0 ? TRAINING_RETRAIN_GP : 0;
+		if (club.m_iGP < iGP)
+			return eILSServerErrorMessage.TrainingCamp_IsNotEnoughGP;
+		if (club.m_iSP < arrCamp[4])
+			return eILSServerErrorMessage.TrainingCamp_IsNotEnoughSP;
+		club.m_iGP -= iGP;
+		club.m_iSP -= arrCamp[4];
+		player.m_iFormation = (int)eILSFormation.TrainingCamp;
+		player.m_iTrainingSlot = iSlot;
+		player.m_arrTraining[iSlot * 4] = iCampID;
+		player.m_arrTraining[iSlot * 4 + 1] = player.m_arrTraining[iSlot * 4 + 2] = 0;
+		player.m_dtTrainingEnd = Now().AddHours(arrCamp[3]);
+		return eILSServerErrorMessage.TrainingCamp;
+	}
+
+	// the camp's time is over (or bEarly: paid with GP by the hours left, as ILSGlobal's table says): the slot gets its
+	// advantage and penalty and the card is back in the reserve
+	public eILSServerErrorMessage CompleteTraining(Club club, Player player, bool bEarly)
+	{
+		if (player.m_iFormation != (int)eILSFormation.TrainingCamp)
+			return eILSServerErrorMessage.TrainingCampComplete_PlayerCardIsNotTraining;
+		int iLeft = SecondsLeft(player.m_dtTrainingEnd);
+		if (iLeft > 0 && !bEarly)
+			return eILSServerErrorMessage.TrainingCampComplete_RemainTrainingCool;
+		if (iLeft > 0)
+		{
+			int i = 0;
+			while (i < ILSGlobal.m_trainingImmediateTime.Length - 1 && iLeft / 3600 >= ILSGlobal.m_trainingImmediateTime[i])
+				i++;
+			if (!Pay(ref club.m_iGP, ILSGlobal.m_trainingImmediateGP[i]))
+				return eILSServerErrorMessage.TrainingCamp_IsNotEnoughGP;
+		}
+		int[] arrCamp = TrainingCamp(player.m_arrTraining[player.m_iTrainingSlot * 4]);
+		player.m_arrTraining[player.m_iTrainingSlot * 4 + 1] = TRAINING_ADVANTAGE * arrCamp[3];
+		player.m_arrTraining[player.m_iTrainingSlot * 4 + 2] = TRAINING_PENALTY * arrCamp[3];
+		EndTraining(player);
+		return eILSServerErrorMessage.TrainingCampComplete;
+	}
+
+	// the card leaves the camp without its result; the slot is empty again
+	public eILSServerErrorMessage CancelTraining(Player player)
+	{
+		if (player.m_iFormation != (int)eILSFormation.TrainingCamp)
+			return eILSServerErrorMessage.TrainingCampCancel_PlayerCardIsNotTraining;
+		player.m_arrTraining[player.m_iTrainingSlot * 4] = 0;
+		EndTraining(player);
+		return eILSServerErrorMessage.TrainingCampCancel;
+	}
+
+	static void EndTraining(Player player)
+	{
+		player.m_iFormation = (int)eILSFormation.Reserve;
+		player.m_iTrainingSlot = -1;
+		player.m_dtTrainingEnd = Now();
+	}
+	#endregion
 }

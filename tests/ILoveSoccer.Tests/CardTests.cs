@@ -119,4 +119,26 @@ public class CardTests : IClassFixture<ServerFixture>
 		Assert.False(club.m_mapInventory.ContainsKey(GameWorld.EXP_CARD_ITEM + 2));
 		Assert.False(world.ExpTransfer(club, other, new int[] { 0, 1, 0, 0, 0 }));
 	}
+
+	// J5: a reserve card goes to the training camp from the detail popup, is finished early for GP and wins its
+	// slot's advantage; trained again (the slot anew costs GP) and called back, the slot is empty again
+	[Fact]
+	public void TrainingCampFromTheDetailPopup()
+	{
+		string szScript;
+		GameWorld.Club club = NewClub("card3", "Campers", new int[] { 10006 }, out szScript);
+		GameWorld.Player player = club.m_listPlayer[18];
+		string szTrain = Pick(player) + "send ILSCtrlPopupDetail OnClickTrainingField 0\nwait 1\nsend ILSCtrlPopupTraining OnClickNation 1\n"
+			+ "send ILSCtrlPopupTraining OnClickApply\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\n";
+		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), szScript + szTrain + Pick(player) + "show\n"
+			+ "send ILSCtrlPopupDetail OnClickTrainingItem 0\nsend ILSCtrlPopupTrainingDesc OnClickImmediately\nsend ILSCtrlPopupPriceGP OnClickBuy\nwait 2\n"
+			+ Pick(player) + "show\n" + szTrain + Pick(player) + "send ILSCtrlPopupDetail OnClickTrainingCancel\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
+		Assert.Contains("ILSCtrlPopupDetail/m_btnTrainingCancel/lblTitle = ", szOut);
+		Assert.Contains("ILSCtrlPopupDetail/m_ctrlFieldTraining/m_grid/0/Item/m_lblStat = DRI -0.4\\nPAS +1.0", szOut);
+		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = Cancelled.", szOut);
+		Assert.Equal(0, player.m_arrTraining[0]);
+		Assert.Equal((int)eILSFormation.Reserve, player.m_iFormation);
+		Assert.Equal(GameWorld.START_SP - 2000, club.m_iSP);
+		Assert.Equal(GameWorld.START_GP - ILSGlobal.m_trainingImmediateGP[1] - GameWorld.TRAINING_RETRAIN_GP, club.m_iGP);
+	}
 }
