@@ -72,6 +72,17 @@ public partial class GameWorld
 		return m_mapLevelExp.TryGetValue(iLevel, out arr) ? arr[iCardType == (int)eILSCardType.Hero ? 1 : 0] : 0;
 	}
 
+	// a buff event of the kind runs now
+	bool IsBuff(eILSBuffEventID eID)
+	{
+		foreach (BuffEvent buff in m_listBuffEvent)
+		{
+			if (buff.m_iID == (int)eID && SecondsLeft(buff.m_dtEnd) > 0)
+				return true;
+		}
+		return false;
+	}
+
 	public Player MyPlayer(Club club, int iPlayerID)
 	{
 		Player player = FindPlayer(club, iPlayerID);
@@ -131,6 +142,8 @@ public partial class GameWorld
 		}
 		if (listSource.Count == 0)
 			return eILSServerErrorMessage.Addup_IsNotConsumeCard;
+		if (IsBuff(eILSBuffEventID.PlayerAddup))
+			iExp += (iExp + 9) / 10;		// the client's +10%, rounded up
 		if (!Pay(ref club.m_iSP, iSP))
 			return eILSServerErrorMessage.Addup_IsNotEnoughSP;
 		foreach (Player source in listSource)

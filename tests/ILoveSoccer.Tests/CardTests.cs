@@ -29,7 +29,8 @@ public class CardTests : IClassFixture<ServerFixture>
 		return "send " + LIST + player.m_iID + " OnActivateCheckMark\nsend ILSPanelPlayer OnClickCard\n";
 	}
 
-	// J5: in the player panel a card grows from two reserve cards (Addup); in the detail popup a skill is drawn
+	// J5: in the player panel a card grows from two reserve cards (Addup, 10% more in a buff event, which the buff
+	// popup shows); in the detail popup a skill is drawn
 	// anew for GP (a second time there is too little GP), a card is renamed, gets its own tactics, is locked (and
 	// then can't be sold), unlocked and sold
 	[Fact]
@@ -41,8 +42,12 @@ public class CardTests : IClassFixture<ServerFixture>
 		GameWorld.Player[] arrNew = club.m_listPlayer.GetRange(18, 3).ToArray();
 		int iSkill = m_fixture.m_server.World.Skills(junLi)[0];
 		club.m_iGP = 15;
+		GameWorld.BuffEvent buff = new GameWorld.BuffEvent();
+		buff.m_iID = (int)eILSBuffEventID.PlayerAddup;
+		buff.m_dtEnd = GameWorld.Now().AddHours(1);
+		m_fixture.m_server.World.m_listBuffEvent.Add(buff);
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), szScript
-			+ Pick(junLi) + "send ILSPanelPlayer SetMode 1\nwait 1\n" + Pick(arrNew[0]) + Pick(arrNew[1])
+			+ Pick(junLi) + "send ILSPanelPlayer SetMode 1\nwait 1\nshow\n" + Pick(arrNew[0]) + Pick(arrNew[1])
 			+ "send m_ctrlPopupAddup OnClickApply\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\nkey Escape\nwait 1\n"
 			+ Pick(junLi) + "send ILSCtrlPopupDetail OnClickSkillItem 0\nsend ILSCtrlPopupSkillDesc OnClickSkillReset\nsend ILSCtrlPopupPriceGP OnClickBuy\nwait 2\n"
 			+ "send ILSCtrlPopupSkillDesc OnClickSkillReset\nsend ILSCtrlPopupPriceGP OnClickBuy\nwait 1\nshow\nsend ILSCtrlPopupMsg OnClickCancel\n"
@@ -50,13 +55,15 @@ public class CardTests : IClassFixture<ServerFixture>
 			+ "send ILSCtrlPopupDetail OnClickPrivateTacticsOpen\nsend ILSCtrlPopupDetail OnChangeDribble 1\nsend ILSCtrlPopupDetail OnClickPrivateTacticsSave\nwait 2\n"
 			+ Pick(arrNew[2]) + "send ILSCtrlPopupDetail OnClickLock\nwait 2\nsend ILSCtrlPopupDetail OnClickSell\nwait 1\n"
 			+ "send ILSCtrlPopupDetail OnClickLock\nwait 2\nsend ILSCtrlPopupDetail OnClickSell\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
-		Assert.Contains("m_ctrlPopupAddup/m_lblGradeExp = EXP 20/400", szOut);
+		m_fixture.m_server.World.m_listBuffEvent.Remove(buff);
+		Assert.Contains("ILSCtrlPopupBuffDisplay/m_ctrlView/m_grid/4/m_lblTitle = Add-up event", szOut);
+		Assert.Contains("m_ctrlPopupAddup/m_lblGradeExp = EXP 22/400", szOut);
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Not enough GP.", szOut);
 		Assert.Contains(LIST + junLi.m_iID + "/m_lblName = Zico", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The player card was sold.", szOut);
 		Assert.Equal(1, szOut.Split("SellPlayerCard =>").Length - 1);
 
-		Assert.Equal(20, junLi.m_iGradeExp);
+		Assert.Equal(22, junLi.m_iGradeExp);
 		Assert.NotEqual(iSkill, junLi.m_arrSkill[0]);
 		Assert.Equal(5, club.m_iGP);
 		Assert.Equal("Zico", junLi.m_szName);
