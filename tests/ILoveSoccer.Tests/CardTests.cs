@@ -20,7 +20,7 @@ public class CardTests : IClassFixture<ServerFixture>
 		foreach (int iLicense in arrLicense)
 			club.m_listPlayer.Add(world.NewPlayer(iLicense));
 		szScript = ServerFixture.SIGNUP + "send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev " + szAccount + "\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 3\nkey Escape\nsend m_ctrlMenu OnClickManagement\nwait 2\n";
+			+ "send ILSPanelLogin OnClickLogin\nwait 3\nsend m_ctrlMenu OnClickManagement\nwait 2\n";
 		return club;
 	}
 
@@ -48,7 +48,7 @@ public class CardTests : IClassFixture<ServerFixture>
 		m_fixture.m_server.World.m_listBuffEvent.Add(buff);
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), szScript
 			+ Pick(junLi) + "send ILSPanelPlayer SetMode 1\nwait 1\nshow\n" + Pick(arrNew[0]) + Pick(arrNew[1])
-			+ "send m_ctrlPopupAddup OnClickApply\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\nkey Escape\nwait 1\n"
+			+ "send m_ctrlPopupAddup OnClickApply\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\nsend ILSCtrlBackButton OnClickBack\nwait 1\n"
 			+ Pick(junLi) + "send ILSCtrlPopupDetail OnClickSkillItem 0\nsend ILSCtrlPopupSkillDesc OnClickSkillReset\nsend ILSCtrlPopupPriceGP OnClickBuy\nwait 2\n"
 			+ "send ILSCtrlPopupSkillDesc OnClickSkillReset\nsend ILSCtrlPopupPriceGP OnClickBuy\nwait 1\nshow\nsend ILSCtrlPopupMsg OnClickCancel\n"
 			+ "send ILSCtrlPopupSkillDesc OnClickExit\ntype m_inpName Zico\nsend ILSCtrlPopupDetail OnClickNameChange\nwait 2\n"

@@ -12,38 +12,52 @@ public class SquadTests : IClassFixture<ServerFixture>
 		m_fixture = fixture;
 	}
 
+	// the start of a club made in the world: its account logs in (the first start's popups when bFirst) and opens the squad
+	static string Login(string szAccount, bool bFirst)
+	{
+		return (bFirst ? ServerFixture.SIGNUP : "wait 1\n") + "send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev " + szAccount
+			+ "\ntype m_inpPasswordDev pw\nsend ILSPanelLogin OnClickLogin\nwait 3\nsend m_ctrlMenu OnClickSquad\nwait 2\n";
+	}
+
+	static string Card(GameWorld.Club club, int iSlot)
+	{
+		return FIELD + iSlot + "/m_trmCardPos/" + club.m_listPlayer.Find(p => p.m_iFormation == iSlot).m_iID;
+	}
+
 	// J4: swap two players by dragging, move one to an empty slot, change the tactics, add a saved squad, leave
 	// with the changes and save; the world keeps the line-up, and a new start shows it and the saved squads
 	[Fact]
 	public void SquadMovesTacticsAndSavedSquadsAreKept()
 	{
+		GameWorld world = m_fixture.m_server.World;
+		GameWorld.Club club = world.CreateClub(world.NewAccount(eILSLogin.Dev, "squad1", "pw"), "Squaders", 2);
+		GameWorld.Player p1 = club.m_listPlayer.Find(p => p.m_iFormation == 1), p2 = club.m_listPlayer.Find(p => p.m_iFormation == 2);
+		GameWorld.Player p4 = club.m_listPlayer.Find(p => p.m_iFormation == 4);
 		string szData = ServerFixture.NewDataPath();
-		string szOut = m_fixture.RunGame(szData, ServerFixture.Home("squad1", "Squaders") + "key Escape\nsend m_ctrlMenu OnClickSquad\nwait 2\n"
-			+ "send " + FIELD + "1/m_trmCardPos/2 OnActivateCheckMark\nsend ILSPanelSquad OnClickCard\n"
-			+ "send " + FIELD + "2/m_trmCardPos/3 OnActivateCheckMark\nsend ILSPanelSquad OnSwapCard\n"
-			+ "send " + FIELD + "4/m_trmCardPos/4 OnActivateCheckMark\nsend ILSPanelSquad OnClickCard\n"
+		string szOut = m_fixture.RunGame(szData, Login("squad1", true)
+			+ "send " + Card(club, 1) + " OnActivateCheckMark\nsend ILSPanelSquad OnClickCard\n"
+			+ "send " + Card(club, 2) + " OnActivateCheckMark\nsend ILSPanelSquad OnSwapCard\n"
+			+ "send " + Card(club, 4) + " OnActivateCheckMark\nsend ILSPanelSquad OnClickCard\n"
 			+ "send " + FIELD + "3 OnActivateCheckMark\nsend ILSPanelSquad OnMoveField\n"
-			+ "send " + FIELD + "3/m_trmCardPos/4 OnActivateCheckMark\nsend ILSPanelSquad OnClickCard\nsend ILSPanelSquad OnClickDetailView\nwait 1\nshow\n"
+			+ "send " + FIELD + "3/m_trmCardPos/" + p4.m_iID + " OnActivateCheckMark\nsend ILSPanelSquad OnClickCard\nsend ILSPanelSquad OnClickDetailView\nwait 1\nshow\n"
 			+ "send ILSPanelSquad OnClickTactics\nsend ILSPanelSquad OnClickStrategyAttack 4\nsend ILSPanelSquad OnClickStrategyDefense 0\n"
 			+ "send ILSPanelSquad OnClickEditComplete 1\n"
 			+ "send ILSPanelSquad OnClickSquadSelect 0\nsend ILSCtrlPopupSquadList OnClickAdd\nsend ILSCtrlPopupSquadList OnClickSquadList 0\n"
-			+ "send ILSCtrlPopupSquadList OnClickSelect\nwait 1\nkey Escape\nwait 1\nshow\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
+			+ "send ILSCtrlPopupSquadList OnClickSelect\nwait 1\nsend ILSCtrlBackButton OnClickBack\nwait 1\nshow\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
 		Assert.Contains("ILSCtrlPopupDetail/m_inpName = Lukas Muller", szOut);
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Save the squad?", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = Saved.", szOut);
 		Assert.True(szOut.LastIndexOf("panel Home") > szOut.IndexOf("Save the squad?"));
 
-		GameWorld.Club club = m_fixture.m_server.World.FindClub("Squaders");
-		Assert.Equal(1, GameWorld.FindPlayer(club, 3).m_iFormation);
-		Assert.Equal(2, GameWorld.FindPlayer(club, 2).m_iFormation);
-		Assert.Equal(3, GameWorld.FindPlayer(club, 4).m_iFormation);
+		Assert.Equal(2, p1.m_iFormation);
+		Assert.Equal(1, p2.m_iFormation);
+		Assert.Equal(3, p4.m_iFormation);
 		Assert.Equal(4, club.m_iAttack);
 		Assert.Equal(0, club.m_iDefense);
 
-		szOut = m_fixture.RunGame(szData, "wait 1\nsend ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev squad1\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 3\nsend m_ctrlMenu OnClickSquad\nwait 2\nsend ILSPanelSquad OnClickSquadSelect 0\nwait 1\nshow\n");
-		Assert.Contains(FIELD + "1/m_trmCardPos/3/m_lblName = Pablo Garcia", szOut);
-		Assert.Contains(FIELD + "3/m_trmCardPos/4/m_lblName = Lukas Muller", szOut);
+		szOut = m_fixture.RunGame(szData, Login("squad1", false) + "send ILSPanelSquad OnClickSquadSelect 0\nwait 1\nshow\n");
+		Assert.Contains(FIELD + "1/m_trmCardPos/" + p2.m_iID + "/m_lblName = Pablo Garcia", szOut);
+		Assert.Contains(FIELD + "3/m_trmCardPos/" + p4.m_iID + "/m_lblName = Lukas Muller", szOut);
 		Assert.Contains("ILSCtrlPopupSquadList/m_ctrlView/m_grid/1/m_lblName = 2", szOut);
 	}
 
@@ -80,5 +94,24 @@ public class SquadTests : IClassFixture<ServerFixture>
 		club.m_listPlayer[5].m_iFormation = (int)eILSFormation.TrainingCamp;
 		Assert.False(world.SaveSquad(club, arrID, arrSlot, 2, 2, arrRole));
 		Assert.Equal(3, club.m_iDefense);
+	}
+
+	// a reserve card of the list replaces a starter (its swap button, then the confirm popup) and the saved line-up
+	// takes it in; a second card of a player already in the line-up is offered only that player's place
+	[Fact]
+	public void ReserveCardReplacesStarter()
+	{
+		GameWorld world = m_fixture.m_server.World;
+		GameWorld.Club club = world.CreateClub(world.NewAccount(eILSLogin.Dev, "squad3", "pw"), "Benchers", 2);
+		GameWorld.Player reserve = world.NewPlayer(10007);
+		club.m_listPlayer.Add(reserve);
+		GameWorld.Player starter = club.m_listPlayer.Find(p => p.m_iFormation == 4);
+		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), Login("squad3", true) + "send ILSPanelSquad/m_ctrlView/m_grid/" + reserve.m_iID + " OnActivateCheckMark\nsend ILSPanelSquad OnClickCard\n"
+			+ "send " + Card(club, 4) + " OnClickSwap\nwait 1\nshow\nsend ILSCtrlPopupMsg OnClickOK\nwait 1\n"
+			+ "send ILSPanelSquad OnClickSaveSquadAll\nwait 2\nshow\n");
+		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Swap Marco Rossi and Lukas Muller?", szOut);
+		Assert.Contains(FIELD + "4/m_trmCardPos/" + reserve.m_iID + "/m_lblName = Marco Rossi", szOut);
+		Assert.Equal(4, reserve.m_iFormation);
+		Assert.Equal((int)eILSFormation.Reserve, starter.m_iFormation);
 	}
 }
