@@ -59,7 +59,7 @@ namespace UnityEngine
 		}
 
 		#region commands
-		// send <object> <method> [argument]: in the Update phase of a frame, as a touch comes, so that the effects show
+		// send <object> <method> [argument]: delivered in a frame's Update, as a button's event
 		static void Send(string szArgs)
 		{
 			string szMethod, szArg;
@@ -74,16 +74,17 @@ namespace UnityEngine
 			if (go == null)
 				return;
 			int iArg;
-			if (szArg.Length == 0)
-				PlayerLoop.s_actEvent = () => go.SendMessage(szMethod);
-			else if (int.TryParse(szArg, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out iArg))
-				PlayerLoop.s_actEvent = () => go.SendMessage(szMethod, iArg);
-			else
-				PlayerLoop.s_actEvent = () => go.SendMessage(szMethod, szArg);
-			PlayerLoop.RunFrame();
+			PlayerLoop.RunFrame(() => {
+				if (szArg.Length == 0)
+					go.SendMessage(szMethod);
+				else if (int.TryParse(szArg, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out iArg))
+					go.SendMessage(szMethod, iArg);
+				else
+					go.SendMessage(szMethod, szArg);
+			});
 		}
 
-		// type <object> <text>: the UIInput's value, then a frame
+		// type <object> <text>: the UIInput's value (a UISlider's: 0 to 1), then a frame
 		static void TypeText(string szArgs)
 		{
 			string szText;
@@ -93,6 +94,15 @@ namespace UnityEngine
 				return;
 			foreach (Component c in go.m_listComponent)
 			{
+				// a slider (NGUI's UISlider): its value from 0 to 1
+				PropertyInfo piSlider = c.GetType().Name == "UISlider" ? c.GetType().GetProperty("value") : null;
+				float fValue;
+				if (piSlider != null && float.TryParse(szText, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue))
+				{
+					piSlider.SetValue(c, fValue);
+					PlayerLoop.RunFrame();
+					return;
+				}
 				MemberInfo mi = TextMember(c.GetType());
 				if (mi != null && mi.Name == "value")
 				{

@@ -27,9 +27,6 @@ namespace UnityEngine
 
 		static bool s_bHasQuit;
 
-		// a UI event of the host's, delivered in the next frame's Update phase as NGUI's camera would
-		internal static Action s_actEvent;
-
 		// the root GameObjects of the scene, in creation order
 		public static IList<GameObject> roots { get { return s_listRoot.AsReadOnly(); } }
 
@@ -45,8 +42,8 @@ namespace UnityEngine
 			while (Time.time < fEnd && !s_bHasQuit);
 		}
 
-		// runs one frame
-		public static void RunFrame()
+		// runs one frame; actInput, if any, at the start of Update, where NGUI's UICamera delivers its events
+		public static void RunFrame(Action actInput = null)
 		{
 			if (s_bHasQuit)
 				return;
@@ -66,10 +63,8 @@ namespace UnityEngine
 				}
 			}
 			RunPhase(list, 0);
-			Action actEvent = s_actEvent;
-			s_actEvent = null;
-			if (actEvent != null)
-				actEvent();
+			if (actInput != null)
+				actInput();
 			RunPhase(list, 1);
 			RunCoroutines(false);
 			RunInvokes();

@@ -26,7 +26,7 @@ public class ILSGridExtention : MonoBehaviour
 	public GameObject AddItem(GameObject prefab)
 	{
 		GameObject goItem = NGUITools.AddChild(gameObject, prefab);
-		goItem.SetActive(true);		// a prefab kept asleep gives items that show
+		goItem.SetActive(true);		// the callers hide their prefabs and show what they add
 		Reposition();
 		return goItem;
 	}
