@@ -84,8 +84,7 @@ public partial class GameServer
 		r[(int)eILSMSGPlayer.TrainingCampCool] = (player.m_iFormation == (int)eILSFormation.TrainingCamp ? GameWorld.SecondsLeft(player.m_dtTrainingEnd) : 0).ToString();
 		for (int i = 0; i < player.m_arrTraining.Length; i++)
 			r[(int)eILSMSGPlayer.TrainingCamp1 + i] = player.m_arrTraining[i].ToString();
-		int[] arrSkill = m_world.Skills(player);
-		for (int i = 0; i < arrSkill.Length; i++)
-			r[(int)eILSMSGPlayer.Skill1 + i] = arrSkill[i].ToString();
+		for (int i = 0; i < player.m_arrSkill.Length; i++)
+			r[(int)eILSMSGPlayer.Skill1 + i] = player.m_arrSkill[i].ToString();
 	}
 }

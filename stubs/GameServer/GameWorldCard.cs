@@ -10,7 +10,6 @@ public partial class GameWorld
 	public const int LEVEL_PER_GRADE = 10;		// a card's level runs to 10 x its grade (ILSCtrlPopupCombine reads it so)
 	public const int SKILL_RESET_GP = 10;		// ILSCtrlPopupSkillDesc's price
 	public const int SKILL_SOCKETS = 3;
-	public const int SKILL_FROM_GRADE = 3;		// the first grade that comes with a skill
 	public const int EXP_CARD_ITEM = 200;		// inventory items 201~205: experience cards of grade 1~5
 	public const int JOKER_CARD_ITEM = 210;		// 211~215: joker cards of grade 1~5
 
@@ -20,7 +19,7 @@ public partial class GameWorld
 
 	public partial class Player
 	{
-		public int[] m_arrSkill;			// per socket: skill id, skill level, socket (-1: closed)
+		public int[] m_arrSkill = { 0, 0, -1, 0, 0, -1, 0, 0, -1 };	// per socket: skill id (0: none), skill level, socket (-1: closed)
 		public int[] m_arrTraining = { 0, 0, 0, -1, 0, 0, 0, -1, 0, 0, 0, -1 };	// per slot: camp id, advantage, penalty, socket (-1: closed)
 		public int m_iTrainingSlot = -1;	// the slot in training, -1: none
 		public DateTime m_dtTrainingEnd;
@@ -34,30 +33,6 @@ public partial class GameWorld
 	public static int MaxLevel(Player player)
 	{
 		return player.m_iGrade * LEVEL_PER_GRADE;
-	}
-
-	// a card's skill sockets, drawn from the PlayerSkill table when first asked: a skill for each grade from A
-	// (SKILL_FROM_GRADE), the others empty; all sockets closed
-	public int[] Skills(Player player)
-	{
-		if (player.m_arrSkill == null)
-		{
-			if (m_listSkillID == null)
-			{
-				m_listSkillID = new List<int>();
-				ReadTable("PlayerSkill", csv => m_listSkillID.Add(csv.GetFieldToInt(0)));
-			}
-			Random rand = new Random(player.m_iID);
-			player.m_arrSkill = new int[SKILL_SOCKETS * 3];
-			for (int i = 0; i < SKILL_SOCKETS; i++)
-			{
-				if (i <= player.m_iGrade - SKILL_FROM_GRADE)
-					player.m_arrSkill[i * 3] = m_listSkillID[rand.Next(m_listSkillID.Count)];
-				player.m_arrSkill[i * 3 + 1] = 1;
-				player.m_arrSkill[i * 3 + 2] = -1;
-			}
-		}
-		return player.m_arrSkill;
 	}
 
 	// exp a card needs from iLevel - 1 to iLevel (the PlayerLevel table), 0: none
@@ -83,9 +58,20 @@ public partial class GameWorld
 		return false;
 	}
 
+	// the club's card of the id, null: none
+	static Player CardOf(Club club, int iPlayerID)
+	{
+		foreach (Player player in club.m_listPlayer)
+		{
+			if (player.m_iID == iPlayerID)
+				return player;
+		}
+		return null;
+	}
+
 	public Player MyPlayer(Club club, int iPlayerID)
 	{
-		Player player = FindPlayer(club, iPlayerID);
+		Player player = CardOf(club, iPlayerID);
 		if (player == null)
 			throw new FormatException("no card " + iPlayerID);
 		return player;
@@ -129,7 +115,7 @@ public partial class GameWorld
 		{
 			if (iID == 0)
 				continue;
-			Player source = FindPlayer(club, iID);
+			Player source = CardOf(club, iID);
 			if (source == null || listSource.Contains(source))
 				return eILSServerErrorMessage.Addup_IsNotConsumeCard;
 			if (source == target)
@@ -170,7 +156,7 @@ public partial class GameWorld
 				return null;
 			return target;
 		}
-		return FindPlayer(club, iSourceID);
+		return CardOf(club, iSourceID);
 	}
 
 	// reinforcing: a reserve card of the same player (or a joker) raises the reinforce step up to the grade
@@ -277,10 +263,16 @@ public partial class GameWorld
 		return eILSServerErrorMessage.SellPlayerCard;
 	}
 
-	// a new skill, other than the one it had, in a socket of the card for SKILL_RESET_GP
+	// a new skill from the PlayerSkill table, other than the one it had, in a socket of the card for SKILL_RESET_GP
+	// (a card gets no skill by itself: those with one are the equipped cards of ILSGlobal.IsEquipped)
 	public eILSServerErrorMessage ChangePlayerSkill(Club club, Player player, int iSocket)
 	{
-		int[] arrSkill = Skills(player);
+		int[] arrSkill = player.m_arrSkill;
+		if (m_listSkillID == null)
+		{
+			m_listSkillID = new List<int>();
+			ReadTable("PlayerSkill", csv => m_listSkillID.Add(csv.GetFieldToInt(0)));
+		}
 		if (iSocket < 0 || iSocket >= SKILL_SOCKETS || arrSkill[iSocket * 3] == 0)
 			return eILSServerErrorMessage.ChangePlayerSkill_IsNotPlayerSkill;
 		if (!Pay(ref club.m_iGP, SKILL_RESET_GP))

@@ -22,7 +22,7 @@ public partial class GameWorld
 		int iStarting = 0;
 		for (int i = 0; i < SQUAD_SIZE; i++)
 		{
-			arrPlayer[i] = FindPlayer(club, arrID[i]);
+			arrPlayer[i] = CardOf(club, arrID[i]);
 			if (arrPlayer[i] == null || arrSlot[i] < 0 || arrSlot[i] > (int)eILSFormation.StrikerUp || arrUsed[arrSlot[i]])
 				throw new FormatException("squad player or slot");
 			for (int j = 0; j < i; j++)
@@ -61,15 +61,5 @@ public partial class GameWorld
 		club.m_iDefense = iDefense;
 		Array.Copy(arrRole, club.m_arrRole, arrRole.Length);
 		return true;
-	}
-
-	public static Player FindPlayer(Club club, int iPlayerID)
-	{
-		foreach (Player player in club.m_listPlayer)
-		{
-			if (player.m_iID == iPlayerID)
-				return player;
-		}
-		return null;
 	}
 }

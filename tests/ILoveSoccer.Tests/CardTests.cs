@@ -19,6 +19,7 @@ public class CardTests : IClassFixture<ServerFixture>
 		GameWorld.Club club = world.CreateClub(world.NewAccount(eILSLogin.Dev, szAccount, "pw"), szClub, 2);
 		foreach (int iLicense in arrLicense)
 			club.m_listPlayer.Add(world.NewPlayer(iLicense));
+		club.m_dtDaily = GameWorld.Now();		// today's reward given: the prices alone move the SP
 		szScript = ServerFixture.SIGNUP + "send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev " + szAccount + "\ntype m_inpPasswordDev pw\n"
 			+ "send ILSPanelLogin OnClickLogin\nwait 3\nsend m_ctrlMenu OnClickManagement\nwait 2\n";
 		return club;
@@ -40,7 +41,9 @@ public class CardTests : IClassFixture<ServerFixture>
 		GameWorld.Club club = NewClub("card1", "Cards", new int[] { 10000, 10005, 10006 }, out szScript);
 		GameWorld.Player junLi = club.m_listPlayer.Find(p => p.m_iLicense == 30018);
 		GameWorld.Player[] arrNew = club.m_listPlayer.GetRange(18, 3).ToArray();
-		int iSkill = m_fixture.m_server.World.Skills(junLi)[0];
+		junLi.m_arrSkill[0] = 101;
+		junLi.m_arrSkill[1] = 1;
+		int iSkill = 101;
 		club.m_iGP = 15;
 		GameWorld.BuffEvent buff = new GameWorld.BuffEvent();
 		buff.m_iID = (int)eILSBuffEventID.PlayerAddup;
@@ -113,10 +116,15 @@ public class CardTests : IClassFixture<ServerFixture>
 		Assert.Equal(eILSServerErrorMessage.Addup_IsNotEnoughSP, world.Addup(club, gk, new int[] { other.m_iID }));
 		Assert.Equal(eILSServerErrorMessage.Addup_ConsumeCardIsNotReservePlayerCard, world.Addup(club, gk, new int[] { locked.m_iID }));
 		GameWorld.Player junLi = club.m_listPlayer.Find(p => p.m_iLicense == 30018);
+		junLi.m_arrSkill[0] = 101;
+		junLi.m_arrSkill[1] = 1;
 		club.m_iGP = GameWorld.SKILL_RESET_GP - 1;
 		Assert.Equal(eILSServerErrorMessage.ChangePlayerSkill_IsNotEnoughGP, world.ChangePlayerSkill(club, junLi, 0));
 		club.m_iGP = GameWorld.SKILL_RESET_GP;
 		Assert.Equal(eILSServerErrorMessage.ChangePlayerSkill_IsNotPlayerSkill, world.ChangePlayerSkill(club, junLi, 2));
+		Assert.Equal(eILSServerErrorMessage.ChangePlayerSkill, world.ChangePlayerSkill(club, junLi, 0));
+		Assert.NotEqual(101, junLi.m_arrSkill[0]);
+		Assert.Equal(0, club.m_iGP);
 
 		// experience cards of the inventory raise the level, up to 10 x the grade
 		club.m_iSP = 100000;
