@@ -8,7 +8,6 @@ public partial class GameServer
 {
 	const int ITEM_ASSOCIATION_MAIL = 901;
 	const string MAIL_INVITE = "160", MAIL_RELEASE = "161", MAIL_CLOSURE = "162", MAIL_JOIN = "163";	// String.csv mail titles
-	const int SHOP_ASSOCIATION = 8;		// the association shop's category in the Item table
 
 	void AddAssociationHandlers()
 	{
@@ -325,14 +324,14 @@ public partial class GameServer
 		};
 		m_mapHandler[eILSMessage.AssociationShopList] = (req, answer) => {
 			List<string[]> list = new List<string[]>();
-			foreach (int[] arrItem in AssociationShop())
+			foreach (GameWorld.ShopItem item in m_world.AssociationShopItems())
 			{
 				string[] arrRow = GameAnswer.Row((int)eILSMSGShop.Num);
-				arrRow[(int)eILSMSGShop.ItemID] = arrItem[0].ToString();
-				arrRow[(int)eILSMSGShop.ItemType] = arrItem[1].ToString();
-				arrRow[(int)eILSMSGShop.ShopCategory] = SHOP_ASSOCIATION.ToString();
-				arrRow[(int)eILSMSGShop.PayType] = "CT";
-				arrRow[(int)eILSMSGShop.Price] = arrItem[2].ToString();
+				arrRow[(int)eILSMSGShop.ItemID] = item.m_iID.ToString();
+				arrRow[(int)eILSMSGShop.ItemType] = item.m_iType.ToString();
+				arrRow[(int)eILSMSGShop.ShopCategory] = item.m_iCategory.ToString();
+				arrRow[(int)eILSMSGShop.PayType] = item.m_szPay;
+				arrRow[(int)eILSMSGShop.Price] = item.m_iPrice.ToString();
 				list.Add(arrRow);
 			}
 			answer.SetList("ShopList", list);
@@ -340,22 +339,17 @@ public partial class GameServer
 		// P0: a shop item, paid with the member's own contribution; gives the inventory item of its kind
 		m_mapHandler[eILSMessage.AssociationBuyItem] = (req, answer) => {
 			GameWorld.Club club = req.MyClub();
-			int[] arrItem = null;
-			foreach (int[] arr in AssociationShop())
-			{
-				if (arr[0] == req.PInt(0))
-					arrItem = arr;
-			}
-			if (arrItem == null)
+			GameWorld.ShopItem item = m_world.GetItemRow(req.PInt(0));
+			if (item == null || item.m_iCategory != GameWorld.SHOP_ASSOCIATION)
 				throw new FormatException("no shop item " + req.P(0));
 			if (MyAssociation(club) == null)
 				Refuse(answer, eILSServerErrorMessage.AssociationBuyItem_IsNotJoinAssociation);
-			else if (club.m_iContributionTotal - club.m_iContributionUse < arrItem[2])
+			else if (club.m_iContributionTotal - club.m_iContributionUse < item.m_iPrice)
 				Refuse(answer, eILSServerErrorMessage.AssociationBuyItem_IsNotEnoughContribution);
 			else
 			{
-				club.m_iContributionUse += arrItem[2];
-				m_world.Give(club, arrItem[4], arrItem[3]);
+				club.m_iContributionUse += item.m_iPrice;
+				m_world.Give(club, m_world.BaseItem(item), item.m_arrG[0]);
 			}
 		};
 	}
@@ -410,38 +404,6 @@ public partial class GameServer
 	{
 		club.m_iContributionTotal += iContribution;
 		association.m_iTotalContribution += iContribution;
-	}
-
-	List<int[]> m_listAssociationShop;
-
-	// the Item table's association shop: id, type, price, count (G1), the inventory item of the same kind
-	List<int[]> AssociationShop()
-	{
-		if (m_listAssociationShop != null)
-			return m_listAssociationShop;
-		m_listAssociationShop = new List<int[]>();
-		Dictionary<string, int> mapKind = new Dictionary<string, int>();
-		List<string> listKind = new List<string>();
-		ILSCSV csv = new ILSCSV(true);
-		csv.Open("Item", true);
-		while (csv.ReadLine())
-		{
-			if (csv.GetFieldToInt(7) == SHOP_ASSOCIATION)
-			{
-				m_listAssociationShop.Add(new int[] { csv.GetFieldToInt(0), csv.GetFieldToInt(2), csv.GetFieldToInt(10), csv.GetFieldToInt(14), csv.GetFieldToInt(0) });
-				listKind.Add(csv.GetField(3));
-			}
-			else if (csv.GetFieldToInt(7) == 0 && !mapKind.ContainsKey(csv.GetField(3)))
-				mapKind[csv.GetField(3)] = csv.GetFieldToInt(0);
-		}
-		csv.Close();
-		for (int i = 0; i < m_listAssociationShop.Count; i++)
-		{
-			int iKind;
-			if (mapKind.TryGetValue(listKind[i], out iKind))
-				m_listAssociationShop[i][4] = iKind;
-		}
-		return m_listAssociationShop;
 	}
 
 	string[] AssociationInfoRow(GameWorld.Association association)

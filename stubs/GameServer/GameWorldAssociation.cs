@@ -17,6 +17,7 @@ public partial class GameWorld
 	public static readonly int[] ASSOCIATION_DONATION_CONTRIBUTION = { 10, 50, 200 };
 	public static readonly int[] ASSOCIATION_DONATION_TICKET = { 5, 25, 100 };
 	public const int ITEM_AUTO_MATCH = 102;
+	public const int SHOP_ASSOCIATION = 8;		// the association shop's category in the Item table
 
 	public partial class Association
 	{
@@ -118,6 +119,19 @@ public partial class GameWorld
 			m_mapBuildingBuffFund = ReadParams("AssociationBuildingBuffFund");
 		int[] arr;
 		return m_mapBuildingBuffFund.TryGetValue(iMemberCount, out arr) ? arr[iBuilding] : 0;
+	}
+
+	// the Item table's association shop, paid with contribution
+	public List<ShopItem> AssociationShopItems()
+	{
+		GetItemRow(0);
+		List<ShopItem> list = new List<ShopItem>();
+		foreach (ShopItem item in m_mapItemRow.Values)
+		{
+			if (item.m_iCategory == SHOP_ASSOCIATION)
+				list.Add(item);
+		}
+		return list;
 	}
 
 	Dictionary<int, int[]> ReadParams(string szTable)
