@@ -1,6 +1,6 @@
 // Stand-in for the game server: the answers of friends and other clubs (J15) from the world: the friends,
 // received requests, recommendations and search (eILSMSGFriend rows in the state the asker sees), requests
-// and their answers, trophies and the no-manner report. FriendMatch is the live match's (not answered here).
+// and their answers, trophies, the no-manner report and the friend's team for a friendly match.
 using System;
 using System.Collections.Generic;
 
@@ -99,6 +99,14 @@ public partial class GameServer
 				throw new FormatException("not a friend " + other.m_iID);
 			if (!m_world.CanSendTrophy(friend) || !m_world.SendTrophy(club, other))
 				Refuse(answer, eILSServerErrorMessage.FriendTrophy_TrophyReceiveDayMaxOver);
+		};
+		// the friend's club, squad and both squads' stats; the client then starts the live match (MatchStart)
+		m_mapHandler[eILSMessage.FriendMatch] = (req, answer) => {
+			GameWorld.Club club = Connect(req), other = OtherClub(req);
+			if (m_world.FriendState(club, other.m_iID) != eILSFriendState.Complete)
+				Refuse(answer, eILSServerErrorMessage.FriendMatch_IsNotFriend);
+			else
+				SetOpponent(answer, club, other);
 		};
 		// a report takes manner points from the reported club
 		m_mapHandler[eILSMessage.NoMannerReport] = (req, answer) => {

@@ -100,4 +100,23 @@ public partial class GameWorld
 		SendMail(other, club.m_szName, MAIL_TROPHY, ITEM_HP, TROPHY_HP, 0);
 		return true;
 	}
+
+	// a friendly match costs 1 match point, a rematch with the same friend on the same day 5
+	public int FriendMatchCost(Club club, int iOtherID)
+	{
+		Friend friend;
+		return club.m_mapFriend.TryGetValue(iOtherID, out friend) && friend.m_dtMatch.Date == Now().Date ? 5 : 1;
+	}
+
+	// a friendly match's result, kept by both friends
+	void EndFriendMatch(Club club, Club other, int iMyScore, int iOppScore)
+	{
+		Friend friend, friendOther;
+		if (other == null || !club.m_mapFriend.TryGetValue(other.m_iID, out friend) || !other.m_mapFriend.TryGetValue(club.m_iID, out friendOther))
+			return;
+		int iOutcome = iMyScore > iOppScore ? 0 : (iMyScore == iOppScore ? 1 : 2);
+		friend.m_dtMatch = Now();
+		friend.m_arrRecord[iOutcome]++;
+		friendOther.m_arrRecord[2 - iOutcome]++;
+	}
 }

@@ -205,7 +205,7 @@ public partial class GameWorld
 	{
 		int iCool, iCondCool;
 		Refill(club, out iCool, out iCondCool);
-		int iCost = MatchPointCost(eType, iOpponent);
+		int iCost = eType == eILSMatchType.Friendly ? FriendMatchCost(club, iOpponent) : MatchPointCost(eType, iOpponent);
 		if (club.m_iMatchPoint < iCost)
 			return null;
 		if (club.m_iMatchPoint >= GetClubLevel(club.m_iLevel).iStamina)
@@ -248,6 +248,8 @@ public partial class GameWorld
 			EndLeagueMatch(club, GetClub(match.m_iOpponent), iMyScore, iOppScore);
 		if (match.m_eType == eILSMatchType.Challenge)
 			EndChallengeMatch(club, iMyScore, iOppScore);
+		if (match.m_eType == eILSMatchType.Friendly)
+			EndFriendMatch(club, GetClub(match.m_iOpponent), iMyScore, iOppScore);
 		int[] arrClubExp = { 40, 25, 15 };
 		int[] arrPlayerExp = { 12, 8, 5 };
 		match.m_iClubExp = arrClubExp[iOutcome];
