@@ -123,4 +123,33 @@ public class FriendTests : IClassFixture<ServerFixture>
 		Assert.Contains("The club was unblocked in chat.", szOut);
 		Assert.Equal(string.Empty, File.ReadAllText(Path.Combine(szData, "Cutout.inl")));
 	}
+
+	// a friendly match from the friends tab: the confirm with its point cost, the friend's team in the live match,
+	// the whole match to its result, which both friends keep; a rematch that day costs 5 match points
+	[Fact]
+	public void FriendlyMatchIsPlayedThroughItsResult()
+	{
+		GameWorld world = m_fixture.m_server.World;
+		string szData = ServerFixture.NewDataPath();
+		GameWorld.Club bears = Guest(szData, "Bears"), wolves = Guest(ServerFixture.NewDataPath(), "Wolves");
+		lock (world)
+		{
+			world.RequestFriend(bears, wolves);
+			world.MakeFriends(wolves, bears);
+		}
+		string szOut = m_fixture.RunGame(szData, OPEN + "send ILSPanelFriend OnClickFriendMatch " + wolves.m_iID + "\nwait 1\nshow\n"
+			+ "send ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\nsend ILSPanelLivePrevious OnClickStart\nwait 20\nshow\nwait 95\nshow\n");
+		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Start the match? It uses 1 match points and 0 condition.", szOut);
+		Assert.Contains("ILSPanelLivePrevious/m_lblTeame1 = Wolves", szOut);
+		Assert.Contains("ILSPanelLive/m_ctrlScore/m_lblName1 = Wolves", szOut);
+		GameWorld.Match match = bears.m_match;
+		Assert.Equal(eILSMatchType.Friendly, match.m_eType);
+		Assert.True(match.m_bResult);
+		Assert.Contains(string.Format("ILSCtrlPopupLiveResult/m_lblScore = {0}:{1}", match.m_iMyScore, match.m_iOppScore), szOut);
+		int iOutcome = match.m_iMyScore > match.m_iOppScore ? 0 : (match.m_iMyScore == match.m_iOppScore ? 1 : 2);
+		Assert.Equal(1, bears.m_mapFriend[wolves.m_iID].m_arrRecord[iOutcome]);
+		Assert.Equal(1, wolves.m_mapFriend[bears.m_iID].m_arrRecord[2 - iOutcome]);
+		Assert.Equal(99, bears.m_iMatchPoint);
+		Assert.Equal(5, world.FriendMatchCost(bears, wolves.m_iID));
+	}
 }
