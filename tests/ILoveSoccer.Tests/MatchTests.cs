@@ -103,6 +103,26 @@ public class MatchTests : IClassFixture<ServerFixture>
 		Assert.Equal(100 - GameWorld.AMATCH_POINT, club.m_iMatchPoint);
 	}
 
+	// J10: an auto run of one match with the one auto match ticket: the ticket is used, the match starts, plays and
+	// ends by itself, and the run ends there
+	[Fact]
+	public void ArcadeAutoMatchRunsByItself()
+	{
+		string szData = ServerFixture.NewDataPath();
+		m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub("Autos"));
+		GameWorld.Club club = World.FindClub("Autos");
+		lock (World)
+			World.Give(club, 102, 1);
+		string szOut = m_fixture.RunGame(szData, "wait 4\n" + Mode(0) + "send ILSPanelMatchArcade OnClickAutoMatchStart\nwait 1\nshow\n"
+			+ "send ILSCtrlPopupAutorun OnClickOK\nwait 10\nshow\nwait 140\nshow\n");
+		Assert.Contains("ILSCtrlPopupAutorun/m_lblContents = Start up to 1 auto matches?", szOut);
+		Assert.Contains("ILSPanelLive/m_ctrlScore/m_lblName1 = Min-jun Park", szOut);
+		Assert.Contains("The auto matches have ended.", szOut);
+		Assert.Equal(0, club.m_mapInventory[102]);
+		Assert.True(club.m_match.m_bResult);
+		Assert.Equal(95, club.m_iMatchPoint);
+	}
+
 	// too few match points: the client leads to the shop and the server refuses the start
 	[Fact]
 	public void TooFewMatchPointsAreRefused()
