@@ -58,20 +58,9 @@ public partial class GameWorld
 		return false;
 	}
 
-	// the club's card of the id, null: none
-	static Player CardOf(Club club, int iPlayerID)
-	{
-		foreach (Player player in club.m_listPlayer)
-		{
-			if (player.m_iID == iPlayerID)
-				return player;
-		}
-		return null;
-	}
-
 	public Player MyPlayer(Club club, int iPlayerID)
 	{
-		Player player = CardOf(club, iPlayerID);
+		Player player = FindPlayer(club, iPlayerID);
 		if (player == null)
 			throw new FormatException("no card " + iPlayerID);
 		return player;
@@ -115,7 +104,7 @@ public partial class GameWorld
 		{
 			if (iID == 0)
 				continue;
-			Player source = CardOf(club, iID);
+			Player source = FindPlayer(club, iID);
 			if (source == null || listSource.Contains(source))
 				return eILSServerErrorMessage.Addup_IsNotConsumeCard;
 			if (source == target)
@@ -156,7 +145,7 @@ public partial class GameWorld
 				return null;
 			return target;
 		}
-		return CardOf(club, iSourceID);
+		return FindPlayer(club, iSourceID);
 	}
 
 	// reinforcing: a reserve card of the same player (or a joker) raises the reinforce step up to the grade

@@ -22,7 +22,7 @@ public partial class GameWorld
 		int iStarting = 0;
 		for (int i = 0; i < SQUAD_SIZE; i++)
 		{
-			arrPlayer[i] = CardOf(club, arrID[i]);
+			arrPlayer[i] = FindPlayer(club, arrID[i]);
 			if (arrPlayer[i] == null || arrSlot[i] < 0 || arrSlot[i] > (int)eILSFormation.StrikerUp || arrUsed[arrSlot[i]])
 				throw new FormatException("squad player or slot");
 			for (int j = 0; j < i; j++)
