@@ -12,16 +12,10 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		m_fixture = fixture;
 	}
 
-	// a guest's club up to Home; a later start on the folder logs in by itself
-	static string Guest(string szClub)
-	{
-		return ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub(szClub);
-	}
-
 	// a club that may found one (level and SP given by the test) founds it
 	GameWorld.Club Leader(string szData, string szClub, string szAssociation)
 	{
-		m_fixture.RunGame(szData, Guest(szClub));
+		m_fixture.RunGame(szData, ServerFixture.Guest(szClub));
 		GameWorld.Club club = m_fixture.m_server.World.FindClub(szClub);
 		club.m_iLevel = GameWorld.ASSOCIATION_FOUND_LEVEL;
 		club.m_iSP = GameWorld.ASSOCIATION_FOUND_SP;
@@ -39,8 +33,8 @@ public class AssociationTests : IClassFixture<ServerFixture>
 	{
 		GameWorld world = m_fixture.m_server.World;
 		string szLeader = ServerFixture.NewDataPath(), szMember = ServerFixture.NewDataPath();
-		m_fixture.RunGame(szLeader, Guest("Barons"));
-		m_fixture.RunGame(szMember, Guest("Vassals"));
+		m_fixture.RunGame(szLeader, ServerFixture.Guest("Barons"));
+		m_fixture.RunGame(szMember, ServerFixture.Guest("Vassals"));
 		GameWorld.Club leader = world.FindClub("Barons"), member = world.FindClub("Vassals");
 		GameWorld.Association association = world.NewAssociation(leader, "Manor");
 		world.JoinAssociation(association, member);
@@ -83,7 +77,7 @@ public class AssociationTests : IClassFixture<ServerFixture>
 		GameWorld.Club leader = Leader(ServerFixture.NewDataPath(), "Knights", "RoundTable");
 		Assert.Equal(0, leader.m_iSP);
 		string szData = ServerFixture.NewDataPath();
-		m_fixture.RunGame(szData, Guest("Squires"));
+		m_fixture.RunGame(szData, ServerFixture.Guest("Squires"));
 		m_fixture.m_server.World.FindClub("Squires").m_iLevel = GameWorld.ASSOCIATION_JOIN_LEVEL;
 		string szOut = m_fixture.RunGame(szData, OPEN + "send ILSPanelAssosiation OnClickTab 2\nwait 1\ntype m_inputFind Round\nsend ILSPanelAssosiation OnClickFind\nwait 1\nshow\n"
 			+ "send ILSPanelAssosiation OnClickContact " + leader.m_iID + "\nwait 1\nsend ILSCtrlPopupClubInfo OnClickAssosiationJoin\nwait 1\nshow\n");

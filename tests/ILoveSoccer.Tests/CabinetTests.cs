@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Net.Http;
 using Xunit;
 
 // J6: the equipment cabinet, its item popups, and wearing from the player detail popup
@@ -25,40 +23,6 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		return World.FindClub(szClub);
 	}
 
-	// the next start's login to Home
-	static string Login(string szAccount)
-	{
-		return string.Format("wait 1\nsend ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 3\n", szAccount);
-	}
-
-	// a request as the client's request half sends it, from the club's account; the answer's JSON
-	string Send(GameWorld.Club club, eILSMessage eMessage, params int[] arrParam)
-	{
-		GameWorld.Account account = null;
-		foreach (GameWorld.Account a in World.m_mapAccount.Values)
-		{
-			if (a.m_iClubID == club.m_iID)
-				account = a;
-		}
-		Dictionary<string, string> map = new Dictionary<string, string>();
-		map["MSG"] = ((int)eMessage).ToString();
-		map["Version"] = "999";
-		map["Account"] = account.m_szAccount;
-		map["LoginKey"] = account.m_szLoginKey;
-		for (int i = 0; i < arrParam.Length; i++)
-			map["P" + i] = arrParam[i].ToString();
-		using (HttpClient client = new HttpClient())
-			return client.PostAsync(m_fixture.m_szUrl, new FormUrlEncodedContent(map)).Result.Content.ReadAsStringAsync().Result;
-	}
-
-	GameWorld.Club NewClub(string szName)
-	{
-		GameWorld.Account account = World.NewAccount(eILSLogin.Dev, szName, "pw");
-		World.Login(account);
-		return World.CreateClub(account, szName, 2);
-	}
-
 	// the cabinet lists a new club's three items; the description upgrades one and sells another, asked first; a tab
 	// shows its wear type only
 	[Fact]
@@ -67,7 +31,7 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		string szData;
 		GameWorld.Club club = StartClub("cab1", "Cabinet1", out szData);
 		int iUp = club.m_listEquip[0].m_iID, iSell = club.m_listEquip[1].m_iID, iShoes = club.m_listEquip[2].m_iID;
-		string szOut = m_fixture.RunGame(szData, Login("cab1") + CABINET + "show\n"
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("cab1", false) + CABINET + "show\n"
 			+ string.Format("send ILSPanelCabinet OnClickSelected {0}\nsend ILSPanelCabinet OnClickCabientDesc {0}\nwait 1\nshow\n", iUp)
 			+ "send ILSCtrlPopupItemDesc OnClickUpgrade\nwait 5\nshow\nsend ILSCtrlPopupEquipUpgrade OnClickExit\nsend ILSCtrlPopupItemDesc OnClickExit\n"
 			+ string.Format("send ILSPanelCabinet OnClickCabientDesc {0}\nwait 1\nsend ILSCtrlPopupItemDesc OnClickSell\n", iSell) + OK + "show\n"
@@ -95,7 +59,7 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		string szData;
 		GameWorld.Club club = StartClub("cab2", "Cabinet2", out szData);
 		int iFirst = club.m_listEquip[0].m_iID, iSecond = club.m_listEquip[1].m_iID;
-		string szOut = m_fixture.RunGame(szData, Login("cab2") + CABINET
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("cab2", false) + CABINET
 			+ string.Format("send ILSPanelCabinet OnClickSelected {0}\nsend ILSPanelCabinet OnClickCombine\nwait 1\n", iFirst)
 			+ string.Format("send ILSCtrlPopupItemCombine OnClickItemSelect\nwait 1\nsend ILSCtrlPopupCabinetSelectItem OnClickCabinetList {0}\n", iSecond)
 			+ "send ILSCtrlPopupCabinetSelectItem OnClickApply\nwait 1\nshow\nsend ILSCtrlPopupItemCombine OnClickApply\n" + OK + "show\n"
@@ -129,7 +93,7 @@ public class CabinetTests : IClassFixture<ServerFixture>
 				equip = e;
 		}
 		World.Give(club, GameWorld.ITEM_SOCKET_EXPANSION, 1);
-		string szOut = m_fixture.RunGame(szData, Login("cab3") + "send m_ctrlMenu OnClickManagement\nwait 2\n"
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("cab3", false) + "send m_ctrlMenu OnClickManagement\nwait 2\n"
 			+ string.Format("send ILSDataManager/ILSPanelManager/ILSPanelPlayer/m_ctrlView/m_grid/{0} OnActivateCheckMark\n", player.m_iID)
 			+ "send ILSPanelPlayer OnClickCard\nwait 1\nsend ILSCtrlPopupDetail OnClickEquipField 0\nwait 2\nshow\n"
 			+ string.Format("send ILSCtrlPopupCabinet OnClickCabinetList {0}\nsend ILSCtrlPopupCabinet OnClickEquip\nwait 2\nshow\n", equip.m_iID)
@@ -160,7 +124,7 @@ public class CabinetTests : IClassFixture<ServerFixture>
 		club.m_listEquip[1].m_iGrade = 2;
 		club.m_listEquip[2].m_iGrade = 3;
 		club.m_iSP = 50;
-		string szOut = m_fixture.RunGame(szData, Login("cab4") + CABINET
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("cab4", false) + CABINET
 			+ string.Format("send ILSPanelCabinet OnClickCabientDesc {0}\nwait 1\nsend ILSCtrlPopupItemDesc OnClickUpgrade\nwait 1\nshow\n", equip.m_iID)
 			+ "send ILSCtrlPopupMsg OnClickCancel\nsend ILSCtrlPopupItemDesc OnClickExit\n"
 			+ string.Format("send ILSPanelCabinet OnClickSelected {0}\nsend ILSPanelCabinet OnClickCombine\nwait 1\n", equip.m_iID)
@@ -175,15 +139,15 @@ public class CabinetTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void UpgradeRefusedForTooLittleSPOrTopLevel()
 	{
-		GameWorld.Club club = NewClub("CabUp");
+		GameWorld.Club club = m_fixture.NewClub("CabUp");
 		GameWorld.Equipment equip = club.m_listEquip[0];
 		club.m_iSP = 99;
-		Assert.Contains("\"ResultNumber\":2,", Send(club, eILSMessage.UpgradeEquipment, equip.m_iID, 0));
+		Assert.Contains("\"ResultNumber\":2,", m_fixture.Post(club, eILSMessage.UpgradeEquipment, equip.m_iID, 0));
 		Assert.Equal(0, equip.m_iLevel);
 		Assert.Equal(99, club.m_iSP);
 		equip.m_iLevel = GameWorld.EQUIP_LEVEL_MAX;
 		club.m_iSP = GameWorld.START_SP;
-		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.UpgradeEquipment, equip.m_iID, 0));
+		Assert.Contains("\"ResultNumber\":1,", m_fixture.Post(club, eILSMessage.UpgradeEquipment, equip.m_iID, 0));
 		Assert.Equal(GameWorld.START_SP, club.m_iSP);
 	}
 
@@ -191,35 +155,35 @@ public class CabinetTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void SaleByGradeSellsOnlyUpToThatGrade()
 	{
-		GameWorld.Club club = NewClub("CabSell");
+		GameWorld.Club club = m_fixture.NewClub("CabSell");
 		club.m_listEquip[0].m_iGrade = 3;
 		club.m_listEquip[1].m_iGrade = 2;
-		Assert.Contains("\"ResultNumber\":0,\"Param\":200", Send(club, eILSMessage.SellEquipmentGrade, 2));
+		Assert.Contains("\"ResultNumber\":0,\"Param\":200", m_fixture.Post(club, eILSMessage.SellEquipmentGrade, 2));
 		Assert.Single(club.m_listEquip);
 		Assert.Equal(3, club.m_listEquip[0].m_iGrade);
 		Assert.Equal(GameWorld.START_SP + 50 + 150, club.m_iSP);
-		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.SellEquipmentGrade, 2));
+		Assert.Contains("\"ResultNumber\":1,", m_fixture.Post(club, eILSMessage.SellEquipmentGrade, 2));
 	}
 
 	// combining needs two items of one type and grade; a worn item can't be sold; a full socket takes no more
 	[Fact]
 	public void RefusalsOfCombineSaleAndSocket()
 	{
-		GameWorld.Club club = NewClub("CabRefuse");
+		GameWorld.Club club = m_fixture.NewClub("CabRefuse");
 		GameWorld.Equipment equip1 = club.m_listEquip[0], equip2 = club.m_listEquip[1];
 		equip2.m_iGrade = 2;
-		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.CombineEquipment, equip1.m_iID, equip2.m_iID));
-		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.CombineEquipment, equip1.m_iID, equip1.m_iID));
+		Assert.Contains("\"ResultNumber\":1,", m_fixture.Post(club, eILSMessage.CombineEquipment, equip1.m_iID, equip2.m_iID));
+		Assert.Contains("\"ResultNumber\":1,", m_fixture.Post(club, eILSMessage.CombineEquipment, equip1.m_iID, equip1.m_iID));
 		Assert.Equal(3, club.m_listEquip.Count);
 
 		GameWorld.Player player = club.m_listPlayer[0];
-		Assert.Contains("\"ResultNumber\":0,", Send(club, eILSMessage.WearEquipment, player.m_iID, equip1.m_iID, equip1.m_iWearType));
-		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.SellEquipment, equip1.m_iID));
+		Assert.Contains("\"ResultNumber\":0,", m_fixture.Post(club, eILSMessage.WearEquipment, player.m_iID, equip1.m_iID, equip1.m_iWearType));
+		Assert.Contains("\"ResultNumber\":1,", m_fixture.Post(club, eILSMessage.SellEquipment, equip1.m_iID));
 		Assert.Same(equip1, player.m_arrEquip[equip1.m_iWearType]);
 
 		player.m_arrEquipSocket[0] = ILSGlobal.m_socketEnchanceMAX[player.m_iGrade];
-		Assert.Contains("\"ResultNumber\":1,", Send(club, eILSMessage.SocketEnhance, player.m_iID, (int)eILSSocketType.Item, 0));
+		Assert.Contains("\"ResultNumber\":1,", m_fixture.Post(club, eILSMessage.SocketEnhance, player.m_iID, (int)eILSSocketType.Item, 0));
 		Assert.Equal(GameWorld.START_SP, club.m_iSP);
-		Assert.Contains("\"ResultNumber\":2,", Send(club, eILSMessage.DetachEquipment, player.m_iID, (equip1.m_iWearType + 1) % 3));
+		Assert.Contains("\"ResultNumber\":2,", m_fixture.Post(club, eILSMessage.DetachEquipment, player.m_iID, (equip1.m_iWearType + 1) % 3));
 	}
 }

@@ -20,8 +20,7 @@ public class CardTests : IClassFixture<ServerFixture>
 		foreach (int iLicense in arrLicense)
 			club.m_listPlayer.Add(world.NewPlayer(iLicense));
 		club.m_dtDaily = GameWorld.Now();		// today's reward given: the prices alone move the SP
-		szScript = ServerFixture.SIGNUP + "send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev " + szAccount + "\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 3\nsend m_ctrlMenu OnClickManagement\nwait 2\n";
+		szScript = ServerFixture.Login(szAccount) + "send m_ctrlMenu OnClickManagement\nwait 2\n";
 		return club;
 	}
 

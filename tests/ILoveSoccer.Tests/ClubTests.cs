@@ -17,13 +17,6 @@ public class ClubTests : IClassFixture<ServerFixture>
 
 	GameWorld World { get { return m_fixture.m_server.World; } }
 
-	// a later start of the developer account, up to Home
-	static string Login(string szAccount)
-	{
-		return string.Format("wait 1\nsend ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 4\n", szAccount);
-	}
-
 	// the job: the profile changes (introduction, emblem, uniform), a card goes into the collection, and a new
 	// start shows the kept profile, the season history and the items of the world
 	[Fact]
@@ -56,7 +49,7 @@ public class ClubTests : IClassFixture<ServerFixture>
 		club.m_listDreamLeagueSeason.Add(new string[] { "2026", "49", "1", "2", "4", "1", "2", "3" });
 		club.m_listWorldRankingSeason.Add(new string[] { "2026", "48", "1150", "5", "0", "1", "12" });
 		World.Give(club, 102, 3);
-		szOut = m_fixture.RunGame(szData, Login("cm1") + CLUB_INFO + "show\nsend ILSPanelClub OnClickTab 1\nwait 2\nshow\n"
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("cm1", false) + CLUB_INFO + "show\nsend ILSPanelClub OnClickTab 1\nwait 2\nshow\n"
 			+ "send m_ctrlHistory OnClickHitoryTab 1\nwait 2\nshow\nsend ILSPanelClub OnClickTab 2\nwait 2\nshow\n");
 		Assert.Contains(PANEL + "m_ctrlMyInfo/m_inpIntroduce = Hello", szOut);
 		Assert.Contains(PANEL + "m_ctrlHistory/m_ctrlViewHistory/m_grid/0/m_lblLabels0 = 2026 year 49 season", szOut);
@@ -80,12 +73,12 @@ public class ClubTests : IClassFixture<ServerFixture>
 
 		const string CHANGE = "send m_ctrlMyInfo OnClickChangeClubName\nwait 1\ntype ILSCtrlPopupChangeClubName/m_inpClubName {0}\n"
 			+ "send ILSCtrlPopupChangeClubName OnClickApply\nwait 2\nshow\n";
-		string szOut = m_fixture.RunGame(szData, Login("cm2") + CLUB_INFO + string.Format(CHANGE, "Ravens"));
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("cm2", false) + CLUB_INFO + string.Format(CHANGE, "Ravens"));
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = This name is already taken.", szOut);
 		Assert.Equal("Hawks", club.m_szName);
 		Assert.True(club.m_bChangeName);
 
-		szOut = m_fixture.RunGame(szData, Login("cm2") + CLUB_INFO + string.Format(CHANGE, "Falcons") + string.Format(CHANGE, "Kites"));
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("cm2", false) + CLUB_INFO + string.Format(CHANGE, "Falcons") + string.Format(CHANGE, "Kites"));
 		Assert.Contains(PANEL + "m_ctrlMyInfo/m_lblClubName = Falcons", szOut);
 		Assert.Contains("\"Message\":60000", szOut);
 		Assert.Equal("Falcons", club.m_szName);
@@ -112,7 +105,7 @@ public class ClubTests : IClassFixture<ServerFixture>
 		club.m_arrSocialEnd[0] = GameWorld.Now().AddSeconds(-1);
 		club.m_arrSocial[1] = 1;
 		club.m_dtProceeds = GameWorld.Now().AddDays(-1).AddMinutes(-1);
-		szOut = m_fixture.RunGame(szData, Login("cm3") + CLUB_INFO + "send m_ctrlMyInfo OnClickSocialUpgradeComplete 1\nwait 2\nshow\n");
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("cm3", false) + CLUB_INFO + "send m_ctrlMyInfo OnClickSocialUpgradeComplete 1\nwait 2\nshow\n");
 		Assert.Contains(SOCIAL1 + "m_lblLevel = [030303]Lv.[-]1", szOut);
 		Assert.Contains(SOCIAL1 + "m_lblAddmoney = +100 SP a day", szOut);
 		Assert.Equal(1, club.m_arrSocial[0]);

@@ -17,7 +17,7 @@ public class FriendTests : IClassFixture<ServerFixture>
 	// a guest's club up to Home; a later start on the folder logs in by itself
 	GameWorld.Club Guest(string szData, string szClub)
 	{
-		m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub(szClub));
+		m_fixture.RunGame(szData, ServerFixture.Guest(szClub));
 		return m_fixture.m_server.World.FindClub(szClub);
 	}
 

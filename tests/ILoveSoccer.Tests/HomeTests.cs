@@ -6,13 +6,6 @@ public class HomeTests : IClassFixture<ServerFixture>
 
 	ServerFixture m_fixture;
 
-	// a later start of a developer account: it logs in again from the login dialog
-	static string Login(string szAccount)
-	{
-		return string.Format("wait 1\nsend ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 4\n", szAccount);
-	}
-
 	public HomeTests(ServerFixture fixture)
 	{
 		m_fixture = fixture;
@@ -68,7 +61,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 		club.m_iWorldRankingPoint = 1234;
 		club.m_iMatchPoint = 40;
 		club.m_iMatchPointItem = 2;
-		string szOut = m_fixture.RunGame(szData, Login("jade") + "send ILSCtrlWebView OnClickExit\nwait 1\n"
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("jade", false) + "send ILSCtrlWebView OnClickExit\nwait 1\n"
 			+ "send ILSPanelHome/m_ctrlMenu OnClickSquad\nwait 1\nkey Escape\nwait 2\nshow\nsend ILSCtrlPopupWorldRankingResult OnClickExit\nwait 1\n"
 			+ "send ILSCtrlStateBar OnClickUseMatchPointRecovery\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n");
 		Assert.Contains("ctrl ILSCtrlPopupWorldRankingResult", szOut);
@@ -100,7 +93,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 		string szData = ServerFixture.NewDataPath();
 		m_fixture.RunGame(szData, ServerFixture.Home("lee", "Lynx"));
 		World.FindAccount(eILSLogin.Dev, "lee").m_bBlock = true;
-		szOut = m_fixture.RunGame(szData, Login("lee") + "show\n");
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("lee", false) + "show\n");
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = This account is blocked.", szOut);
 		Assert.DoesNotContain("panel Home", szOut);
 	}
@@ -122,7 +115,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.False(World.FindAccount(eILSLogin.Dev, "mia").m_bPush);
 		Assert.StartsWith("4,30,100,", System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Option.inl")));
 
-		szOut = m_fixture.RunGame(szData, Login("mia") + "send ILSCtrlWebView OnClickExit\nwait 1\nsend ILSPanelHome/m_ctrlContext OnClickOption\nwait 1\n"
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("mia", false) + "send ILSCtrlWebView OnClickExit\nwait 1\nsend ILSPanelHome/m_ctrlContext OnClickOption\nwait 1\n"
 			+ "type m_sliderEffect 0.6\nsend ILSPanelOption OnChangeSliderEffect\nsend ILSPanelOption OnClickLogout\nwait 1\nshow\nsend ILSCtrlPopupMsg OnClickOK\nwait 1\n");
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Log out?", szOut);
 		Assert.Contains("Application.Quit", szOut);
@@ -165,7 +158,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.Contains(5000, World.FindClub("Narwhals").m_listTutorialClear);
 		Assert.StartsWith("1,1,0,", System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Tutorial.inl")));
 
-		szOut = m_fixture.RunGame(szData, Login("nora") + "show\n");
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("nora", false) + "show\n");
 		Assert.Contains("panel Home", szOut);
 		Assert.DoesNotContain("ctrl ILSCtrlPopupTutorial", szOut);
 	}

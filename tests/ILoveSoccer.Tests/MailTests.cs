@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Net.Http;
 using Xunit;
 
 public class MailTests : IClassFixture<ServerFixture>
@@ -13,11 +11,6 @@ public class MailTests : IClassFixture<ServerFixture>
 
 	GameWorld World { get { return m_fixture.m_server.World; } }
 
-	GameWorld.Club NewClub(string szName)
-	{
-		return m_fixture.NewClub(szName);
-	}
-
 	// the script that logs the club's account in to Home and opens the mail box
 	static string OpenMail(string szName)
 	{
@@ -29,30 +22,6 @@ public class MailTests : IClassFixture<ServerFixture>
 		return m_fixture.RunGame(ServerFixture.NewDataPath(), szScript);
 	}
 
-	// a request as the client's request half sends it, from the club's account; the answer's JSON
-	string Post(GameWorld.Club club, eILSMessage eMessage, params string[] arrParam)
-	{
-		GameWorld.Account account = null;
-		lock (World)
-		{
-			foreach (GameWorld.Account a in World.m_mapAccount.Values)
-			{
-				if (a.m_iClubID == club.m_iID)
-					account = a;
-			}
-			World.Login(account);
-		}
-		Dictionary<string, string> map = new Dictionary<string, string>();
-		map["MSG"] = ((int)eMessage).ToString();
-		map["Version"] = World.m_iVersion.ToString();
-		map["Account"] = account.m_szAccount;
-		map["LoginKey"] = account.m_szLoginKey;
-		for (int i = 0; i < arrParam.Length; i++)
-			map["P" + i] = arrParam[i];
-		using (HttpClient http = new HttpClient())
-			return http.PostAsync(m_fixture.m_szUrl, new FormUrlEncodedContent(map)).Result.Content.ReadAsStringAsync().Result;
-	}
-
 	const string GRID = "ILSPanelMail/m_ctrlView/m_grid/";
 
 	// J8: the mail box lists the world's mails newest first (or oldest first), by tab; takes an attachment into the
@@ -60,7 +29,7 @@ public class MailTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void MailBoxListsTakesAndDeletes()
 	{
-		GameWorld.Club club = NewClub("Postmen");
+		GameWorld.Club club = m_fixture.NewClub("Postmen");
 		int iGP = World.SendMail(club, "ILS", "102", 2, 30, 0).m_iID;
 		int iSP = World.SendMail(club, "ILS", "103", 1, 500, 0).m_iID;
 		int iCard = World.SendMail(club, "ILS", "100", 1013, 1, 0).m_iID;
@@ -100,7 +69,7 @@ public class MailTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void FullCardSlotIsRefusedAndAttachmentTakenOnce()
 	{
-		GameWorld.Club club = NewClub("Crowded");
+		GameWorld.Club club = m_fixture.NewClub("Crowded");
 		lock (World)
 		{
 			while (club.m_listPlayer.Count < GameWorld.CardMax(club))
@@ -112,9 +81,9 @@ public class MailTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = No free slot. Make room first.", szOut);
 		Assert.DoesNotContain("ReceiveMail =>", szOut);
 
-		Assert.Contains("\"ResultNumber\":2,", Post(club, eILSMessage.ReceiveMail, iCard.ToString()));
-		Assert.Contains("\"ResultNumber\":0,", Post(club, eILSMessage.ReceiveMail, iGP.ToString()));
-		Assert.Contains("\"ResultNumber\":1,", Post(club, eILSMessage.ReceiveMail, iGP.ToString()));
+		Assert.Contains("\"ResultNumber\":2,", m_fixture.Post(club, eILSMessage.ReceiveMail, iCard.ToString()));
+		Assert.Contains("\"ResultNumber\":0,", m_fixture.Post(club, eILSMessage.ReceiveMail, iGP.ToString()));
+		Assert.Contains("\"ResultNumber\":1,", m_fixture.Post(club, eILSMessage.ReceiveMail, iGP.ToString()));
 		Assert.Equal(GameWorld.START_GP + 30, club.m_iGP);
 		Assert.Single(club.m_listMail);
 	}
@@ -124,7 +93,7 @@ public class MailTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void AssociationMailsAreAccepted()
 	{
-		GameWorld.Club leader = NewClub("Chiefs"), asking = NewClub("Askers");
+		GameWorld.Club leader = m_fixture.NewClub("Chiefs"), asking = m_fixture.NewClub("Askers");
 		lock (World)
 		{
 			World.m_mapAssociation[101] = new GameWorld.Association { m_iID = 101, m_szName = "Guild", m_iLeaderID = leader.m_iID };
@@ -149,7 +118,7 @@ public class MailTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void MemoIsSentReadAndDeleted()
 	{
-		GameWorld.Club writer = NewClub("Writers"), reader = NewClub("Readers");
+		GameWorld.Club writer = m_fixture.NewClub("Writers"), reader = m_fixture.NewClub("Readers");
 		string szOut = Run(OpenMail("Writers") + "send ILSPanelMail OnClickMemo\nwait 2\nsend ILSCtrlPopupMemo OnClickSend\nwait 1\n"
 			+ "type m_inpClubName Readers\ntype m_inpContents Hello there\nsend ILSCtrlPopupEMail OnClickSend\nwait 2\nshow\n"
 			+ "send ILSCtrlPopupMemo OnClickSend\nwait 1\ntype m_inpClubName Nobody\ntype m_inpContents Hi\nsend ILSCtrlPopupEMail OnClickSend\nwait 2\nshow\n");

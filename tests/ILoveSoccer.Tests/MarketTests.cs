@@ -7,7 +7,6 @@ public class MarketTests : IClassFixture<ServerFixture>
 	// the wallet: no address yet, so the purchase asks to open the wallet app, whose address is pasted and checked
 	const string WALLET = "send ILSPanelTransferMarket OnClickPurchase\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nsend ILSPanelTransferMarket OnPopupOK 0\nwait 1\n"
 		+ "send ILSCtrlPopupWallet OnClickPaste\nsend ILSCtrlPopupWallet OnClickVerify\nwait 2\n";
-	const string LOGIN = "wait 2\nsend ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev mbuyer\ntype m_inpPasswordDev pw\nsend ILSPanelLogin OnClickLogin\nwait 4\n";
 	const string ADJUST = "ILSDataManager/ILSPanelManager/ILSPanelTransferMarket/m_ctrlViewAdjust/m_grid/";
 
 	ServerFixture m_fixture;
@@ -68,7 +67,7 @@ public class MarketTests : IClassFixture<ServerFixture>
 		Assert.Equal(0, World.BuyRequest(third, other, resale, out payment));
 		Assert.True(World.CheckPayment(payment.m_szNo));
 		Assert.Equal(0, World.BuyComplete(third, resale, payment.m_szNo));
-		szOut = m_fixture.RunGame(szData, LOGIN + MARKET + "send ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\nsend " + ADJUST + resale.m_iID + " OnClickComplete 2\nwait 1\nshow\n"
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("mbuyer", false) + MARKET + "send ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\nsend " + ADJUST + resale.m_iID + " OnClickComplete 2\nwait 1\nshow\n"
 			+ "send ILSCtrlPopupPLCUse OnClickSettlement\nwait 4\nshow\n", "mbuyer");
 		Assert.Contains("m_ctrlViewAdjust/m_grid/" + resale.m_iID + "/m_lblState1 = Sold", szOut);
 		Assert.Contains("ILSCtrlPopupPLCUse/m_lblSettlement2 = 6.30", szOut);
@@ -95,7 +94,7 @@ public class MarketTests : IClassFixture<ServerFixture>
 		GameWorld.Payment payment;
 		Assert.Equal(0, World.BuyRequest(World.FindClub("CThirds"), other, sale, out payment));
 
-		string szOut = m_fixture.RunGame(szData, LOGIN.Replace("mbuyer", "cseller") + MARKET + "send ILSPanelTransferMarket OnClickTab 2\nwait 2\n"
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("cseller", false) + MARKET + "send ILSPanelTransferMarket OnClickTab 2\nwait 2\n"
 			+ "send " + ADJUST + sale.m_iID + " OnClickComplete 0\nwait 2\nshow\n");
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = It is already requested.", szOut);
 		Assert.Equal(GameWorld.SALE_ONSALE, sale.m_iSellerState);

@@ -6,7 +6,7 @@ using Xunit;
 public class MatchTests : IClassFixture<ServerFixture>
 {
 	// from Home (its daily check and event popups closed) into the match panel's mode
-	const string TO_MATCH = "send ILSCtrlPopupDailyCheck OnClickExit\nwait 1\nsend ILSCtrlWebView OnClickExit\nsend m_ctrlMenu OnClickMatch\nwait 1\n";
+	public const string TO_MATCH = "send ILSCtrlPopupDailyCheck OnClickExit\nwait 1\nsend ILSCtrlWebView OnClickExit\nsend m_ctrlMenu OnClickMatch\nwait 1\n";
 
 	ServerFixture m_fixture;
 
@@ -17,7 +17,7 @@ public class MatchTests : IClassFixture<ServerFixture>
 
 	GameWorld World { get { return m_fixture.m_server.World; } }
 
-	static string Mode(int iMode)
+	public static string Mode(int iMode)
 	{
 		return TO_MATCH + string.Format("send ILSPanelMatch OnClickSelectMatch {0}\nsend ILSPanelMatch OnClickSelectMatch {0}\nwait 2\nshow\n", iMode);
 	}
@@ -44,7 +44,7 @@ public class MatchTests : IClassFixture<ServerFixture>
 	public void ArcadeStageIsPlayedThroughItsResult()
 	{
 		string szData = ServerFixture.NewDataPath();
-		string szOut = m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub("Arcaders") + Mode(0)
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Guest("Arcaders") + Mode(0)
 			+ "send ILSPanelMatchArcade OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\n"
 			+ "send ILSPanelLivePrevious OnClickStart\nwait 20\nshow\nwait 10\nshow\nwait 85\nshow\nsend ILSCtrlPopupLiveResult OnClickNext\nwait 1\nshow\n");
 		Assert.Contains("ILSPanelMatchArcade/m_ctrlView/m_grid/0/m_lblTeamName = Min-jun Park", szOut);
@@ -109,7 +109,7 @@ public class MatchTests : IClassFixture<ServerFixture>
 	public void ArcadeAutoMatchRunsByItself()
 	{
 		string szData = ServerFixture.NewDataPath();
-		m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub("Autos"));
+		m_fixture.RunGame(szData, ServerFixture.Guest("Autos"));
 		GameWorld.Club club = World.FindClub("Autos");
 		lock (World)
 			World.Give(club, 102, 1);
@@ -128,7 +128,7 @@ public class MatchTests : IClassFixture<ServerFixture>
 	public void TooFewMatchPointsAreRefused()
 	{
 		string szData = ServerFixture.NewDataPath();
-		m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub("Tired"));
+		m_fixture.RunGame(szData, ServerFixture.Guest("Tired"));
 		GameWorld.Club club = World.FindClub("Tired");
 		club.m_iMatchPoint = 3;
 		string szOut = m_fixture.RunGame(szData, "wait 4\n" + Mode(0) + "send ILSPanelMatchArcade OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");

@@ -3,8 +3,6 @@ using Xunit;
 // J11 ranked modes: world ranking, dream league, challenge, through the scene and the server stand-in
 public class RankingTests : IClassFixture<ServerFixture>
 {
-	const string TO_MATCH = "send ILSCtrlPopupDailyCheck OnClickExit\nwait 1\nsend ILSCtrlWebView OnClickExit\nsend m_ctrlMenu OnClickMatch\nwait 1\n";
-
 	ServerFixture m_fixture;
 
 	public RankingTests(ServerFixture fixture)
@@ -14,16 +12,11 @@ public class RankingTests : IClassFixture<ServerFixture>
 
 	GameWorld World { get { return m_fixture.m_server.World; } }
 
-	static string Mode(int iMode)
-	{
-		return TO_MATCH + string.Format("send ILSPanelMatch OnClickSelectMatch {0}\nsend ILSPanelMatch OnClickSelectMatch {0}\nwait 2\nshow\n", iMode);
-	}
-
 	// a guest's club, raised to the level in the world; the script runs on its second start
 	string RunAtLevel(string szClub, int iLevel, string szScript, int iLeague = 0)
 	{
 		string szData = ServerFixture.NewDataPath();
-		m_fixture.RunGame(szData, ServerFixture.SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + ServerFixture.CreateClub(szClub));
+		m_fixture.RunGame(szData, ServerFixture.Guest(szClub));
 		World.FindClub(szClub).m_iLevel = iLevel;
 		World.FindClub(szClub).m_iLeagueID = World.FindClub(szClub).m_iLeagueGroup = iLeague;
 		return m_fixture.RunGame(szData, "wait 4\n" + szScript);
@@ -34,7 +27,7 @@ public class RankingTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void WorldRankingMatchMovesThePoints()
 	{
-		string szOut = RunAtLevel("Climbers", GameWorld.WORLD_RANKING_LEVEL, Mode(2) + "send ILSPanelMatchRanking OnClickLeagueJoin\nwait 2\nshow\n"
+		string szOut = RunAtLevel("Climbers", GameWorld.WORLD_RANKING_LEVEL, MatchTests.Mode(2) + "send ILSPanelMatchRanking OnClickLeagueJoin\nwait 2\nshow\n"
 			+ "send ILSPanelMatchRanking OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n"
 			+ "send ILSPanelLivePrevious OnClickStart\nwait 5\nkey Escape\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\n");
 		GameWorld.Club club = World.FindClub("Climbers");
@@ -55,7 +48,7 @@ public class RankingTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void ModesAreRefusedBelowTheirLevel()
 	{
-		string szOut = RunAtLevel("Rookies", 4, Mode(2) + Mode(5).Substring(TO_MATCH.Length));
+		string szOut = RunAtLevel("Rookies", 4, MatchTests.Mode(2) + MatchTests.Mode(5).Substring(MatchTests.TO_MATCH.Length));
 		Assert.Contains("Opens at club level 5.", szOut);
 		Assert.Contains("Opens at club level 20.", szOut);
 		Assert.DoesNotContain("panel MatchWorldRaking", szOut);
@@ -73,7 +66,7 @@ public class RankingTests : IClassFixture<ServerFixture>
 			World.EnsureRivals();
 			iRival = World.FindClub("Northfield FC").m_iID;
 		}
-		string szOut = RunAtLevel("Leaguers", 3, Mode(3) + string.Format("send ILSPanelMatchDSLeague OnClickDSLeagueMatch {0}\nwait 1\n", iRival)
+		string szOut = RunAtLevel("Leaguers", 3, MatchTests.Mode(3) + string.Format("send ILSPanelMatchDSLeague OnClickDSLeagueMatch {0}\nwait 1\n", iRival)
 			+ "send ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\nsend ILSPanelLivePrevious OnClickStart\nwait 5\nkey Escape\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\n"
 			+ "send ILSPanelMatch OnClickSelectMatch 3\nwait 2\nshow\n", 1);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + iRival + "/m_lblClubName = Northfield FC", szOut);
@@ -89,7 +82,7 @@ public class RankingTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void ChallengeAreaIsJoinedAndPlayed()
 	{
-		string szOut = RunAtLevel("Streakers", 20, Mode(5) + "send ILSPanelMatchInfinity OnClickSelectArea 21\nwait 1\nsend ILSPanelMatchInfinity OnClickJoinArea\nwait 1\n"
+		string szOut = RunAtLevel("Streakers", 20, MatchTests.Mode(5) + "send ILSPanelMatchInfinity OnClickSelectArea 21\nwait 1\nsend ILSPanelMatchInfinity OnClickJoinArea\nwait 1\n"
 			+ "send ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\nsend ILSPanelMatchInfinity OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n"
 			+ "send ILSPanelLivePrevious OnClickStart\nwait 5\nkey Escape\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\n");
 		GameWorld.Club club = World.FindClub("Streakers");

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Http;
 using Xunit;
 
 // one game server for a test class; each test starts the game as its own process against it
@@ -72,11 +74,42 @@ public class ServerFixture : IDisposable
 			return m_server.World.CreateClub(m_server.World.NewAccount(eILSLogin.Dev, szName, "pw"), szName, 2);
 	}
 
-	// a first start on a fresh data folder that logs a developer account in, up to Home
-	public static string Login(string szAccount)
+	// a developer account's login up to Home: on a fresh data folder after the first start's popups, or at a later start
+	public static string Login(string szAccount, bool bFirst = true)
 	{
-		return SIGNUP + string.Format("send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\ntype m_inpPasswordDev pw\n"
-			+ "send ILSPanelLogin OnClickLogin\nwait 3\n", szAccount);
+		return (bFirst ? SIGNUP : "wait 2\n") + string.Format("send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev {0}\n"
+			+ "type m_inpPasswordDev pw\nsend ILSPanelLogin OnClickLogin\nwait 4\n", szAccount);
+	}
+
+	// a guest's first start up to Home with a new club; a later start on the folder logs in by itself
+	public static string Guest(string szClub)
+	{
+		return SIGNUP + "send ILSPanelLogin OnClickGuestLogin\nwait 2\n" + CreateClub(szClub);
+	}
+
+	// a request of the club's account (with a new login key), as the client's request half sends it; the answer's JSON
+	public string Post(GameWorld.Club club, eILSMessage eMessage, params object[] arrParam)
+	{
+		GameWorld world = m_server.World;
+		Dictionary<string, string> map = new Dictionary<string, string>();
+		lock (world)
+		{
+			foreach (GameWorld.Account account in world.m_mapAccount.Values)
+			{
+				if (account.m_iClubID == club.m_iID)
+				{
+					world.Login(account);
+					map["Account"] = account.m_szAccount;
+					map["LoginKey"] = account.m_szLoginKey;
+				}
+			}
+		}
+		map["MSG"] = ((int)eMessage).ToString();
+		map["Version"] = world.m_iVersion.ToString();
+		for (int i = 0; i < arrParam.Length; i++)
+			map["P" + i] = arrParam[i].ToString();
+		using (HttpClient client = new HttpClient())
+			return client.PostAsync(m_szUrl, new FormUrlEncodedContent(map)).Result.Content.ReadAsStringAsync().Result;
 	}
 
 	// a first start up to Home: a new developer account and its club (names unique in the fixture's world)

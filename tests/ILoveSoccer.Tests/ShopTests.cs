@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -85,10 +84,10 @@ public class ShopTests : IClassFixture<ServerFixture>
 
 		string szData = JsonSerializer.Serialize(new Dictionary<string, object> { { "orderId", "GPA.1" }, { "productId", "ils_10101" } });
 		string szSignature = Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(szData)));
-		Assert.Contains("\"ResultNumber\":6,", Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, "forged"));
-		Assert.Contains("\"ResultNumber\":0,", Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, szSignature));
+		Assert.Contains("\"ResultNumber\":6,", m_fixture.Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, "forged"));
+		Assert.Contains("\"ResultNumber\":0,", m_fixture.Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, szSignature));
 		Assert.Equal(GameWorld.START_GP + 100 + 10, club.m_iGP);
-		Assert.Contains("\"ResultNumber\":5,", Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, szSignature));
+		Assert.Contains("\"ResultNumber\":5,", m_fixture.Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, szSignature));
 		Assert.Equal(GameWorld.START_GP + 110, club.m_iGP);
 	}
 
@@ -147,21 +146,4 @@ public class ShopTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The exchange failed.", szOut);
 	}
 
-	// a request of the club's account to the server, as the client's request half sends it
-	string Post(GameWorld.Club club, eILSMessage eMsg, params string[] arrP)
-	{
-		GameWorld.Account account = null;
-		foreach (GameWorld.Account a in World.m_mapAccount.Values)
-		{
-			if (a.m_iClubID == club.m_iID)
-				account = a;
-		}
-		Dictionary<string, string> mapForm = new Dictionary<string, string> {
-			{ "MSG", ((int)eMsg).ToString() }, { "Version", World.m_iVersion.ToString() },
-			{ "Account", account.m_szAccount }, { "LoginKey", account.m_szLoginKey } };
-		for (int i = 0; i < arrP.Length; i++)
-			mapForm["P" + i] = arrP[i];
-		using (HttpClient client = new HttpClient())
-			return client.PostAsync(m_fixture.m_szUrl, new FormUrlEncodedContent(mapForm)).Result.Content.ReadAsStringAsync().Result;
-	}
 }

@@ -15,8 +15,7 @@ public class SquadTests : IClassFixture<ServerFixture>
 	// the start of a club made in the world: its account logs in (the first start's popups when bFirst) and opens the squad
 	static string Login(string szAccount, bool bFirst)
 	{
-		return (bFirst ? ServerFixture.SIGNUP : "wait 1\n") + "send ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev " + szAccount
-			+ "\ntype m_inpPasswordDev pw\nsend ILSPanelLogin OnClickLogin\nwait 3\nsend m_ctrlMenu OnClickSquad\nwait 2\n";
+		return ServerFixture.Login(szAccount, bFirst) + "send m_ctrlMenu OnClickSquad\nwait 2\n";
 	}
 
 	static string Card(GameWorld.Club club, int iSlot)

@@ -23,11 +23,6 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		World.m_iClockShift = iDay * 86400 + iSec + 60 - (int)GameWorld.Now().TimeOfDay.TotalSeconds;
 	}
 
-	static string Login(string szAccount)
-	{
-		return "wait 2\nsend ILSPanelLogin OnClickLogin\nwait 1\ntype m_inpAccountDev " + szAccount + "\ntype m_inpPasswordDev pw\nsend ILSPanelLogin OnClickLogin\nwait 4\n";
-	}
-
 	GameWorld.Club NewClub(string szName)
 	{
 		GameWorld.Account account = World.NewAccount(eILSLogin.Dev, szName, "pw");
@@ -72,7 +67,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 
 		string WALLET = "wait 1\nsend ILSCtrlPopupMsg OnClickOK\nsend ILSPanelMatchTourBetting OnPopupOK 0\nwait 1\n"
 			+ "send ILSCtrlPopupWallet OnClickPaste\nsend ILSCtrlPopupWallet OnClickVerify\nwait 2\n";
-		szOut = m_fixture.RunGame(szData, Login("tplayer") + TOUR + "send ILSPanelMatchTournament OnClickVS\nwait 2\nshow\n"
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("tplayer", false) + TOUR + "send ILSPanelMatchTournament OnClickVS\nwait 2\nshow\n"
 			+ "send m_ctrlVSList0 OnClickTeamCompare\nwait 2\nshow\nsend ILSCtrlPopupMatchPreview OnClickExit\nsend ILSCtrlPopupTourVS OnClickExit\n"
 			+ "send ILSPanelMatchTournament OnClickLobby\nwait 2\nsend ILSPanelMatchTourLobby OnClickBetMenu 1\nwait 2\nshow\n"
 			+ "send ILSPanelMatchTourLobby OnClickBetting\nwait 2\nsend ILSPanelMatchTourBetting OnClickBetting\n" + WALLET
@@ -90,7 +85,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		Assert.Contains("m_lblRate = 250%", szOut);
 
 		ClockTo(AWARDS, 0);
-		szOut = m_fixture.RunGame(szData, Login("tplayer") + TOUR + "send ILSPanelMatchTournament OnClickLobby\nwait 2\n"
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("tplayer", false) + TOUR + "send ILSPanelMatchTournament OnClickLobby\nwait 2\n"
 			+ "send ILSPanelMatchTourLobby OnClickAdjustment\nwait 2\nshow\n"
 			+ "send ILSDataManager/ILSPanelManager/ILSPanelMatchTourAdjustment/m_listTeam/m_grid/1 OnClickResult\nwait 2\nshow\n"
 			+ "send ILSCtrpPopupAdjustment OnClickAdjustment\nwait 4\nshow\n", "tplayer");
@@ -118,7 +113,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		m_fixture.RunGame(szData, ServerFixture.Home("tpoor", "TPoor"));
 		GameWorld.Club poor = World.FindClub("TPoor");
 		poor.m_iSP = 500;
-		string szOut = m_fixture.RunGame(szData, Login("tpoor") + TOUR + "send ILSPanelMatchTournament OnClickJoin\nwait 1\nshow\n"
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("tpoor", false) + TOUR + "send ILSPanelMatchTournament OnClickJoin\nwait 1\nshow\n"
 			+ "send ILSCtrlPopupMsg OnClickOK\nsend ILSCtrlManager OnPopupOK 102\nwait 2\nshow\n");
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Not enough SP. Go to the shop?", szOut);
 		Assert.Contains("panel Shop", szOut);
