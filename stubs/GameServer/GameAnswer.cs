@@ -18,6 +18,12 @@ public class GameAnswer
 		m_iMessage = iMessage;
 	}
 
+	// the request refused with the error (the client's eILSServerErrorMessage is the message's number plus the result)
+	public void Refuse(eILSServerErrorMessage eError)
+	{
+		m_iResult = (int)eError - m_iMessage;
+	}
+
 	// a record of iNum fields (the eILSMSG* enum's Num), all "0" until set
 	public static string[] Row(int iNum)
 	{

@@ -38,7 +38,7 @@ public partial class GameServer
 			GameWorld.Association association = MyAssociation(req.MyClub());
 			if (association == null)
 			{
-				Refuse(answer, eILSServerErrorMessage.AssociationMemberList_IsNotJoinAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationMemberList_IsNotJoinAssociation);
 				return;
 			}
 			List<string[]> list = new List<string[]>();
@@ -49,13 +49,13 @@ public partial class GameServer
 		m_mapHandler[eILSMessage.AssociationFound] = (req, answer) => {
 			GameWorld.Club club = req.MyClub();
 			if (club.m_iAssociationID != 0)
-				Refuse(answer, eILSServerErrorMessage.AssociationFound_AlreadyJoinOtherAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationFound_AlreadyJoinOtherAssociation);
 			else if (club.m_iLevel < GameWorld.ASSOCIATION_FOUND_LEVEL)
-				Refuse(answer, eILSServerErrorMessage.AssociationFound_IsNotClubLevelAssociationFound);
+				answer.Refuse(eILSServerErrorMessage.AssociationFound_IsNotClubLevelAssociationFound);
 			else if (club.m_iSP < GameWorld.ASSOCIATION_FOUND_SP)
-				Refuse(answer, eILSServerErrorMessage.AssociationFound_IsNotEnoughSP);
+				answer.Refuse(eILSServerErrorMessage.AssociationFound_IsNotEnoughSP);
 			else if (m_world.FindAssociation(req.P(0)) != null)
-				Refuse(answer, eILSServerErrorMessage.AssociationFound_AlreadyExistName);
+				answer.Refuse(eILSServerErrorMessage.AssociationFound_AlreadyExistName);
 			else
 			{
 				club.m_iSP -= GameWorld.ASSOCIATION_FOUND_SP;
@@ -66,9 +66,9 @@ public partial class GameServer
 			GameWorld.Club club = req.MyClub();
 			GameWorld.Association association = MyAssociation(club);
 			if (association == null)
-				Refuse(answer, eILSServerErrorMessage.AssociationClose_IsNotJoinAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationClose_IsNotJoinAssociation);
 			else if (association.m_iLeaderID != club.m_iID)
-				Refuse(answer, eILSServerErrorMessage.AssociationClose_IsNotAssociationLeader);
+				answer.Refuse(eILSServerErrorMessage.AssociationClose_IsNotAssociationLeader);
 			else
 			{
 				foreach (int iClubID in association.m_listMember.ToArray())
@@ -87,17 +87,17 @@ public partial class GameServer
 			GameWorld.Association association = MyAssociation(club);
 			GameWorld.Club target = m_world.FindClub(req.P(0));
 			if (target == null)
-				Refuse(answer, eILSServerErrorMessage.AssociationInvite_IsNotExistClub);
+				answer.Refuse(eILSServerErrorMessage.AssociationInvite_IsNotExistClub);
 			else if (association == null)
-				Refuse(answer, eILSServerErrorMessage.AssociationInvite_IsNotJoinAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationInvite_IsNotJoinAssociation);
 			else if (association.m_iLeaderID != club.m_iID && association.m_iSubLeaderID != club.m_iID)
-				Refuse(answer, eILSServerErrorMessage.AssociationInvite_IsNotAssociationLeaderOrSubLeader);
+				answer.Refuse(eILSServerErrorMessage.AssociationInvite_IsNotAssociationLeaderOrSubLeader);
 			else if (m_world.IsAssociationFull(association))
-				Refuse(answer, eILSServerErrorMessage.AssociationInvite_AssociationMemberFull);
+				answer.Refuse(eILSServerErrorMessage.AssociationInvite_AssociationMemberFull);
 			else if (target.m_iAssociationID != 0)
-				Refuse(answer, eILSServerErrorMessage.AssociationInvite_AlreadyJoinOtherAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationInvite_AlreadyJoinOtherAssociation);
 			else if (target.m_iLevel < GameWorld.ASSOCIATION_JOIN_LEVEL)
-				Refuse(answer, eILSServerErrorMessage.AssociationInvite_LowTargetClubLevel);
+				answer.Refuse(eILSServerErrorMessage.AssociationInvite_LowTargetClubLevel);
 			else
 				m_world.SendMail(target, association.m_szName, MAIL_INVITE, ITEM_ASSOCIATION_MAIL, 0, association.m_iID);
 		};
@@ -107,13 +107,13 @@ public partial class GameServer
 			GameWorld.Association association;
 			m_world.m_mapAssociation.TryGetValue(req.PInt(0), out association);
 			if (club.m_iLevel < GameWorld.ASSOCIATION_JOIN_LEVEL)
-				Refuse(answer, eILSServerErrorMessage.AssociationJoin_LowTargetClubLevel);
+				answer.Refuse(eILSServerErrorMessage.AssociationJoin_LowTargetClubLevel);
 			else if (club.m_iAssociationID != 0)
-				Refuse(answer, eILSServerErrorMessage.AssociationJoin_AlreadyJoinOtherAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationJoin_AlreadyJoinOtherAssociation);
 			else if (association == null)
-				Refuse(answer, eILSServerErrorMessage.AssociationJoin_IsNotExistAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationJoin_IsNotExistAssociation);
 			else if (m_world.IsAssociationFull(association))
-				Refuse(answer, eILSServerErrorMessage.AssociationJoin_AssociationMemberFull);
+				answer.Refuse(eILSServerErrorMessage.AssociationJoin_AssociationMemberFull);
 			else
 				m_world.SendMail(m_world.GetClub(association.m_iLeaderID), club.m_szName, MAIL_JOIN, ITEM_ASSOCIATION_MAIL, 0, club.m_iID);
 		};
@@ -122,11 +122,11 @@ public partial class GameServer
 			GameWorld.Association association;
 			m_world.m_mapAssociation.TryGetValue(req.PInt(0), out association);
 			if (club.m_iAssociationID != 0)
-				Refuse(answer, eILSServerErrorMessage.AssociationInviteAccept_AlreadyJoinOtherAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationInviteAccept_AlreadyJoinOtherAssociation);
 			else if (association == null)
-				Refuse(answer, eILSServerErrorMessage.AssociationInviteAccept_IsNotExistAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationInviteAccept_IsNotExistAssociation);
 			else if (m_world.IsAssociationFull(association))
-				Refuse(answer, eILSServerErrorMessage.AssociationInviteAccept_AssociationMemberFull);
+				answer.Refuse(eILSServerErrorMessage.AssociationInviteAccept_AssociationMemberFull);
 			else
 				m_world.JoinAssociation(association, club);
 		};
@@ -135,13 +135,13 @@ public partial class GameServer
 			GameWorld.Association association = MyAssociation(club);
 			GameWorld.Club target = m_world.GetClub(req.PInt(0));
 			if (association == null)
-				Refuse(answer, eILSServerErrorMessage.AssociationJoinAccept_IsNotJoinAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationJoinAccept_IsNotJoinAssociation);
 			else if (association.m_iLeaderID != club.m_iID)
-				Refuse(answer, eILSServerErrorMessage.AssociationJoinAccept_IsNotAssociationLeader);
+				answer.Refuse(eILSServerErrorMessage.AssociationJoinAccept_IsNotAssociationLeader);
 			else if (m_world.IsAssociationFull(association))
-				Refuse(answer, eILSServerErrorMessage.AssociationJoinAccept_AssociationMemberFull);
+				answer.Refuse(eILSServerErrorMessage.AssociationJoinAccept_AssociationMemberFull);
 			else if (target == null || target.m_iAssociationID != 0)
-				Refuse(answer, eILSServerErrorMessage.AssociationJoinAccept_AlreadyJoinOtherAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationJoinAccept_AlreadyJoinOtherAssociation);
 			else
 				m_world.JoinAssociation(association, target);
 		};
@@ -152,7 +152,7 @@ public partial class GameServer
 			if (association == null)
 				return;
 			if (target == null || target.m_iAssociationID != association.m_iID || target.m_iID == association.m_iLeaderID)
-				Refuse(answer, eILSServerErrorMessage.AssociationExpulsion_IsNotSameAssociationMember);
+				answer.Refuse(eILSServerErrorMessage.AssociationExpulsion_IsNotSameAssociationMember);
 			else
 			{
 				m_world.LeaveAssociation(association, target);
@@ -167,7 +167,7 @@ public partial class GameServer
 				return;
 			int iCost = m_world.AssociationLevelRow(association.m_iLevel)[0];
 			if (iCost == 0 || m_world.AssociationFund(association) < iCost)
-				Refuse(answer, eILSServerErrorMessage.AssociationLevelUp_IsNotEnoughContribution);
+				answer.Refuse(eILSServerErrorMessage.AssociationLevelUp_IsNotEnoughContribution);
 			else
 			{
 				association.m_iUseContribution += iCost;
@@ -181,7 +181,7 @@ public partial class GameServer
 			if (association == null)
 				return;
 			if (target == null || target.m_iAssociationID != association.m_iID)
-				Refuse(answer, eILSServerErrorMessage.AssociationLeaderChange_IsNotSameAssociationMember);
+				answer.Refuse(eILSServerErrorMessage.AssociationLeaderChange_IsNotSameAssociationMember);
 			else
 			{
 				if (association.m_iSubLeaderID == target.m_iID)
@@ -196,7 +196,7 @@ public partial class GameServer
 			if (association == null)
 				return;
 			if (target == null || target.m_iAssociationID != association.m_iID || target.m_iID == association.m_iLeaderID)
-				Refuse(answer, eILSServerErrorMessage.AssociationSubLeaderChange_IsNotSameAssociationMember);
+				answer.Refuse(eILSServerErrorMessage.AssociationSubLeaderChange_IsNotSameAssociationMember);
 			else
 				association.m_iSubLeaderID = target.m_iID;
 		};
@@ -206,9 +206,9 @@ public partial class GameServer
 			if (association == null)
 				return;
 			if (m_world.FindAssociation(req.P(0)) != null)
-				Refuse(answer, eILSServerErrorMessage.AssociationNameChange_AlreadyExistName);
+				answer.Refuse(eILSServerErrorMessage.AssociationNameChange_AlreadyExistName);
 			else if (m_world.AssociationFund(association) < GameWorld.ASSOCIATION_RENAME)
-				Refuse(answer, eILSServerErrorMessage.AssociationNameChange_IsNotEnoughContribution);
+				answer.Refuse(eILSServerErrorMessage.AssociationNameChange_IsNotEnoughContribution);
 			else
 			{
 				association.m_iUseContribution += GameWorld.ASSOCIATION_RENAME;
@@ -239,7 +239,7 @@ public partial class GameServer
 			GameWorld.Association association = MyAssociation(club);
 			if (association == null)
 			{
-				Refuse(answer, eILSServerErrorMessage.AssociationLeave_IsNotJoinAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationLeave_IsNotJoinAssociation);
 				return;
 			}
 			m_world.LeaveAssociation(association, club);
@@ -259,11 +259,11 @@ public partial class GameServer
 			if (iKind < 0 || iKind >= GameWorld.ASSOCIATION_DONATION_SP.Length)
 				throw new FormatException("no donation " + iKind);
 			if (association == null)
-				Refuse(answer, eILSServerErrorMessage.AssociationDonation_IsNotJoinAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationDonation_IsNotJoinAssociation);
 			else if (club.m_dtDonation.Date == GameWorld.Now().Date)
-				Refuse(answer, eILSServerErrorMessage.AssociationDonation_IsNotCanDonationCool);
+				answer.Refuse(eILSServerErrorMessage.AssociationDonation_IsNotCanDonationCool);
 			else if (club.m_iSP < GameWorld.ASSOCIATION_DONATION_SP[iKind] || club.m_iGP < GameWorld.ASSOCIATION_DONATION_GP[iKind])
-				Refuse(answer, eILSServerErrorMessage.AssociationDonation_IsNotEnoughSP);
+				answer.Refuse(eILSServerErrorMessage.AssociationDonation_IsNotEnoughSP);
 			else
 			{
 				club.m_dtDonation = GameWorld.Now();
@@ -277,9 +277,9 @@ public partial class GameServer
 			GameWorld.Club club = req.MyClub();
 			GameWorld.Association association = MyAssociation(club);
 			if (association == null)
-				Refuse(answer, eILSServerErrorMessage.AssociationAttendance_IsNotJoinAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationAttendance_IsNotJoinAssociation);
 			else if (club.m_dtAttendance.Date == GameWorld.Now().Date)
-				Refuse(answer, eILSServerErrorMessage.AssociationAttendance_IsNotCanAttendanceCool);
+				answer.Refuse(eILSServerErrorMessage.AssociationAttendance_IsNotCanAttendanceCool);
 			else
 			{
 				club.m_dtAttendance = GameWorld.Now();
@@ -295,9 +295,9 @@ public partial class GameServer
 			int iBuilding = Building(req);
 			int iCost = m_world.BuildingUpgradeCost(iBuilding, association.m_arrBuilding[iBuilding] + 1);
 			if (association.m_arrBuilding[iBuilding] >= GameWorld.ASSOCIATION_BUILDING_MAX || iCost == 0)
-				Refuse(answer, eILSServerErrorMessage.AssociationBuildingUpgrade_AlreadyBuildingMaxLevel);
+				answer.Refuse(eILSServerErrorMessage.AssociationBuildingUpgrade_AlreadyBuildingMaxLevel);
 			else if (m_world.AssociationFund(association) < iCost)
-				Refuse(answer, eILSServerErrorMessage.AssociationBuildingUpgrade_IsNotEnoughContribution);
+				answer.Refuse(eILSServerErrorMessage.AssociationBuildingUpgrade_IsNotEnoughContribution);
 			else
 			{
 				association.m_iUseContribution += iCost;
@@ -313,9 +313,9 @@ public partial class GameServer
 			int iBuilding = Building(req);
 			int iCost = m_world.BuildingBuffCost(iBuilding, association.m_listMember.Count) * req.PInt(1) / 2;
 			if (GameWorld.SecondsLeft(association.m_arrBuildingEnd[iBuilding]) > 0)
-				Refuse(answer, eILSServerErrorMessage.AssociationBuildingBuff_AlreadyUseBuff);
+				answer.Refuse(eILSServerErrorMessage.AssociationBuildingBuff_AlreadyUseBuff);
 			else if (m_world.AssociationFund(association) < iCost)
-				Refuse(answer, eILSServerErrorMessage.AssociationBuildingBuff_IsNotEnoughContribution);
+				answer.Refuse(eILSServerErrorMessage.AssociationBuildingBuff_IsNotEnoughContribution);
 			else
 			{
 				association.m_iUseContribution += iCost;
@@ -343,20 +343,15 @@ public partial class GameServer
 			if (item == null || item.m_iCategory != GameWorld.SHOP_ASSOCIATION)
 				throw new FormatException("no shop item " + req.P(0));
 			if (MyAssociation(club) == null)
-				Refuse(answer, eILSServerErrorMessage.AssociationBuyItem_IsNotJoinAssociation);
+				answer.Refuse(eILSServerErrorMessage.AssociationBuyItem_IsNotJoinAssociation);
 			else if (club.m_iContributionTotal - club.m_iContributionUse < item.m_iPrice)
-				Refuse(answer, eILSServerErrorMessage.AssociationBuyItem_IsNotEnoughContribution);
+				answer.Refuse(eILSServerErrorMessage.AssociationBuyItem_IsNotEnoughContribution);
 			else
 			{
 				club.m_iContributionUse += item.m_iPrice;
 				m_world.Give(club, m_world.BaseItem(item), item.m_arrG[0]);
 			}
 		};
-	}
-
-	static void Refuse(GameAnswer answer, eILSServerErrorMessage eError)
-	{
-		answer.m_iResult = (int)eError - answer.m_iMessage;
 	}
 
 	GameWorld.Association MyAssociation(GameWorld.Club club)
@@ -371,9 +366,9 @@ public partial class GameServer
 	{
 		GameWorld.Association association = MyAssociation(req.MyClub());
 		if (association == null)
-			Refuse(answer, eNotJoin);
+			answer.Refuse(eNotJoin);
 		else if (association.m_iLeaderID != req.MyClub().m_iID)
-			Refuse(answer, eNotLeader);
+			answer.Refuse(eNotLeader);
 		else
 			return association;
 		return null;
@@ -384,9 +379,9 @@ public partial class GameServer
 	{
 		GameWorld.Association association = MyAssociation(req.MyClub());
 		if (association == null)
-			Refuse(answer, eNotJoin);
+			answer.Refuse(eNotJoin);
 		else if (association.m_iLeaderID != req.MyClub().m_iID && association.m_iSubLeaderID != req.MyClub().m_iID)
-			Refuse(answer, eNotManager);
+			answer.Refuse(eNotManager);
 		else
 			return association;
 		return null;

@@ -30,7 +30,7 @@ public partial class GameServer
 			{
 				if (WornBy(club, req.PInt(0)) == null)
 					throw new FormatException("no such item");
-				answer.m_iResult = (int)eILSServerErrorMessage.SellEquipment_WearEquipmentIsNotSell - (int)eILSMessage.SellEquipment;
+				answer.Refuse(eILSServerErrorMessage.SellEquipment_WearEquipmentIsNotSell);
 				return;
 			}
 			club.m_listEquip.Remove(equip);
@@ -41,7 +41,7 @@ public partial class GameServer
 			int iCount = req.MyClub().m_listEquip.Count;
 			int iSP = m_world.SellEquipmentGrade(req.MyClub(), req.PInt(0));
 			if (req.MyClub().m_listEquip.Count == iCount)
-				answer.m_iResult = (int)eILSServerErrorMessage.SellEquipmentGrade_IsNotEquipmentGrade - (int)eILSMessage.SellEquipmentGrade;
+				answer.Refuse(eILSServerErrorMessage.SellEquipmentGrade_IsNotEquipmentGrade);
 			answer.m_iParam = iSP;
 		};
 		// P0 player, P1 item, P2 slot
@@ -58,9 +58,9 @@ public partial class GameServer
 			GameWorld.Player player = MyPlayer(req, req.PInt(0));
 			int iSlot = Slot(req.PInt(1));
 			if (player.m_arrEquip[iSlot] == null)
-				answer.m_iResult = (int)eILSServerErrorMessage.DetachEquipment_IsNotWearEquipment - (int)eILSMessage.DetachEquipment;
+				answer.Refuse(eILSServerErrorMessage.DetachEquipment_IsNotWearEquipment);
 			else if (club.m_listEquip.Count >= m_world.CabinetMax(club))
-				answer.m_iResult = (int)eILSServerErrorMessage.DetachEquipment_CabinetFull - (int)eILSMessage.DetachEquipment;
+				answer.Refuse(eILSServerErrorMessage.DetachEquipment_CabinetFull);
 			else
 			{
 				club.m_listEquip.Add(player.m_arrEquip[iSlot]);

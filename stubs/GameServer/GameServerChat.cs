@@ -14,13 +14,13 @@ public partial class GameServer
 			GameWorld.Club other = eType == eILSChatType.Whisper ? m_world.FindClub(req.P(5)) : null;
 			if (m_world.IsChatBlocked(club))
 			{
-				Refuse(answer, eILSServerErrorMessage.SendChat_ChatBlock);
+				answer.Refuse(eILSServerErrorMessage.SendChat_ChatBlock);
 				answer.m_iParam = GameWorld.SecondsLeft(club.m_dtChatBlock);
 				return;
 			}
 			if (eType == eILSChatType.Whisper && other == null)
 			{
-				Refuse(answer, eILSServerErrorMessage.SendChat_IsNotExistWhisperClub);
+				answer.Refuse(eILSServerErrorMessage.SendChat_IsNotExistWhisperClub);
 				return;
 			}
 			string[] chat = m_world.AddChat(club, eType, req.PInt(0), req.P(6));
@@ -54,7 +54,7 @@ public partial class GameServer
 			GameWorld.Club club = m_world.GetClub(req.PInt(0)) ?? m_world.FindClub(req.P(1).Trim());
 			if (club == null)
 			{
-				Refuse(answer, eILSServerErrorMessage.ChatClubInfo_IsNotExistWhisperClub);
+				answer.Refuse(eILSServerErrorMessage.ChatClubInfo_IsNotExistWhisperClub);
 				return;
 			}
 			GameWorld.Association association;

@@ -15,7 +15,7 @@ public partial class GameServer
 				throw new FormatException("club exists or no name");
 			if (m_world.FindClub(req.P(0)) != null)
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.CreateClub_AlreadyExist - (int)eILSMessage.CreateClub;
+				answer.Refuse(eILSServerErrorMessage.CreateClub_AlreadyExist);
 				return;
 			}
 			GameWorld.Club club = m_world.CreateClub(req.m_account, req.P(0), req.PInt(1));

@@ -17,7 +17,7 @@ public partial class GameServer
 			GameWorld.Club other = m_world.FindClub(szName);
 			if (other != null && other != club)
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.ChangeClubName_AlreadyExist - (int)eILSMessage.ChangeClubName;
+				answer.Refuse(eILSServerErrorMessage.ChangeClubName_AlreadyExist);
 				return;
 			}
 			club.m_szName = szName;
@@ -41,10 +41,10 @@ public partial class GameServer
 			if (next.iLevel == 0 || club.m_arrSocial[iSocial] >= m_world.GetClubLevel(club.m_iLevel).iSocialLevelLimit)
 				throw new FormatException("social at its highest level");
 			if (club.m_arrSocialUpgrade[iSocial])
-				answer.m_iResult = (GameWorld.SocialCool(club, iSocial) > 0 ? (int)eILSServerErrorMessage.UpgradeSocial_UpgradeProcessState
-					: (int)eILSServerErrorMessage.UpgradeSocial_UpgradeCompleteState) - (int)eILSMessage.UpgradeSocial;
+				answer.Refuse(GameWorld.SocialCool(club, iSocial) > 0 ? eILSServerErrorMessage.UpgradeSocial_UpgradeProcessState
+					: eILSServerErrorMessage.UpgradeSocial_UpgradeCompleteState);
 			else if (club.m_iSP < next.iCommission)
-				answer.m_iResult = (int)eILSServerErrorMessage.UpgradeSocial_IsNotEnoughSP - (int)eILSMessage.UpgradeSocial;
+				answer.Refuse(eILSServerErrorMessage.UpgradeSocial_IsNotEnoughSP);
 			else
 			{
 				club.m_iSP -= next.iCommission;
@@ -56,9 +56,9 @@ public partial class GameServer
 			GameWorld.Club club = req.MyClub();
 			int iSocial = SocialIndex(req);
 			if (!club.m_arrSocialUpgrade[iSocial])
-				answer.m_iResult = (int)eILSServerErrorMessage.UpgradeSocialComplete_IsNotUpgradeProcessState - (int)eILSMessage.UpgradeSocialComplete;
+				answer.Refuse(eILSServerErrorMessage.UpgradeSocialComplete_IsNotUpgradeProcessState);
 			else if (GameWorld.SocialCool(club, iSocial) > 0)
-				answer.m_iResult = (int)eILSServerErrorMessage.UpgradeSocialComplete_IsNotUpgradeCompleteState - (int)eILSMessage.UpgradeSocialComplete;
+				answer.Refuse(eILSServerErrorMessage.UpgradeSocialComplete_IsNotUpgradeCompleteState);
 			else
 			{
 				m_world.PayProceeds(club);

@@ -15,7 +15,7 @@ public partial class GameServer
 				throw new FormatException("no exchange " + iIndex);
 			if (!m_world.EventExchange(club, iIndex))
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.EventItemExchange_IsNotEnoughEventItem - (int)eILSMessage.EventItemExchange;
+				answer.Refuse(eILSServerErrorMessage.EventItemExchange_IsNotEnoughEventItem);
 				return;
 			}
 			string[] r = GameAnswer.Row((int)eILSMSGReceiveItem.Num);

@@ -30,7 +30,7 @@ public partial class GameServer
 			GameWorld.Club club = Connect(req);
 			if (req.P(0).Trim() == string.Empty)
 			{
-				Refuse(answer, eILSServerErrorMessage.FriendSearch_ClubNameBlank);
+				answer.Refuse(eILSServerErrorMessage.FriendSearch_ClubNameBlank);
 				return;
 			}
 			List<string[]> list = new List<string[]>();
@@ -45,18 +45,18 @@ public partial class GameServer
 			GameWorld.Club club = Connect(req), other = OtherClub(req);
 			int iMax = ILSGlobal.GetFriendMaxCount();
 			if (other == club || m_world.FriendState(club, other.m_iID) != eILSFriendState.Ready)
-				Refuse(answer, eILSServerErrorMessage.FriendAdd_StateCannotSendRequest);
+				answer.Refuse(eILSServerErrorMessage.FriendAdd_StateCannotSendRequest);
 			else if (m_world.FriendCount(club, eILSFriendState.Complete) + m_world.FriendCount(club, eILSFriendState.Request) >= iMax)
-				Refuse(answer, eILSServerErrorMessage.FriendAdd_FriendListFull);
+				answer.Refuse(eILSServerErrorMessage.FriendAdd_FriendListFull);
 			else if (m_world.FriendCount(other, eILSFriendState.Receive) >= iMax)
-				Refuse(answer, eILSServerErrorMessage.FriendAdd_OpponentClubReceiveListFull);
+				answer.Refuse(eILSServerErrorMessage.FriendAdd_OpponentClubReceiveListFull);
 			else
 				m_world.RequestFriend(club, other);
 		};
 		m_mapHandler[eILSMessage.FriendCancel] = (req, answer) => {
 			GameWorld.Club club = Connect(req), other = OtherClub(req);
 			if (m_world.FriendState(club, other.m_iID) != eILSFriendState.Request)
-				Refuse(answer, eILSServerErrorMessage.FriendCancel_IsNotRequestState);
+				answer.Refuse(eILSServerErrorMessage.FriendCancel_IsNotRequestState);
 			else
 				m_world.Unfriend(club, other);
 		};
@@ -64,27 +64,27 @@ public partial class GameServer
 			GameWorld.Club club = Connect(req), other = OtherClub(req);
 			int iMax = ILSGlobal.GetFriendMaxCount();
 			if (m_world.FriendState(club, other.m_iID) != eILSFriendState.Receive)
-				Refuse(answer, eILSServerErrorMessage.FriendAccept_IsNotReceiveState);
+				answer.Refuse(eILSServerErrorMessage.FriendAccept_IsNotReceiveState);
 			else if (m_world.FriendCount(club, eILSFriendState.Complete) >= iMax)
-				Refuse(answer, eILSServerErrorMessage.FriendAccept_FriendListFull);
+				answer.Refuse(eILSServerErrorMessage.FriendAccept_FriendListFull);
 			else if (m_world.FriendCount(other, eILSFriendState.Complete) >= iMax)
-				Refuse(answer, eILSServerErrorMessage.FriendAccept_OpponentClubFriendListFull);
+				answer.Refuse(eILSServerErrorMessage.FriendAccept_OpponentClubFriendListFull);
 			else
 				m_world.MakeFriends(club, other);
 		};
 		m_mapHandler[eILSMessage.FriendReject] = (req, answer) => {
 			GameWorld.Club club = Connect(req), other = OtherClub(req);
 			if (m_world.FriendState(club, other.m_iID) != eILSFriendState.Receive)
-				Refuse(answer, eILSServerErrorMessage.FriendReject_IsNotReceiveState);
+				answer.Refuse(eILSServerErrorMessage.FriendReject_IsNotReceiveState);
 			else
 				m_world.Unfriend(club, other);
 		};
 		m_mapHandler[eILSMessage.FriendDelete] = (req, answer) => {
 			GameWorld.Club club = Connect(req), other = OtherClub(req);
 			if (m_world.FriendState(club, other.m_iID) != eILSFriendState.Complete)
-				Refuse(answer, eILSServerErrorMessage.FriendDelete_OpponentClubIsNotFriendState);
+				answer.Refuse(eILSServerErrorMessage.FriendDelete_OpponentClubIsNotFriendState);
 			else if (!m_world.CanDeleteFriend(club))
-				Refuse(answer, eILSServerErrorMessage.FriendDelete_DeleteDayMaxOver);
+				answer.Refuse(eILSServerErrorMessage.FriendDelete_DeleteDayMaxOver);
 			else
 			{
 				m_world.CountDelete(club);
@@ -98,13 +98,13 @@ public partial class GameServer
 			if (!club.m_mapFriend.TryGetValue(other.m_iID, out friend) || friend.m_eState != eILSFriendState.Complete)
 				throw new FormatException("not a friend " + other.m_iID);
 			if (!m_world.CanSendTrophy(friend) || !m_world.SendTrophy(club, other))
-				Refuse(answer, eILSServerErrorMessage.FriendTrophy_TrophyReceiveDayMaxOver);
+				answer.Refuse(eILSServerErrorMessage.FriendTrophy_TrophyReceiveDayMaxOver);
 		};
 		// the friend's club, squad and both squads' stats; the client then starts the live match (MatchStart)
 		m_mapHandler[eILSMessage.FriendMatch] = (req, answer) => {
 			GameWorld.Club club = Connect(req), other = OtherClub(req);
 			if (m_world.FriendState(club, other.m_iID) != eILSFriendState.Complete)
-				Refuse(answer, eILSServerErrorMessage.FriendMatch_IsNotFriend);
+				answer.Refuse(eILSServerErrorMessage.FriendMatch_IsNotFriend);
 			else
 				SetOpponent(answer, club, other);
 		};

@@ -91,7 +91,7 @@ public partial class GameServer
 			GameWorld.Association association;
 			if (!m_world.m_mapAssociation.TryGetValue(club.m_iAssociationID, out association))
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.AssociationBuildingInfo_IsNotJoinAssociation - (int)eILSMessage.AssociationBuildingInfo;
+				answer.Refuse(eILSServerErrorMessage.AssociationBuildingInfo_IsNotJoinAssociation);
 				return;
 			}
 			string[] arrRow = GameAnswer.Row((int)eILSMSGAssociationBuildingInfo.Num);
@@ -165,9 +165,9 @@ public partial class GameServer
 		m_mapHandler[eILSMessage.ReviewAlarm] = (req, answer) => {
 			GameWorld.Club club = req.MyClub();
 			if (club.m_arrAlarm[(int)eILSMSGMyClubAlarm.Review] == 0)
-				answer.m_iResult = (int)eILSServerErrorMessage.ReviewAlarm_IsNotReceiveState - (int)eILSMessage.ReviewAlarm;
+				answer.Refuse(eILSServerErrorMessage.ReviewAlarm_IsNotReceiveState);
 			else if (club.m_bReviewRewarded)
-				answer.m_iResult = (int)eILSServerErrorMessage.ReviewAlarm_AlreadyReceiveReward - (int)eILSMessage.ReviewAlarm;
+				answer.Refuse(eILSServerErrorMessage.ReviewAlarm_AlreadyReceiveReward);
 			else
 			{
 				club.m_bReviewRewarded = true;

@@ -9,7 +9,7 @@ public partial class GameServer
 		m_mapHandler[eILSMessage.NewAccount] = (req, answer) => {
 			if (m_world.FindAccount(eILSLogin.Dev, req.P(0)) != null)
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.NewAccount_AlreadyExist - (int)eILSMessage.NewAccount;
+				answer.Refuse(eILSServerErrorMessage.NewAccount_AlreadyExist);
 				return;
 			}
 			AnswerLogin(answer, m_world.NewAccount(eILSLogin.Dev, req.P(0), req.P(1)));
@@ -17,9 +17,9 @@ public partial class GameServer
 		m_mapHandler[eILSMessage.AccountLogin] = (req, answer) => {
 			GameWorld.Account account = m_world.FindAccount(eILSLogin.Dev, req.P(0));
 			if (account == null)
-				answer.m_iResult = (int)eILSServerErrorMessage.AccountLogin_IsNotExistAccount - (int)eILSMessage.AccountLogin;
+				answer.Refuse(eILSServerErrorMessage.AccountLogin_IsNotExistAccount);
 			else if (account.m_szPassword != req.P(1))
-				answer.m_iResult = (int)eILSServerErrorMessage.AccountLogin_WrongPassword - (int)eILSMessage.AccountLogin;
+				answer.Refuse(eILSServerErrorMessage.AccountLogin_WrongPassword);
 			else
 				AnswerLogin(answer, account);
 		};

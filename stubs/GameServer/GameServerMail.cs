@@ -36,7 +36,7 @@ public partial class GameServer
 			GameWorld.Mail mail = m_world.FindMail(club, req.PInt(0));
 			if (mail == null)
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.ReceiveMail_ExpiryTimeOver - (int)eILSMessage.ReceiveMail;
+				answer.Refuse(eILSServerErrorMessage.ReceiveMail_ExpiryTimeOver);
 				return;
 			}
 			int iType = m_world.ItemType(mail.m_iItemID);
@@ -48,7 +48,7 @@ public partial class GameServer
 			{
 				if (club.m_listPlayer.Count >= GameWorld.CardMax(club))
 				{
-					answer.m_iResult = (int)eILSServerErrorMessage.ReceiveMail_PlayerCardFull - (int)eILSMessage.ReceiveMail;
+					answer.Refuse(eILSServerErrorMessage.ReceiveMail_PlayerCardFull);
 					return;
 				}
 				GameWorld.Player player = m_world.MailCard(club, mail.m_iItemID);
@@ -63,7 +63,7 @@ public partial class GameServer
 			{
 				if (club.m_listEquip.Count >= GameWorld.CABINET_BASE + club.m_iExpansionCabinet)
 				{
-					answer.m_iResult = (int)eILSServerErrorMessage.ReceiveMail_CabinetFull - (int)eILSMessage.ReceiveMail;
+					answer.Refuse(eILSServerErrorMessage.ReceiveMail_CabinetFull);
 					return;
 				}
 				m_world.NewEquipment(club, mail.m_iItemID);

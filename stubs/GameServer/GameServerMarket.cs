@@ -101,11 +101,11 @@ public partial class GameServer
 			answer.m_iParam = iType;
 			int iState = sale == null ? GameWorld.SALE_DONE : sale.m_seller == club ? m_world.SellerState(sale) : sale.m_buyer == club ? sale.m_iBuyerState : GameWorld.SALE_DONE;
 			if (iState == GameWorld.SALE_DONE || iState != iType)
-				answer.m_iResult = (int)eILSServerErrorMessage.TransferMarketAdjustmentRequest_AlreadyAdjustmentComplete - (int)eILSMessage.TransferMarketAdjustmentRequest;
+				answer.Refuse(eILSServerErrorMessage.TransferMarketAdjustmentRequest_AlreadyAdjustmentComplete);
 			else if (iType == GameWorld.SALE_ONSALE)
 			{
 				if (sale.m_buyer != null)
-					answer.m_iResult = (int)eILSServerErrorMessage.TransferMarketAdjustmentRequest_AlreadyBuyRequest - (int)eILSMessage.TransferMarketAdjustmentRequest;
+					answer.Refuse(eILSServerErrorMessage.TransferMarketAdjustmentRequest_AlreadyBuyRequest);
 				else
 				{
 					sale.m_iSellerState = GameWorld.SALE_CANCEL;
@@ -116,7 +116,7 @@ public partial class GameServer
 			{
 				if (!GameWorld.IsWalletAddress(req.P(2)))
 				{
-					answer.m_iResult = (int)eILSServerErrorMessage.TransferMarketAdjustmentRequest_FailedTransferNo - (int)eILSMessage.TransferMarketAdjustmentRequest;
+					answer.Refuse(eILSServerErrorMessage.TransferMarketAdjustmentRequest_FailedTransferNo);
 					return;
 				}
 				sale.m_iSellerState = GameWorld.SALE_REQUEST;
@@ -133,7 +133,7 @@ public partial class GameServer
 				listPlayer.Add(PlayerRow(club, sale.m_player));
 			}
 			else
-				answer.m_iResult = (int)eILSServerErrorMessage.TransferMarketAdjustmentRequest_ImpossibleCancel - (int)eILSMessage.TransferMarketAdjustmentRequest;
+				answer.Refuse(eILSServerErrorMessage.TransferMarketAdjustmentRequest_ImpossibleCancel);
 			answer.SetList("PlayerList", listPlayer);
 		};
 		m_mapHandler[eILSMessage.TransferMarketAdjustmentCheck] = (req, answer) => answer.Set("PlayCoinCheck", PlayCoinCheckRow(req.P(0)));

@@ -40,9 +40,9 @@ public partial class GameServer
 		m_mapHandler[eILSMessage.ArcadeMissionComplete] = (req, answer) => {
 			int iParam = m_world.CompleteArcadeMission(req.MyClub(), req.PInt(0), req.PInt(1));
 			if (iParam == 0)
-				answer.m_iResult = (int)eILSServerErrorMessage.ArcadeMissionComplete_IsNotClear - (int)eILSMessage.ArcadeMissionComplete;
+				answer.Refuse(eILSServerErrorMessage.ArcadeMissionComplete_IsNotClear);
 			else if (iParam < 0)
-				answer.m_iResult = (int)eILSServerErrorMessage.ArcadeMissionComplete_AlreadyComplete - (int)eILSMessage.ArcadeMissionComplete;
+				answer.Refuse(eILSServerErrorMessage.ArcadeMissionComplete_AlreadyComplete);
 			else
 				answer.m_iParam = iParam;
 		};
@@ -80,7 +80,7 @@ public partial class GameServer
 			GameWorld.Match match = m_world.StartMatch(club, (eILSMatchType)req.PInt(0), req.PInt(1));
 			if (match == null)
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.MatchStart_IsNotEnoughMatchPoint - (int)eILSMessage.MatchStart;
+				answer.Refuse(eILSServerErrorMessage.MatchStart_IsNotEnoughMatchPoint);
 				return;
 			}
 			answer.Set("ClubInfo", ClubInfoRow(club));

@@ -12,9 +12,9 @@ public partial class GameServer
 			string szCode = req.P(0).ToUpperInvariant();
 			GameWorld.Coupon coupon;
 			if (!m_world.m_mapCoupon.TryGetValue(szCode, out coupon))
-				answer.m_iResult = (int)eILSServerErrorMessage.ReceiveCoupon_IsNotAvailableCouponNumber - (int)eILSMessage.ReceiveCoupon;
+				answer.Refuse(eILSServerErrorMessage.ReceiveCoupon_IsNotAvailableCouponNumber);
 			else if (club.m_listCoupon.Contains(szCode))
-				answer.m_iResult = (int)eILSServerErrorMessage.ReceiveCoupon_AlreadyUseCouponNumber - (int)eILSMessage.ReceiveCoupon;
+				answer.Refuse(eILSServerErrorMessage.ReceiveCoupon_AlreadyUseCouponNumber);
 			else
 			{
 				club.m_listCoupon.Add(szCode);

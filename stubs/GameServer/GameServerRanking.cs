@@ -67,11 +67,11 @@ public partial class GameServer
 			GameWorld.Club club = req.MyClub();
 			GameWorld.Club opponent = m_world.FindWorldRankingOpponent(club);
 			if (!club.m_bWorldRankingJoin)
-				answer.m_iResult = (int)eILSServerErrorMessage.WorldRankingMatchTeamSearch_ComingSoonNewSeason - (int)eILSMessage.WorldRankingMatchTeamSearch;
+				answer.Refuse(eILSServerErrorMessage.WorldRankingMatchTeamSearch_ComingSoonNewSeason);
 			else if (m_world.WorldRankingToday(club) >= GameWorld.WORLD_RANKING_DAILY)
-				answer.m_iResult = (int)eILSServerErrorMessage.WorldRankingMatchTeamSearch_MatchDayMaxOver - (int)eILSMessage.WorldRankingMatchTeamSearch;
+				answer.Refuse(eILSServerErrorMessage.WorldRankingMatchTeamSearch_MatchDayMaxOver);
 			else if (opponent == null)
-				answer.m_iResult = (int)eILSServerErrorMessage.WorldRankingMatchTeamSearch_CannotSearchMatchTeam - (int)eILSMessage.WorldRankingMatchTeamSearch;
+				answer.Refuse(eILSServerErrorMessage.WorldRankingMatchTeamSearch_CannotSearchMatchTeam);
 			else
 				SetOpponent(answer, club, opponent);
 		};
@@ -97,9 +97,9 @@ public partial class GameServer
 			GameWorld.Club club = req.MyClub();
 			GameWorld.Club opponent = m_world.GetClub(req.PInt(0));
 			if (opponent == null || club.m_iLeagueID == 0 || opponent.m_iLeagueID != club.m_iLeagueID || opponent.m_iLeagueGroup != club.m_iLeagueGroup || opponent == club)
-				answer.m_iResult = (int)eILSServerErrorMessage.DreamLeagueMatchTeamInfo_IsNotSameDreamLeague - (int)eILSMessage.DreamLeagueMatchTeamInfo;
+				answer.Refuse(eILSServerErrorMessage.DreamLeagueMatchTeamInfo_IsNotSameDreamLeague);
 			else if (club.m_mapLeagueResult.ContainsKey(opponent.m_iID))
-				answer.m_iResult = (int)eILSServerErrorMessage.DreamLeagueMatchTeamInfo_MatchDayMaxOver - (int)eILSMessage.DreamLeagueMatchTeamInfo;
+				answer.Refuse(eILSServerErrorMessage.DreamLeagueMatchTeamInfo_MatchDayMaxOver);
 			else
 				SetOpponent(answer, club, opponent);
 		};
@@ -188,7 +188,7 @@ public partial class GameServer
 			GameWorld.Club club = req.MyClub();
 			if (club.m_iChallengeArea == 0 || club.m_iChallengeArea != req.PInt(0))
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.ChallengeMatchTeamInfo_ComingSoonNewSeason - (int)eILSMessage.ChallengeMatchTeamInfo;
+				answer.Refuse(eILSServerErrorMessage.ChallengeMatchTeamInfo_ComingSoonNewSeason);
 				return;
 			}
 			GameWorld.Club opponent = m_world.FindChallengeOpponent(club);

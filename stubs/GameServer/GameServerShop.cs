@@ -42,9 +42,9 @@ public partial class GameServer
 			GameWorld.ShopItem item = ShopItemOf(req, "card", "herocard");
 			int iCount = Math.Max(1, req.PInt(1));
 			if (club.m_listPlayer.Count + iCount * item.m_arrG[0] > GameWorld.CARD_BASE + (club.m_iLevel - 1) * GameWorld.CARD_PER_LEVEL + club.m_iExpansionCard)
-				answer.m_iResult = (int)eILSServerErrorMessage.BuyPlayerCard_PlayerCardFull - (int)eILSMessage.BuyPlayerCard;
+				answer.Refuse(eILSServerErrorMessage.BuyPlayerCard_PlayerCardFull);
 			else if (!m_world.Pay(club, item, GameWorld.ShopPrice(item, iCount)))
-				answer.m_iResult = (int)eILSServerErrorMessage.BuyPlayerCard_IsNotEnoughSP - (int)eILSMessage.BuyPlayerCard;
+				answer.Refuse(eILSServerErrorMessage.BuyPlayerCard_IsNotEnoughSP);
 			else
 			{
 				club.m_mapShopBuy[item.m_iID] = m_world.ShopBought(club, item.m_iID) + iCount;
@@ -60,9 +60,9 @@ public partial class GameServer
 			GameWorld.ShopItem item = ShopItemOf(req, "equip", "magicequip", "rareequip");
 			int iCount = Math.Max(1, req.PInt(1));
 			if (club.m_listEquip.Count + iCount * item.m_arrG[0] > GameWorld.CABINET_BASE + club.m_iExpansionCabinet)
-				answer.m_iResult = (int)eILSServerErrorMessage.BuyEquipment_CabinetFull - (int)eILSMessage.BuyEquipment;
+				answer.Refuse(eILSServerErrorMessage.BuyEquipment_CabinetFull);
 			else if (!m_world.Pay(club, item, GameWorld.ShopPrice(item, iCount)))
-				answer.m_iResult = (int)eILSServerErrorMessage.BuyEquipment_IsNotEnoughSP - (int)eILSMessage.BuyEquipment;
+				answer.Refuse(eILSServerErrorMessage.BuyEquipment_IsNotEnoughSP);
 			else
 			{
 				club.m_mapShopBuy[item.m_iID] = m_world.ShopBought(club, item.m_iID) + iCount;
@@ -80,7 +80,7 @@ public partial class GameServer
 			if (item.m_szPay == "FREE")
 				throw new FormatException("the free SP comes with its ad");
 			if (!m_world.Pay(club, item, item.m_iPrice))
-				answer.m_iResult = (int)eILSServerErrorMessage.BuySP_IsNotEnoughSP - (int)eILSMessage.BuySP;
+				answer.Refuse(eILSServerErrorMessage.BuySP_IsNotEnoughSP);
 			else
 				m_world.Give(club, 1, item.m_arrG[0]);
 		};
@@ -94,7 +94,7 @@ public partial class GameServer
 				throw new FormatException("not sold as an other item");
 			if (!m_world.Pay(club, item, item.m_iPrice * iCount))
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.BuyETC_IsNotEnoughSP - (int)eILSMessage.BuyETC;
+				answer.Refuse(eILSServerErrorMessage.BuyETC_IsNotEnoughSP);
 				return;
 			}
 			club.m_mapShopBuy[item.m_iID] = m_world.ShopBought(club, item.m_iID) + iCount;
@@ -137,9 +137,9 @@ public partial class GameServer
 			GameWorld.Club club = req.MyClub();
 			GameWorld.ShopItem item = ShopItemOf(req, "GP", "Package", "VIPPackage", "Subscription", "RandomBox");
 			if (item.m_iBuyLimit > 0 && m_world.ShopBought(club, item.m_iID) >= item.m_iBuyLimit)
-				answer.m_iResult = (int)eILSServerErrorMessage.GPTicket_AvailableBuyLimitOverAccount - (int)eILSMessage.GPTicket;
+				answer.Refuse(eILSServerErrorMessage.GPTicket_AvailableBuyLimitOverAccount);
 			else if (item.m_szKeyType == "VIPPackage" && m_world.VIPLevel(club) < item.m_arrG[1])
-				answer.m_iResult = (int)eILSServerErrorMessage.GPTicket_LowVIPLevel - (int)eILSMessage.GPTicket;
+				answer.Refuse(eILSServerErrorMessage.GPTicket_LowVIPLevel);
 			else
 			{
 				string szTicket = Guid.NewGuid().ToString("N");
@@ -163,8 +163,8 @@ public partial class GameServer
 			int iCheck = m_world.CheckAd(club);
 			if (iCheck < 0)
 			{
-				answer.m_iResult = (iCheck == -1 ? (int)eILSServerErrorMessage.AdvertisementReward_IsNotCanRewardCool
-					: (int)eILSServerErrorMessage.AdvertisementReward_RewardCountLimit) - (int)eILSMessage.AdvertisementReward;
+				answer.Refuse(iCheck == -1 ? eILSServerErrorMessage.AdvertisementReward_IsNotCanRewardCool
+					: eILSServerErrorMessage.AdvertisementReward_RewardCountLimit);
 				return;
 			}
 			GameWorld.ShopItem item = m_world.GetItemRow(GameWorld.AD_ITEM);
@@ -181,7 +181,7 @@ public partial class GameServer
 		// the Welvatix platform's cash of the signed-in Welvatix user (Param), and its exchange for GP
 		m_mapHandler[eILSMessage.RefreshGameCash] = (req, answer) => {
 			if (!IsWelvatixUser(req, req.P(0), req.P(1)))
-				answer.m_iResult = (int)eILSServerErrorMessage.RefreshGameCash_Failed - (int)eILSMessage.RefreshGameCash;
+				answer.Refuse(eILSServerErrorMessage.RefreshGameCash_Failed);
 			else
 				answer.m_iParam = m_world.WelvatixCash(req.P(0));
 		};
@@ -191,7 +191,7 @@ public partial class GameServer
 			if (!IsWelvatixUser(req, req.P(0), req.P(1)) || iPrice <= 0 || iPrice % GameWorld.WELVATIX_UNIT != 0
 				|| iPrice > m_world.WelvatixCash(req.P(0)) || iGP != (int)(iPrice * 0.8f))
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.CreateGamePurchases_Failed - (int)eILSMessage.CreateGamePurchases;
+				answer.Refuse(eILSServerErrorMessage.CreateGamePurchases_Failed);
 				return;
 			}
 			m_world.m_mapWelvatixCash[req.P(0)] -= iPrice;
@@ -226,14 +226,14 @@ public partial class GameServer
 		string szTicket = req.P(i), szOrder = req.P(i + 1);
 		if (!m_world.m_mapGPTicket.TryGetValue(szTicket, out ticket) || ticket.m_iClubID != club.m_iID || szOrder == string.Empty)
 		{
-			answer.m_iResult = (int)eILSServerErrorMessage.BuyGP_IsNotExistOrderID - (int)eILSMessage.BuyGP;
+			answer.Refuse(eILSServerErrorMessage.BuyGP_IsNotExistOrderID);
 			return;
 		}
 		GameWorld.ShopItem item = m_world.GetItemRow(ticket.m_iItemID);
 		if (m_world.m_setOrderID.Contains(szOrder))
-			answer.m_iResult = (int)eILSServerErrorMessage.BuyGP_AlreadyReceive - (int)eILSMessage.BuyGP;
+			answer.Refuse(eILSServerErrorMessage.BuyGP_AlreadyReceive);
 		else if (!GameWorld.CheckReceipt(item.m_szSKU, req.P(i + 2), req.P(i + 3)))
-			answer.m_iResult = (int)eILSServerErrorMessage.BuyGP_FailedVerify1 - (int)eILSMessage.BuyGP;
+			answer.Refuse(eILSServerErrorMessage.BuyGP_FailedVerify1);
 		if (answer.m_iResult != 0)
 			return;
 

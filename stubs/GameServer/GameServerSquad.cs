@@ -9,7 +9,7 @@ public partial class GameServer
 		// P0 player ids, P1 their slots, P2/P3 attack/defense instructions, P4 the role ids
 		m_mapHandler[eILSMessage.SaveSquad] = (req, answer) => {
 			if (!m_world.SaveSquad(req.MyClub(), PInts(req, 0), PInts(req, 1), req.PInt(2), req.PInt(3), PInts(req, 4)))
-				answer.m_iResult = (int)eILSServerErrorMessage.SaveSquad_PlayerCardInTraining - (int)eILSMessage.SaveSquad;
+				answer.Refuse(eILSServerErrorMessage.SaveSquad_PlayerCardInTraining);
 		};
 	}
 

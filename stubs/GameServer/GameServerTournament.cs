@@ -63,7 +63,7 @@ public partial class GameServer
 			GameWorld.Club home = m_world.GetClub(req.PInt(1)), away = m_world.GetClub(req.PInt(2));
 			if (home == null || away == null)
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.TournamentSquadInfo_IsNotMatchList - (int)eILSMessage.TournamentSquadInfo;
+				answer.Refuse(eILSServerErrorMessage.TournamentSquadInfo_IsNotMatchList);
 				return;
 			}
 			List<string[]> listClub = new List<string[]>(), listPlayer = new List<string[]>(), listStats = new List<string[]>();
@@ -199,7 +199,7 @@ public partial class GameServer
 			GameWorld.Bet bet = m_world.FindBet(t, req.MyClub(), req.PInt(0), iMode);
 			if (bet == null || !bet.m_bPlaced)
 			{
-				answer.m_iResult = (int)eILSServerErrorMessage.TournamentAdjustmentResult_WrongBetting - (int)eILSMessage.TournamentAdjustmentResult;
+				answer.Refuse(eILSServerErrorMessage.TournamentAdjustmentResult_WrongBetting);
 				return;
 			}
 			int iTotal = 0;

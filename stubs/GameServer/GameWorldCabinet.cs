@@ -29,25 +29,15 @@ public partial class GameWorld
 	}
 
 	Random m_randEquip = new Random(6);
-	Dictionary<int, int[]> m_mapEquipItem;		// Item table id: type, lowest grade, highest grade
 
 	// the rolls of an equipment item of the Item table (type 11~13; G3~G4 the grades), false for another item
 	public bool RollEquipment(Equipment equip)
 	{
-		if (m_mapEquipItem == null)
-		{
-			m_mapEquipItem = new Dictionary<int, int[]>();
-			ReadTable("Item", csv => {
-				int iType = csv.GetFieldToInt(2);
-				if (iType >= 11 && iType <= 13)
-					m_mapEquipItem[csv.GetFieldToInt(0)] = new int[] { iType - 10, csv.GetFieldToInt(16), csv.GetFieldToInt(17) };
-			});
-		}
-		int[] arr;
-		if (!m_mapEquipItem.TryGetValue(equip.m_iItemID, out arr))
+		ShopItem item = GetItemRow(equip.m_iItemID);
+		if (item == null || item.m_iType < 11 || item.m_iType > 13)
 			return false;
-		equip.m_iType = arr[0];
-		equip.m_iGrade = m_randEquip.Next(Math.Max(1, arr[1]), Math.Max(arr[1], arr[2]) + 1);
+		equip.m_iType = item.m_iType - 10;
+		equip.m_iGrade = m_randEquip.Next(Math.Max(1, item.m_arrG[2]), Math.Max(item.m_arrG[2], item.m_arrG[3]) + 1);
 		equip.m_iWearType = m_randEquip.Next(EQUIP_SLOTS);
 		equip.m_iPosType = m_randEquip.Next(4);
 		return true;

@@ -26,7 +26,6 @@ public partial class GameWorld
 	Dictionary<int, sDataSocial> m_mapSocial;
 	HashSet<int> m_setEmblem;				// type * 1000 + index of every Emblem row
 	Dictionary<int, int> m_mapUniformSet;	// UniformSet index: its set type (eUniformSets)
-	List<int> m_listInventoryItem;			// the Item table's inventory items (types 27~29)
 	Dictionary<int, int> m_mapCollectionReward;	// license: the Player table's iCollectionRewardCount
 
 	void ReadClubManageTables()
@@ -45,12 +44,6 @@ public partial class GameWorld
 		ReadTable("UniformSet", csv => m_mapUniformSet[csv.GetFieldToInt(0)] = csv.GetFieldToInt(1));
 		m_mapCollectionReward = new Dictionary<int, int>();
 		ReadTable("Player", csv => m_mapCollectionReward[csv.GetFieldToInt(0)] = csv.GetFieldToInt(21));
-		m_listInventoryItem = new List<int>();
-		ReadTable("Item", csv => {
-			int iType = csv.GetFieldToInt(2);
-			if (iType >= 27 && iType <= 29)
-				m_listInventoryItem.Add(csv.GetFieldToInt(0));
-		});
 	}
 
 	// the Social table's row of a level; iLevel 0 when the table has none
@@ -96,10 +89,17 @@ public partial class GameWorld
 		return iCount;
 	}
 
+	// the Item table's inventory items (types 27~29)
 	public List<int> InventoryItems()
 	{
-		ReadClubManageTables();
-		return m_listInventoryItem;
+		GetItemRow(0);
+		List<int> list = new List<int>();
+		foreach (ShopItem item in m_mapItemRow.Values)
+		{
+			if (item.m_iType >= 27 && item.m_iType <= 29)
+				list.Add(item.m_iID);
+		}
+		return list;
 	}
 
 	#region Social buildings

@@ -83,17 +83,10 @@ public partial class GameWorld
 		return false;
 	}
 
-	Dictionary<int, int> m_mapItemType;
-
 	// the Item table's type of an item, 0: unknown
 	public int ItemType(int iItemID)
 	{
-		if (m_mapItemType == null)
-		{
-			m_mapItemType = new Dictionary<int, int>();
-			ReadTable("Item", csv => m_mapItemType[csv.GetFieldToInt(0)] = csv.GetFieldToInt(2));
-		}
-		int iType;
-		return m_mapItemType.TryGetValue(iItemID, out iType) ? iType : 0;
+		ShopItem item = GetItemRow(iItemID);
+		return item != null ? item.m_iType : 0;
 	}
 }
