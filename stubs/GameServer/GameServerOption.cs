@@ -27,12 +27,12 @@ public partial class GameServer
 			int iID = req.PInt(0);
 			if (!m_world.TutorialMissions().Contains(iID))
 				throw new FormatException("no tutorial mission " + iID);
-			if (!club.m_listTutorialClear.Contains(iID))
+			if (m_world.MissionCount(club, iID) == 0)
 			{
-				club.m_listTutorialClear.Add(iID);
-				answer.m_iParam = club.m_listTutorialClear.Count == m_world.TutorialMissions().Count ? 1 : 0;
+				m_world.AddMission(club, iID, 1);
+				answer.m_iParam = m_world.TutorialMissions().TrueForAll(i => m_world.MissionCount(club, i) > 0) ? 1 : 0;
 			}
-			answer.SetList("MissionTutorialList", m_world.TutorialMissionRows(club));
+			answer.SetList("MissionTutorialList", MissionRows(club, true));
 		};
 		// the device's push id and whether it wants pushes
 		m_mapHandler[eILSMessage.FCMRegister] = (req, answer) => {

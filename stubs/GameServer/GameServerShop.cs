@@ -47,7 +47,7 @@ public partial class GameServer
 				answer.Refuse(eILSServerErrorMessage.BuyPlayerCard_IsNotEnoughSP);
 			else
 			{
-				club.m_mapShopBuy[item.m_iID] = m_world.ShopBought(club, item.m_iID) + iCount;
+				Bought(club, item, iCount);
 				List<string[]> list = new List<string[]>();
 				foreach (GameWorld.Player player in m_world.NewShopPlayers(club, item, iCount * item.m_arrG[0], m_randShop))
 					list.Add(PlayerRow(club, player));
@@ -65,7 +65,7 @@ public partial class GameServer
 				answer.Refuse(eILSServerErrorMessage.BuyEquipment_IsNotEnoughSP);
 			else
 			{
-				club.m_mapShopBuy[item.m_iID] = m_world.ShopBought(club, item.m_iID) + iCount;
+				Bought(club, item, iCount);
 				List<string[]> list = new List<string[]>();
 				foreach (GameWorld.Equipment equip in m_world.NewShopEquipment(club, item, iCount * item.m_arrG[0], m_randShop))
 					list.Add(ShopCabinetRow(equip));
@@ -82,7 +82,10 @@ public partial class GameServer
 			if (!m_world.Pay(club, item, item.m_iPrice))
 				answer.Refuse(eILSServerErrorMessage.BuySP_IsNotEnoughSP);
 			else
+			{
 				m_world.Give(club, 1, item.m_arrG[0]);
+				Bought(club, item, 1);
+			}
 		};
 
 		m_mapHandler[eILSMessage.BuyETC] = (req, answer) => {
@@ -97,7 +100,7 @@ public partial class GameServer
 				answer.Refuse(eILSServerErrorMessage.BuyETC_IsNotEnoughSP);
 				return;
 			}
-			club.m_mapShopBuy[item.m_iID] = m_world.ShopBought(club, item.m_iID) + iCount;
+			Bought(club, item, iCount);
 
 			string[] r = GameAnswer.Row((int)eILSMSGReceiveItem.Num);
 			r[(int)eILSMSGReceiveItem.ItemID] = item.m_iID.ToString();
@@ -121,7 +124,7 @@ public partial class GameServer
 					break;
 				default:
 					int iBase = m_world.BaseItem(item);
-					if (iBase == 0 || !m_world.Give(club, iBase, iAmount))
+					if (!m_world.Give(club, iBase != 0 ? iBase : item.m_iID, iAmount))
 					{
 						int iHave;
 						club.m_mapInventory.TryGetValue(item.m_iID, out iHave);
@@ -200,6 +203,13 @@ public partial class GameServer
 		};
 	}
 
+	// a purchase that went through: the times the item was bought, and the daily shop mission
+	void Bought(GameWorld.Club club, GameWorld.ShopItem item, int iCount)
+	{
+		club.m_mapShopBuy[item.m_iID] = m_world.ShopBought(club, item.m_iID) + iCount;
+		m_world.AddMission(club, GameWorld.MISSION_SHOP, 1);
+	}
+
 	// the Item table's row of the request's item (P0), sold in the shop as one of these key types
 	GameWorld.ShopItem ShopItemOf(Request req, params string[] arrKeyType)
 	{
@@ -239,7 +249,7 @@ public partial class GameServer
 
 		m_world.m_setOrderID.Add(szOrder);
 		m_world.m_mapGPTicket.Remove(szTicket);
-		club.m_mapShopBuy[item.m_iID] = m_world.ShopBought(club, item.m_iID) + 1;
+		Bought(club, item, 1);
 		if (item.m_szKeyType == "GP")
 		{
 			club.m_iGP += item.m_arrG[0] + item.m_arrG[1];

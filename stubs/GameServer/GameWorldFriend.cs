@@ -97,6 +97,7 @@ public partial class GameWorld
 		other.m_dtTrophy = Now();
 		other.m_iTrophyCount++;
 		club.m_mapFriend[other.m_iID].m_dtTrophy = Now();
+		AddMission(club, MISSION_TROPHY, 1);
 		SendMail(other, club.m_szName, MAIL_TROPHY, ITEM_HP, TROPHY_HP, 0);
 		return true;
 	}

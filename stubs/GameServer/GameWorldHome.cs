@@ -1,6 +1,6 @@
 // Stand-in for the game server: the world's part of Home, options and the tutorial (J2, J18, J20): the gates
 // from the server's settings, the daily check's rewards, the turn of the season with its results, the recovery
-// items, the coupons and the cleared tutorial missions.
+// items, the coupons and the tutorial missions.
 using System;
 using System.Collections.Generic;
 
@@ -25,8 +25,6 @@ public partial class GameWorld
 		public string[] m_arrDreamLeagueNewSeason;
 		public string[] m_arrChallengeNewSeason;
 		public List<string> m_listCoupon = new List<string>();	// coupons used
-		public List<int> m_listTutorialClear = new List<int>();	// tutorial missions cleared
-		public List<int> m_listTutorialComplete = new List<int>();	// and their rewards taken
 	}
 
 	// codes a club may use once each
@@ -131,14 +129,5 @@ public partial class GameWorld
 			ReadTable("Mission", csv => { if (csv.GetFieldToInt(0) / 1000 == 5) m_listTutorialMission.Add(csv.GetFieldToInt(0)); });
 		}
 		return m_listTutorialMission;
-	}
-
-	// the club's tutorial missions as MissionTutorialList rows (eILSMSGMissionTutorial)
-	public List<string[]> TutorialMissionRows(Club club)
-	{
-		List<string[]> list = new List<string[]>();
-		foreach (int iID in TutorialMissions())
-			list.Add(new string[] { iID.ToString(), club.m_listTutorialClear.Contains(iID) ? "1" : "0", club.m_listTutorialComplete.Contains(iID) ? "1" : "0" });
-		return list;
 	}
 }

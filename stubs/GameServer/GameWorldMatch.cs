@@ -230,6 +230,7 @@ public partial class GameWorld
 		if (match.m_bResult)
 			return;
 		match.m_bResult = true;
+		AddMatchMissions(club, iMyScore > iOppScore);
 		match.m_iMyScore = iMyScore;
 		match.m_iOppScore = iOppScore;
 		int iOutcome = iMyScore > iOppScore ? 0 : (iMyScore == iOppScore ? 1 : 2);

@@ -8,6 +8,8 @@ public partial class GameWorld
 {
 	public const int MISSION_DAILY = 0, MISSION_TUTORIAL = 4;	// groups (eILSMSGMissionGroup): a mission's id / 1000 - 1
 	public const string MISSION_MAIL = "102";					// the mail title of a mission reward
+	public const int MISSION_MATCH = 1001, MISSION_WIN = 1002, MISSION_SHOP = 1003, MISSION_TROPHY = 1004;	// daily: what counts them
+	public const int MISSION_WINS = 2100, MISSION_CHALLENGE = 3100, MISSION_EVENT = 4100;					// series
 
 	public partial class Club
 	{
@@ -52,12 +54,26 @@ public partial class GameWorld
 		club.m_mapMission[MissionKey(iMissionID)] = iHave + iCount;
 	}
 
-	// the progress: the club level series from the club, the others as recorded
+	// a match played counts for the daily match mission and, while the event runs, the event's; a win for the win missions
+	public void AddMatchMissions(Club club, bool bWin)
+	{
+		AddMission(club, MISSION_MATCH, 1);
+		if (EventFlag() == 1)
+			AddMission(club, MISSION_EVENT, 1);
+		if (!bWin)
+			return;
+		AddMission(club, MISSION_WIN, 1);
+		AddMission(club, MISSION_WINS, 1);
+	}
+
+	// the progress: the club level series from the club, the challenge series from its best run of wins, the others as recorded
 	public int MissionCount(Club club, int iMissionID)
 	{
 		CheckMissionDay(club);
 		if (MissionKey(iMissionID) == 2200)
 			return club.m_iLevel;
+		if (MissionKey(iMissionID) == MISSION_CHALLENGE)
+			return club.m_iChallengeMax;
 		int iCount;
 		club.m_mapMission.TryGetValue(MissionKey(iMissionID), out iCount);
 		return iCount;

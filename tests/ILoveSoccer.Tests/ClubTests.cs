@@ -61,15 +61,16 @@ public class ClubTests : IClassFixture<ServerFixture>
 		Assert.DoesNotMatch("ILSPanelClub/[^\n]*= _empty", szOut);
 	}
 
-	// a name change needs the bought right; a taken name is refused and the right is kept, a free one uses it up
+	// a name change needs the right bought in the shop; a taken name is refused and the right is kept, a free one uses it up
 	[Fact]
 	public void NameChangeRefusedWhenTakenOrWithoutRight()
 	{
 		string szData = ServerFixture.NewDataPath();
-		m_fixture.RunGame(szData, ServerFixture.Home("cm2", "Hawks"));
+		m_fixture.RunGame(szData, ServerFixture.Home("cm2", "Hawks") + "send ILSCtrlPopupDailyCheck OnClickExit\nsend m_ctrlContext OnClickShop\nwait 2\n"
+			+ "send ILSPanelShop OnClickTab 4\nsend ILSPanelShop OnClickPurchase 40011\nwait 1\nsend ILSCtrlPopupShopDesc OnClickBuy\nwait 2\n");
 		GameWorld.Club club = World.FindClub("Hawks");
 		World.CreateClub(World.NewAccount(eILSLogin.Dev, "cm2rival", "pw"), "Ravens", 2);
-		club.m_bChangeName = true;
+		Assert.True(club.m_bChangeName);
 
 		const string CHANGE = "send m_ctrlMyInfo OnClickChangeClubName\nwait 1\ntype ILSCtrlPopupChangeClubName/m_inpClubName {0}\n"
 			+ "send ILSCtrlPopupChangeClubName OnClickApply\nwait 2\nshow\n";

@@ -45,6 +45,7 @@ public class FriendTests : IClassFixture<ServerFixture>
 		Assert.Equal("Hawks", mail.m_szSender);
 		Assert.Equal(GameWorld.ITEM_HP, mail.m_iItemID);
 		Assert.Equal(GameWorld.TROPHY_HP, mail.m_iItemCount);
+		Assert.Equal(1, m_fixture.m_server.World.MissionCount(hawks, GameWorld.MISSION_TROPHY));
 
 		szOut = m_fixture.RunGame(szFalcons, OPEN + "show\n");
 		Assert.Contains(LIST + "0/m_grid/" + hawks.m_iID + "/m_lblClubName = Hawks", szOut);

@@ -155,7 +155,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlPopupTutorial/eStep1/m_lblText = Tutorial step 1", szOut);
 		Assert.Contains("ILSCtrlPopupTutorial/eStep2/m_lblText = Tutorial step 2", szOut);
 		Assert.Contains("ILSCtrlPopupTutorial/eStepClub1/m_lblText = Tutorial step 1", szOut);
-		Assert.Contains(5000, World.FindClub("Narwhals").m_listTutorialClear);
+		Assert.Equal(1, World.MissionCount(World.FindClub("Narwhals"), 5000));
 		Assert.StartsWith("1,1,0,", System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Tutorial.inl")));
 
 		szOut = m_fixture.RunGame(szData, ServerFixture.Login("nora", false) + "show\n");

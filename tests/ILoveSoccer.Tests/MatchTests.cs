@@ -64,6 +64,8 @@ public class MatchTests : IClassFixture<ServerFixture>
 		Assert.Equal(bWon ? 40 : (match.m_iMyScore == match.m_iOppScore ? 25 : 15), club.m_iExp);
 		Assert.Contains(string.Format("ILSCtrlPopupLiveResult/m_lblClubExp = [00ff00]{0}[-]/120 [00ff00]{0}EXP[-]", club.m_iExp), szOut);
 		Assert.Equal(bWon ? 1 : 0, club.m_arrArcade[0]);
+		Assert.Equal(1, World.MissionCount(club, GameWorld.MISSION_MATCH));
+		Assert.Equal(bWon ? 1 : 0, World.MissionCount(club, GameWorld.MISSION_WINS));
 
 		szOut = m_fixture.RunGame(szData, "wait 5\nshow\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\nsend ILSCtrlPopupLiveResult OnClickConfirm\nwait 3\n"
 			+ "send ILSPanelLiveReward OnClickReward 1\nwait 3\nshow\nsend ILSPanelLiveReward OnClickExit\nwait 3\nshow\n");
@@ -166,10 +168,15 @@ public class MatchTests : IClassFixture<ServerFixture>
 			Assert.Equal(iGP - GameWorld.MATCH_REWARD_GP, club.m_iGP - (iItem == 2 ? iCount : 0));
 			Assert.Equal(2, World.PickReward(club, 2, out iItem, out iCount));
 
-			// a won A-match moves the nation's stage on and pays its GP
+			// a won A-match moves the nation's stage on and pays its GP; played in the event, it counts for the event's mission
 			iGP = club.m_iGP;
+			System.DateTime dtEventEnd = World.m_dtEventEnd;
+			World.m_dtEventEnd = GameWorld.Now().AddDays(1);
 			World.StartMatch(club, eILSMatchType.AMatch, 3);
 			World.EndMatch(club, 1, 0);
+			World.m_dtEventEnd = dtEventEnd;
+			Assert.Equal(1, World.MissionCount(club, GameWorld.MISSION_EVENT));
+			Assert.Equal(2, World.MissionCount(club, GameWorld.MISSION_WIN));
 			Assert.Equal(2, World.ATeamLevel(club, 3));
 			Assert.Equal(iGP + GameWorld.AMATCH_WIN_GP, club.m_iGP);
 

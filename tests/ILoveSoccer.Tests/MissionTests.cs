@@ -20,18 +20,17 @@ public class MissionTests : IClassFixture<ServerFixture>
 
 	const string GRID = "ILSPanelMission/m_ctrlView/m_grid/";
 
-	// J7: the daily, achievement and tutorial tabs list the missions with the world's progress; a finished one's
-	// reward is claimed into the mail box and the list moves on
+	// J7: the daily, achievement and tutorial tabs list the missions with the world's progress (the club menu clears
+	// the first tutorial mission); a finished one's reward is claimed into the mail box and the list moves on
 	[Fact]
 	public void MissionsListAndRewardsGoToMail()
 	{
 		GameWorld.Club club;
-		string szScript = OpenMissions("Achievers", out club);
+		string szScript = OpenMissions("Achievers", out club).Replace("send m_ctrlContext", "send m_ctrlMenu OnClickClubInfo\nwait 2\nkey Escape\nwait 1\nsend m_ctrlContext");
 		lock (World)
 		{
 			World.AddMission(club, 1002, 1);
 			World.AddMission(club, 1001, 1);
-			World.AddMission(club, 5000, 1);
 			club.m_iLevel = 5;
 		}
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), szScript + "send ILSPanelMission OnClickReward 1002\nwait 2\nshow\n"

@@ -98,6 +98,7 @@ public class RankingTests : IClassFixture<ServerFixture>
 			World.EndMatch(club, 2, 1);
 			Assert.Equal(1, club.m_iChallengeCount);
 			Assert.Equal(1, club.m_iChallengeMax);
+			Assert.Equal(1, World.MissionCount(club, GameWorld.MISSION_CHALLENGE));
 		}
 	}
 }

@@ -61,6 +61,7 @@ public class ShopTests : IClassFixture<ServerFixture>
 		Assert.Equal(18, club.m_listPlayer.Count);
 		Assert.Equal(GameWorld.START_GP - 50, club.m_iGP);
 		Assert.Equal(10, club.m_iMatchPointItem);
+		Assert.Equal(1, World.MissionCount(club, GameWorld.MISSION_SHOP));
 	}
 
 	// a GP item asks for a ticket and goes to billing, which answers unpaid: no GP; the test's own call with the
