@@ -153,10 +153,12 @@ public partial class GameServer
 		return player;
 	}
 
-	// the sockets of P1's type of the player P0: the equipment slots' (skill and training sockets are the cards' own)
+	// the sockets of P1's type of the player P0: the equipment slots' or the skills' (training sockets are refused)
 	int[] MySockets(Request req)
 	{
 		GameWorld.Player player = MyPlayer(req, req.PInt(0));
+		if (req.PInt(1) == (int)eILSSocketType.Skill)
+			return player.m_arrSkillSocket;
 		if (req.PInt(1) != (int)eILSSocketType.Item)
 			throw new FormatException("not an equipment socket");
 		return player.m_arrEquipSocket;

@@ -84,7 +84,11 @@ public partial class GameServer
 		r[(int)eILSMSGPlayer.TrainingCampCool] = (player.m_iFormation == (int)eILSFormation.TrainingCamp ? GameWorld.SecondsLeft(player.m_dtTrainingEnd) : 0).ToString();
 		for (int i = 0; i < player.m_arrTraining.Length; i++)
 			r[(int)eILSMSGPlayer.TrainingCamp1 + i] = player.m_arrTraining[i].ToString();
-		for (int i = 0; i < player.m_arrSkill.Length; i++)
-			r[(int)eILSMSGPlayer.Skill1 + i] = player.m_arrSkill[i].ToString();
+		for (int i = 0; i < GameWorld.SKILL_SOCKETS; i++)
+		{
+			r[(int)eILSMSGPlayer.Skill1 + i * 3] = player.m_arrSkill[i * 2].ToString();
+			r[(int)eILSMSGPlayer.SkillLevel1 + i * 3] = player.m_arrSkill[i * 2 + 1].ToString();
+			r[(int)eILSMSGPlayer.SkillSocket1 + i * 3] = player.m_arrSkillSocket[i].ToString();
+		}
 	}
 }

@@ -319,6 +319,7 @@ public partial class GameWorld
 		player.m_data = m_mapPlayerTable[iLicense];
 		player.m_iGrade = iLicense / 10000;
 		player.m_iFormation = (int)eILSFormation.Reserve;
+		GiveSkills(player);
 		return player;
 	}
 

@@ -10,6 +10,9 @@ public partial class GameWorld
 	public const int LEVEL_PER_GRADE = 10;		// a card's level runs to 10 x its grade (ILSCtrlPopupCombine reads it so)
 	public const int SKILL_RESET_GP = 10;		// ILSCtrlPopupSkillDesc's price
 	public const int SKILL_SOCKETS = 3;
+	public const int SKILL_GRADES = 2;		// a new card holds a skill per 2 grades begun (grade 1~2: one, 3~4: two, 5~6: three),
+						// at level 1, socket closed: the PlayerSkill rows of its position's type (GK 3xx, DF 2xx, MF and ST 1xx)
+						// from its license on, as many as the type has
 	public const int EXP_CARD_ITEM = 200;		// inventory items 201~205: experience cards of grade 1~5
 	public const int JOKER_CARD_ITEM = 210;		// 211~215: joker cards of grade 1~5
 
@@ -19,7 +22,8 @@ public partial class GameWorld
 
 	public partial class Player
 	{
-		public int[] m_arrSkill = { 0, 0, -1, 0, 0, -1, 0, 0, -1 };	// per socket: skill id (0: none), skill level, socket (-1: closed)
+		public int[] m_arrSkill = { 0, 0, 0, 0, 0, 0 };	// per socket: skill id (0: none), skill level
+		public int[] m_arrSkillSocket = { -1, -1, -1 };	// socket level of each skill, -1: closed
 		public int[] m_arrTraining = { 0, 0, 0, -1, 0, 0, 0, -1, 0, 0, 0, -1 };	// per slot: camp id, advantage, penalty, socket (-1: closed)
 		public int m_iTrainingSlot = -1;	// the slot in training, -1: none
 		public DateTime m_dtTrainingEnd;
@@ -252,26 +256,44 @@ public partial class GameWorld
 		return eILSServerErrorMessage.SellPlayerCard;
 	}
 
-	// a new skill from the PlayerSkill table, other than the one it had, in a socket of the card for SKILL_RESET_GP
-	// (a card gets no skill by itself: those with one are the equipped cards of ILSGlobal.IsEquipped)
-	public eILSServerErrorMessage ChangePlayerSkill(Club club, Player player, int iSocket)
+	// the PlayerSkill table's ids
+	List<int> SkillIDs()
 	{
-		int[] arrSkill = player.m_arrSkill;
 		if (m_listSkillID == null)
 		{
 			m_listSkillID = new List<int>();
 			ReadTable("PlayerSkill", csv => m_listSkillID.Add(csv.GetFieldToInt(0)));
 		}
-		if (iSocket < 0 || iSocket >= SKILL_SOCKETS || arrSkill[iSocket * 3] == 0)
+		return m_listSkillID;
+	}
+
+	// a new card's skills (SKILL_GRADES)
+	void GiveSkills(Player player)
+	{
+		int iType = player.m_data.iPosition == (int)eILSPosition.GK ? 3 : player.m_data.iPosition == (int)eILSPosition.DF ? 2 : 1;
+		List<int> listSkill = SkillIDs().FindAll(iID => iID / 100 == iType);
+		for (int i = 0; i < (player.m_iGrade + SKILL_GRADES - 1) / SKILL_GRADES && i < listSkill.Count && i < SKILL_SOCKETS; i++)
+		{
+			player.m_arrSkill[i * 2] = listSkill[(player.m_iLicense + i) % listSkill.Count];
+			player.m_arrSkill[i * 2 + 1] = 1;
+		}
+	}
+
+	// a new skill from the PlayerSkill table, none the card holds, in a socket of the card for SKILL_RESET_GP
+	public eILSServerErrorMessage ChangePlayerSkill(Club club, Player player, int iSocket)
+	{
+		int[] arrSkill = player.m_arrSkill;
+		List<int> listSkill = SkillIDs();
+		if (iSocket < 0 || iSocket >= SKILL_SOCKETS || arrSkill[iSocket * 2] == 0)
 			return eILSServerErrorMessage.ChangePlayerSkill_IsNotPlayerSkill;
 		if (!Pay(ref club.m_iGP, SKILL_RESET_GP))
 			return eILSServerErrorMessage.ChangePlayerSkill_IsNotEnoughGP;
 		Random rand = new Random();
-		int iSkill = arrSkill[iSocket * 3];
-		while (m_listSkillID.Count > 1 && iSkill == arrSkill[iSocket * 3])
-			iSkill = m_listSkillID[rand.Next(m_listSkillID.Count)];
-		arrSkill[iSocket * 3] = iSkill;
-		arrSkill[iSocket * 3 + 1] = 1;
+		int iSkill = arrSkill[iSocket * 2];
+		while (listSkill.Count > SKILL_SOCKETS && Array.IndexOf(arrSkill, iSkill) >= 0)	// (ids and levels never meet)
+			iSkill = listSkill[rand.Next(listSkill.Count)];
+		arrSkill[iSocket * 2] = iSkill;
+		arrSkill[iSocket * 2 + 1] = 1;
 		return eILSServerErrorMessage.ChangePlayerSkill;
 	}
 

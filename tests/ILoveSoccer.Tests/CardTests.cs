@@ -29,10 +29,10 @@ public class CardTests : IClassFixture<ServerFixture>
 		return "send " + LIST + player.m_iID + " OnActivateCheckMark\nsend ILSPanelPlayer OnClickCard\n";
 	}
 
-	// J5: in the player panel a card grows from two reserve cards (Addup, 10% more in a buff event, which the buff
-	// popup shows); in the detail popup a skill is drawn
-	// anew for GP (a second time there is too little GP), a card is renamed, gets its own tactics, is locked (and
-	// then can't be sold), unlocked and sold
+	// J5: in the player panel a card grows from two reserve cards that have skills (Addup, 10% more in a buff event,
+	// which the buff popup shows); in the detail popup a skill the card was made with is drawn anew for GP (a second
+	// time there is too little GP) and its socket is opened with the expansion item, a card is renamed, gets its own
+	// tactics, is locked (and then can't be sold), unlocked and sold
 	[Fact]
 	public void CardsGrowAndChangeInTheDetailPopup()
 	{
@@ -40,10 +40,9 @@ public class CardTests : IClassFixture<ServerFixture>
 		GameWorld.Club club = NewClub("card1", "Cards", new int[] { 10000, 10005, 10006 }, out szScript);
 		GameWorld.Player junLi = club.m_listPlayer.Find(p => p.m_iLicense == 30018);
 		GameWorld.Player[] arrNew = club.m_listPlayer.GetRange(18, 3).ToArray();
-		junLi.m_arrSkill[0] = 101;
-		junLi.m_arrSkill[1] = 1;
-		int iSkill = 101;
+		int iSkill = junLi.m_arrSkill[0];
 		club.m_iGP = 15;
+		m_fixture.m_server.World.Give(club, GameWorld.ITEM_SOCKET_EXPANSION, 1);
 		GameWorld.BuffEvent buff = new GameWorld.BuffEvent();
 		buff.m_iID = (int)eILSBuffEventID.PlayerAddup;
 		buff.m_dtEnd = GameWorld.Now().AddHours(1);
@@ -53,6 +52,7 @@ public class CardTests : IClassFixture<ServerFixture>
 			+ "send m_ctrlPopupAddup OnClickApply\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\nsend ILSCtrlBackButton OnClickBack\nwait 1\n"
 			+ Pick(junLi) + "send ILSCtrlPopupDetail OnClickSkillItem 0\nsend ILSCtrlPopupSkillDesc OnClickSkillReset\nsend ILSCtrlPopupPriceGP OnClickBuy\nwait 2\n"
 			+ "send ILSCtrlPopupSkillDesc OnClickSkillReset\nsend ILSCtrlPopupPriceGP OnClickBuy\nwait 1\nshow\nsend ILSCtrlPopupMsg OnClickCancel\n"
+			+ "send ILSCtrlPopupSkillDesc OnClickSocketExpantion\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n"
 			+ "send ILSCtrlPopupSkillDesc OnClickExit\ntype m_inpName Zico\nsend ILSCtrlPopupDetail OnClickNameChange\nwait 2\n"
 			+ "send ILSCtrlPopupDetail OnClickPrivateTacticsOpen\nsend ILSCtrlPopupDetail OnChangeDribble 1\nsend ILSCtrlPopupDetail OnClickPrivateTacticsSave\nwait 2\n"
 			+ Pick(arrNew[2]) + "send ILSCtrlPopupDetail OnClickLock\nwait 2\nsend ILSCtrlPopupDetail OnClickSell\nwait 1\n"
@@ -61,12 +61,15 @@ public class CardTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlPopupBuffDisplay/m_ctrlView/m_grid/4/m_lblTitle = Add-up event", szOut);
 		Assert.Contains("m_ctrlPopupAddup/m_lblGradeExp = EXP 22/400", szOut);
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Not enough GP.", szOut);
+		Assert.Contains("ILSCtrlPopupSkillDesc/m_lblType = " + new string[] { "", "Attacking", "Defensive", "Goalkeeping" }[junLi.m_arrSkill[0] / 100] + " skill", szOut);
 		Assert.Contains(LIST + junLi.m_iID + "/m_lblName = Zico", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The player card was sold.", szOut);
 		Assert.Equal(1, szOut.Split("SellPlayerCard =>").Length - 1);
 
 		Assert.Equal(22, junLi.m_iGradeExp);
 		Assert.NotEqual(iSkill, junLi.m_arrSkill[0]);
+		Assert.Equal(0, junLi.m_arrSkillSocket[0]);
+		Assert.Equal(0, club.m_mapInventory[GameWorld.ITEM_SOCKET_EXPANSION]);
 		Assert.Equal(5, club.m_iGP);
 		Assert.Equal("Zico", junLi.m_szName);
 		Assert.NotEqual("0", junLi.m_szTactics);
@@ -115,14 +118,13 @@ public class CardTests : IClassFixture<ServerFixture>
 		Assert.Equal(eILSServerErrorMessage.Addup_IsNotEnoughSP, world.Addup(club, gk, new int[] { other.m_iID }));
 		Assert.Equal(eILSServerErrorMessage.Addup_ConsumeCardIsNotReservePlayerCard, world.Addup(club, gk, new int[] { locked.m_iID }));
 		GameWorld.Player junLi = club.m_listPlayer.Find(p => p.m_iLicense == 30018);
-		junLi.m_arrSkill[0] = 101;
-		junLi.m_arrSkill[1] = 1;
+		int iSkill = junLi.m_arrSkill[0];
 		club.m_iGP = GameWorld.SKILL_RESET_GP - 1;
 		Assert.Equal(eILSServerErrorMessage.ChangePlayerSkill_IsNotEnoughGP, world.ChangePlayerSkill(club, junLi, 0));
 		club.m_iGP = GameWorld.SKILL_RESET_GP;
 		Assert.Equal(eILSServerErrorMessage.ChangePlayerSkill_IsNotPlayerSkill, world.ChangePlayerSkill(club, junLi, 2));
 		Assert.Equal(eILSServerErrorMessage.ChangePlayerSkill, world.ChangePlayerSkill(club, junLi, 0));
-		Assert.NotEqual(101, junLi.m_arrSkill[0]);
+		Assert.NotEqual(iSkill, junLi.m_arrSkill[0]);
 		Assert.Equal(0, club.m_iGP);
 
 		// experience cards of the inventory raise the level, up to 10 x the grade

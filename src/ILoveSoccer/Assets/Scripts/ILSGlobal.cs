@@ -378,7 +378,8 @@ public static class ILSGlobal
 		return 0;
 	}
 
-	// a card with items or skills on it can't be sold or used up
+	// a card wearing equipment (Equip1Type..Equip3Type) can't be sold, used up or upgraded: the items the player put
+	// on it are taken off first; its own skills, sockets and training go with the card and don't count
 	public static bool IsEquipped(CPlayer cPlayer)
 	{
 		if (cPlayer == null || cPlayer.param == null)
@@ -389,7 +390,7 @@ public static class ILSGlobal
 		bool bEquipped = false;
 		for (int i = 0; i < 3; i++)
 		{
-			if (ParseInt(cPlayer.param[16 + i * 6]) != 0 || ParseInt(cPlayer.param[48 + i * 3]) != 0)
+			if (ParseInt(cPlayer.param[16 + i * 6]) != 0)
 			{
 				bEquipped = true;
 			}
