@@ -12,7 +12,7 @@ public partial class GameWorld
 	public const int AD_ITEM = 11000;			// the shop's ad item (free SP)
 	public const int AD_COOL_SEC = 300;			// an ad may be watched again after 5 minutes
 	public const int AD_DAY_LIMIT = 5;			// ads a day
-	public const int WELVATIX_START_CASH = 1000;	// cash of a Welvatix user new to the platform
+	public const int WELVATIX_START_CASH = 0;	// cash of a Welvatix user new to the platform: none (it is bought with money)
 	public const int WELVATIX_UNIT = 5;			// cash is exchanged by 5, 80% of it as GP
 
 	// an Item table row sold in the shop

@@ -1,6 +1,7 @@
 // Stand-in for the game server: the PlayCoin wallets (GameHub) that the market and the tournament bets pay
 // through. A wallet is known by its address; its balance is in hundredths of a PLC, as the client counts it.
 // Payments and transfers are numbered: a request gives the number, its check moves the coins.
+// A payment reaches its check only once the wallet app approved it, which its stand-in refuses (PlayWallet).
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;

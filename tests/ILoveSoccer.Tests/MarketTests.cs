@@ -27,52 +27,65 @@ public class MarketTests : IClassFixture<ServerFixture>
 		return club;
 	}
 
-	// J14: a card of another club is listed, bought from the wallet, taken in the settlement tab and put on sale again
+	// J14: a card of another club is listed; its purchase from the wallet is refused by the wallet app and nothing
+	// changes hands; a card of the club is put on sale. Paid through the world, the card is taken in the settlement
+	// tab, and the club's own sale, bought by another club, is settled into the wallet
 	[Fact]
 	public void BuyCardFromWalletAndSellItAgain()
 	{
-		GameWorld.Player player;
+		GameWorld.Player player, mine;
 		GameWorld.Club seller = OtherClub("MSellers", 30003, out player);
 		Assert.Equal(0, World.SellPlayer(seller, player, 7));
 		GameWorld.Sale sale = World.m_listSale[World.m_listSale.Count - 1];
+		GameWorld.Club buyer = OtherClub("MBuyers", 10004, out mine);
 
 		string szData = ServerFixture.NewDataPath();
-		string szOut = m_fixture.RunGame(szData, ServerFixture.Home("mbuyer", "MBuyers") + MARKET + "show\n" + WALLET + "wait 3\nshow\n"
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("MBuyers") + MARKET + "show\n" + WALLET + "wait 3\nshow\n"
 			+ "send ILSPanelTransferMarket OnClickPurchase\nwait 1\nshow\nsend ILSCtrlPopupPLCUse OnClickBuy\nwait 3\nshow\n"
-			+ "send ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\nsend " + ADJUST + sale.m_iID + " OnClickComplete 1\nwait 2\nshow\n"
-			+ "send ILSPanelTransferMarket OnClickTab 1\nwait 2\nshow\nsend ILSPanelTransferMarket OnClickSelling\nwait 1\n"
+			+ "send ILSPanelTransferMarket OnClickTab 1\nwait 2\nsend ILSPanelTransferMarket OnClickSelling\nwait 1\n"
 			+ "type m_inpSellPrice 9\nsend ILSCtrlPopupPLCUse OnClickSell\nwait 2\nsend ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\n", "mbuyer");
 		string szCard = "ILSPanelTransferMarket/m_ctrlView/m_grid/" + player.m_iID + "/";
 		Assert.Contains(szCard + "m_lblName = Oliver Smith", szOut);
 		Assert.Contains(szCard + "m_lblState = 7", szOut);
 		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 1,000.00", szOut);
 		Assert.Contains("ILSCtrlPopupPLCUse/m_lblBuy1 = 993.00", szOut);
-		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 993.00", szOut);
-		Assert.Contains("m_ctrlViewAdjust/m_grid/" + sale.m_iID + "/m_lblState1 = Bought", szOut);
-		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = You got a new player card.", szOut);
-		Assert.Contains(szCard + "m_lblState = Substitute", szOut);
+		Assert.Matches("PlayWallet payment PAY[0-9]+ of 700: refused", szOut);
+		Assert.DoesNotContain("ILSCtrlStateBar/m_lblCoin = 993.00", szOut);
 		Assert.Contains("/m_lblState1 = On sale", szOut);
-		Assert.Equal(GameWorld.SALE_SOLD, sale.m_iSellerState);
-		GameWorld.Club buyer = World.FindClub("MBuyers");
+		GameWorld.Account account = World.FindAccount(eILSLogin.Dev, "MBuyers");
+		Assert.Null(sale.m_buyer);
+		Assert.Equal(GameWorld.SALE_ONSALE, World.SellerState(sale));
 		Assert.DoesNotContain(player, buyer.m_listPlayer);
+		Assert.Equal(GameWorld.START_PLAYCOIN, World.PlayCoin(account.m_szWallet));
 		GameWorld.Sale resale = World.m_listSale[World.m_listSale.Count - 1];
-		Assert.Same(player, resale.m_player);
+		Assert.Same(mine, resale.m_player);
 		Assert.Same(buyer, resale.m_seller);
 
-		// another club buys it; the seller's next start settles the sale into the wallet
+		// the purchase paid: its check moves the coins; another club buys the club's own sale
+		GameWorld.Payment payment;
+		Assert.Equal(0, World.BuyRequest(buyer, account, sale, out payment));
+		Assert.True(World.CheckPayment(payment.m_szNo));
+		Assert.Equal(0, World.BuyComplete(buyer, sale, payment.m_szNo));
+		Assert.Equal(GameWorld.START_PLAYCOIN - 700, World.PlayCoin(account.m_szWallet));
+		Assert.Equal(GameWorld.SALE_SOLD, sale.m_iSellerState);
 		GameWorld.Account other = World.NewAccount(eILSLogin.Dev, "mthird", "pw");
 		GameWorld.Club third = World.CreateClub(other, "MThirds", 2);
 		other.m_szWallet = "PLC" + new string('0', 32);
-		GameWorld.Payment payment;
 		Assert.Equal(0, World.BuyRequest(third, other, resale, out payment));
 		Assert.True(World.CheckPayment(payment.m_szNo));
 		Assert.Equal(0, World.BuyComplete(third, resale, payment.m_szNo));
-		szOut = m_fixture.RunGame(szData, ServerFixture.Login("mbuyer", false) + MARKET + "send ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\nsend " + ADJUST + resale.m_iID + " OnClickComplete 2\nwait 1\nshow\n"
+
+		// the next start takes the card and settles the sale into the wallet
+		szOut = m_fixture.RunGame(szData, ServerFixture.Login("MBuyers", false) + MARKET + "send ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\n"
+			+ "send " + ADJUST + sale.m_iID + " OnClickComplete 1\nwait 2\nshow\nsend " + ADJUST + resale.m_iID + " OnClickComplete 2\nwait 1\nshow\n"
 			+ "send ILSCtrlPopupPLCUse OnClickSettlement\nwait 4\nshow\n", "mbuyer");
+		Assert.Contains("m_ctrlViewAdjust/m_grid/" + sale.m_iID + "/m_lblState1 = Bought", szOut);
 		Assert.Contains("m_ctrlViewAdjust/m_grid/" + resale.m_iID + "/m_lblState1 = Sold", szOut);
+		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = You got a new player card.", szOut);
 		Assert.Contains("ILSCtrlPopupPLCUse/m_lblSettlement2 = 6.30", szOut);
 		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 999.30", szOut);
-		Assert.Equal(GameWorld.START_PLAYCOIN - 700 + 630, World.PlayCoin(World.FindAccount(eILSLogin.Dev, "mbuyer").m_szWallet));
+		Assert.Contains(player, buyer.m_listPlayer);
+		Assert.Equal(GameWorld.START_PLAYCOIN - 700 + 630, World.PlayCoin(account.m_szWallet));
 		Assert.Equal(GameWorld.SALE_DONE, resale.m_iSellerState);
 	}
 

@@ -126,7 +126,8 @@ public class ShopTests : IClassFixture<ServerFixture>
 		Assert.Equal(1, club.m_iAdCount);
 	}
 
-	// a Welvatix user's cash shows in the exchange popup and 100 of it becomes 80 GP; a developer account has no cash
+	// a Welvatix user new to the platform has no cash (it is bought with money): the exchange popup shows 0 and
+	// refuses; cash the test gives is exchanged, 100 of it for 80 GP; a developer account has no cash
 	[Fact]
 	public void WelvatixCashExchangesForGP()
 	{
@@ -135,10 +136,13 @@ public class ShopTests : IClassFixture<ServerFixture>
 			+ ServerFixture.CreateClub("Wallies") + SHOP + "send ILSPanelShop OnClickWelvatixShopExchange\nwait 2\nshow\n"
 			+ "type m_inpPrice 102\nsend ILSCtrlPopupWelvatixShopExchange OnChangePriceAmount\nsend ILSCtrlPopupWelvatixShopExchange OnClickExchange\nwait 1\n"
 			+ "send ILSCtrlPopupWelvatixShopExchange OnPopupOK 0\nwait 2\nshow\n", "wally");
-		Assert.Contains("ILSCtrlPopupWelvatixShopExchange/m_lblCur = 1,000", szOut);
-		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The exchange is complete.", szOut);
-		Assert.Contains("ILSCtrlPopupWelvatixShopExchange/m_lblCur = 900", szOut);
-		Assert.Equal(GameWorld.START_GP + 80, World.FindClub("Wallies").m_iGP);
+		Assert.Contains("ILSCtrlPopupWelvatixShopExchange/m_lblCur = 0", szOut);
+		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = Not enough cash to exchange.", szOut);
+		GameWorld.Club club = World.FindClub("Wallies");
+		Assert.Equal(GameWorld.START_GP, club.m_iGP);
+		World.m_mapWelvatixCash["wally"] = 1000;
+		Assert.Contains("\"ResultNumber\":0,\"Param\":900", m_fixture.Post(club, eILSMessage.CreateGamePurchases, "wally", World.m_mapWelvatixUSN["wally"], 80, 100));
+		Assert.Equal(GameWorld.START_GP + 80, club.m_iGP);
 		Assert.Equal(900, World.m_mapWelvatixCash["wally"]);
 
 		szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("nocash", "Nocash") + SHOP

@@ -30,8 +30,9 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		return World.CreateClub(account, szName, 2);
 	}
 
-	// J13: enter the Euro League, see the bracket and a pairing's squads, bet on the winner from the wallet, see the
-	// dividend table, and after the awards take the winnings into the wallet
+	// J13: enter the Euro League, see the bracket and a pairing's squads; a bet on the winner from the wallet is
+	// refused by the wallet app (no bet placed); the dividend table; the bet paid through the world, and after the
+	// awards the winnings taken into the wallet
 	[Fact]
 	public void EnterBetAndCollectWinnings()
 	{
@@ -79,10 +80,21 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlPopupMatchPreview/m_lblTeame1 = " + other.m_szName, szOut);
 		Assert.Contains("ILSPanelMatchTourLobby/m_lblCurBetInfo = You can bet now.", szOut);
 		Assert.Contains("ILSCtrlPopupPLCUse/m_lblBetting0 = 980.00", szOut);
-		Assert.Contains("ILSPanelMatchTourBetting/m_lblBetButton = Bet placed", szOut);
-		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 980.00", szOut);
-		Assert.Contains("ILSPanelMatchTourDivident/m_lblDesc = 50.00", szOut);
-		Assert.Contains("m_lblRate = 250%", szOut);
+		Assert.Matches("PlayWallet payment PAY[0-9]+ of 2000: refused", szOut);
+		Assert.DoesNotContain("m_lblBetButton = Bet placed", szOut);
+		Assert.DoesNotContain("ILSCtrlStateBar/m_lblCoin = 980.00", szOut);
+		Assert.Contains("ILSPanelMatchTourDivident/m_lblDesc = 30.00", szOut);
+		GameWorld.Account account = World.FindAccount(eILSLogin.Dev, "tplayer");
+		Assert.False(World.FindBet(t, lions, t.m_iSeason, 2).m_bPaid);
+		Assert.Equal(3000, t.m_arrPool[2]);
+		Assert.Equal(GameWorld.START_PLAYCOIN, World.PlayCoin(account.m_szWallet));
+
+		// the bet paid: its check moves the coins into the pool, then its picks are placed
+		Assert.Equal(0, World.BetRequest(lions, account, t, 2, 20, out payment));
+		Assert.True(World.CheckPayment(payment.m_szNo));
+		Assert.Equal(0, World.BetComplete(lions, t, 2, new int[] { 1, 0, 0, 0, 0, 0, 0, 0 }, payment.m_szNo));
+		Assert.Equal(GameWorld.START_PLAYCOIN - 2000, World.PlayCoin(account.m_szWallet));
+		Assert.Equal(5000, t.m_arrPool[2]);
 
 		ClockTo(AWARDS, 0);
 		szOut = m_fixture.RunGame(szData, ServerFixture.Login("tplayer", false) + TOUR + "send ILSPanelMatchTournament OnClickLobby\nwait 2\n"
@@ -93,13 +105,13 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSPanelMatchTourAdjustment/m_listTeam/m_grid/1/m_lblState = Won", szOut);
 		Assert.Contains("ILSCtrpPopupAdjustment/m_lblContent32 = 50.00", szOut);
 		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 1,030.00", szOut);
-		Assert.Equal(GameWorld.START_PLAYCOIN + 3000, World.PlayCoin(World.FindAccount(eILSLogin.Dev, "tplayer").m_szWallet));
+		Assert.Equal(GameWorld.START_PLAYCOIN + 3000, World.PlayCoin(account.m_szWallet));
 		Assert.Equal(1, t.m_mapRank[first.m_home.m_iID]);
 
 		// a winning bet is paid once, a losing one never
 		GameWorld.Payment transfer;
 		GameWorld.Bet bet = World.FindBet(t, lions, t.m_iSeason, 2);
-		Assert.Equal((int)eILSServerErrorMessage.TournamentAdjustmentRequest_AlreadyReceiveHitPrice, World.BetReceive(bet, World.FindAccount(eILSLogin.Dev, "tplayer").m_szWallet, out transfer));
+		Assert.Equal((int)eILSServerErrorMessage.TournamentAdjustmentRequest_AlreadyReceiveHitPrice, World.BetReceive(bet, account.m_szWallet, out transfer));
 		Assert.Equal((int)eILSServerErrorMessage.TournamentAdjustmentRequest_IsNotHit, World.BetReceive(World.FindBet(t, other, t.m_iSeason, 2), otherAccount.m_szWallet, out transfer));
 	}
 

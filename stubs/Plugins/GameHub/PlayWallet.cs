@@ -1,8 +1,8 @@
 // Stand-in for the GameHub PlayCoin wallet app on the device. Its user is the one named by the
 // setting ILS_SIGNIN_USER; with none set, the wallet has no account: it gives no address and
 // refuses to pay. Opening the app copies the wallet address to the clipboard, as its user would
-// to paste it into the game. A payment asks the wallet's user to approve a payment number: it is
-// approved when the wallet has an account (the coins are counted by the game server).
+// to paste it into the game. A payment (PlayCoin is bought with money: billing) is refused, as the
+// Android billing stand-in answers unpaid; only a test sets m_bWalletPaid to have it approved.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -12,6 +12,9 @@ namespace GameHub
 {
 	public static class PlayWallet
 	{
+		// set by a test only: the next payments are approved (when the wallet has an account)
+		public static bool m_bWalletPaid = false;
+
 		// the wallet's address: "PLC" and 32 hex digits drawn from its user's name
 		static string address
 		{
@@ -35,7 +38,7 @@ namespace GameHub
 
 		public static bool Pay(string szPaymentNo, int iPrice)
 		{
-			bool bPaid = address.Length > 0;
+			bool bPaid = m_bWalletPaid && address.Length > 0;
 			Debug.Log(string.Format("PlayWallet payment {0} of {1}: {2}", szPaymentNo, iPrice, bPaid ? "approved" : "refused"));
 			return bPaid;
 		}
