@@ -114,7 +114,7 @@ public partial class GameServer
 			club.m_listPlayer.Remove(player);
 			if (Array.IndexOf(club.m_arrRole, player.m_iID) >= 0)
 				m_world.SetRoles(club);
-			m_world.SendMail(club, "Collection", "Collection reward", GameWorld.ITEM_HP, m_world.CollectionReward(player.m_iLicense), 0);
+			m_world.SendMail(club, "Collection", "114", GameWorld.ITEM_HP, m_world.CollectionReward(player.m_iLicense), 0);	// String.csv mail 114: collection reward
 			answer.m_iParam = 1;
 		};
 	}

@@ -18,7 +18,7 @@ public partial class GameServer
 			else
 			{
 				club.m_listCoupon.Add(szCode);
-				m_world.SendMail(club, "I Love Soccer", "Coupon " + szCode, coupon.m_iItemID, coupon.m_iCount, 0);
+				m_world.SendMail(club, "I Love Soccer", "112", coupon.m_iItemID, coupon.m_iCount, 0);	// String.csv mail 112: coupon reward
 			}
 		};
 		// a tutorial mission done (clearing one again changes nothing); Param 1: this one finished them all

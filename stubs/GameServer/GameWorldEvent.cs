@@ -1,7 +1,7 @@
 // Stand-in for the game server: the item collecting event and the bingo event. The event runs until m_dtEventEnd,
-// its items can be exchanged until m_dtEventExchangeEnd; a club collects the event item (Item 701) into its
-// inventory, and its rank counts what it collected (held and exchanged). The bingo board is the Player table's
-// first 25 licenses: a cell is done when the club holds such a card, a line when its 5 cells are.
+// its items can be exchanged until m_dtEventExchangeEnd; a club collects the event item (Item 701) from won matches'
+// reward boxes into its inventory, and its rank counts what it collected (held and exchanged). The bingo board is the
+// Player table's first 25 licenses: a cell is done when the club holds such a card, a line when its 5 cells are.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +12,8 @@ public partial class GameWorld
 	public static readonly int[] EVENT_EXCHANGE_NEED = { 10, 100 };	// event items an exchange takes (ILSCtrlPopupEvent's)
 	public static readonly int[,] EVENT_EXCHANGE_GIVE = { { 702, 1 }, { 2, 100 } };	// and gives: a lucky box, 100 GP
 	public const int BINGO_CELLS = 25;
+	public const int EVENT_MATCH_ITEMS = 5;						// a won match's event box
+	public const int EVENT_DAYS = 7, EVENT_EXCHANGE_DAYS = 3;	// the events the world starts with run so long, the exchange so much longer
 
 	public partial class Club
 	{
@@ -21,6 +23,15 @@ public partial class GameWorld
 	}
 
 	public DateTime m_dtEventEnd, m_dtEventExchangeEnd, m_dtBingoEnd;
+
+	// the world starts with the item event, the bingo and an add-up buff running; bEnded: all ended at the start,
+	// the event's exchange (and its rank reward) open
+	public void StartEvents(bool bEnded)
+	{
+		m_dtEventEnd = m_dtBingoEnd = Now().AddDays(bEnded ? 0 : EVENT_DAYS);
+		m_dtEventExchangeEnd = m_dtEventEnd.AddDays(EVENT_EXCHANGE_DAYS);
+		m_listBuffEvent.Add(new BuffEvent { m_iID = (int)eILSBuffEventID.PlayerAddup, m_dtEnd = m_dtEventEnd, m_iAddValue = 10 });
+	}
 
 	// 0 no event, 1 running, 2 ended but its items can be exchanged (eILSMSGEvent.EventFlag)
 	public int EventFlag()

@@ -35,10 +35,12 @@ public partial class GameWorld
 	Dictionary<int, int[]> m_mapDailyReward;	// day: item, count
 	List<int> m_listTutorialMission;			// the Mission table's tutorial missions (5000~)
 
-	// the gates as the server's settings say: ILS_SERVER_CHECK=1 (maintenance), ILS_SERVER_VERSION (lowest version let in)
+	// the gates as the server's settings say: ILS_SERVER_CHECK=1 (maintenance), ILS_SERVER_VERSION (lowest version let in);
+	// the events, ended at the start with ILS_SERVER_EVENT_ENDED=1
 	public void ReadSettings()
 	{
 		m_bServerCheck = Environment.GetEnvironmentVariable("ILS_SERVER_CHECK") == "1";
+		StartEvents(Environment.GetEnvironmentVariable("ILS_SERVER_EVENT_ENDED") == "1");
 		string szVersion = Environment.GetEnvironmentVariable("ILS_SERVER_VERSION");
 		if (!string.IsNullOrEmpty(szVersion))
 			m_iVersion = int.Parse(szVersion);

@@ -158,7 +158,7 @@ public partial class GameWorld
 		foreach (int[] m in m_listArcadeMission)
 		{
 			if (m[0] == iMission)
-				SendMail(club, "Arcade", "arcademission" + iMission, m[5], m[6] * iCount, 0);
+				SendMail(club, "Arcade", "104", m[5], m[6] * iCount, 0);	// String.csv mail 104
 		}
 	}
 	#endregion
@@ -301,7 +301,7 @@ public partial class GameWorld
 		}
 	}
 
-	// the three boxes of a won match: SP by the opponent's level, match points, condition points or GP
+	// the three boxes of a won match: SP by the opponent's level, match points, condition points or GP (or event items)
 	void MakeRewards(Club club, Match match)
 	{
 		Random rand = new Random(match.m_iID * 7919 + club.m_iID);
@@ -313,6 +313,12 @@ public partial class GameWorld
 			int iKind = rand.Next(4);
 			match.m_arrRewardItem[i] = new int[] { 1, 3, 4, 2 }[iKind];
 			match.m_arrRewardCount[i] = new int[] { 100 + iLevel * 20 + rand.Next(5) * 10, 5, 10, 1 + rand.Next(3) }[iKind];
+		}
+		if (EventFlag() == 1)		// while the item event runs, one box holds event items
+		{
+			int iBox = rand.Next(MATCH_REWARD_BOXES);
+			match.m_arrRewardItem[iBox] = EVENT_ITEM;
+			match.m_arrRewardCount[iBox] = EVENT_MATCH_ITEMS;
 		}
 	}
 

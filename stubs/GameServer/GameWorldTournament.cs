@@ -247,7 +247,7 @@ public partial class GameWorld
 				if (r.iType == t.m_iType && r.iRank == iRank)
 				{
 					club.m_iSP += ILSGlobal.ParseInt(r.szKeyRewardSP);
-					SendMail(club, "Tournament", r.szRank, ILSGlobal.ParseInt(r.szKeyRewardItem), ILSGlobal.ParseInt(r.szKeyRewardCount), 0);
+					SendMail(club, "Tournament", "111", ILSGlobal.ParseInt(r.szKeyRewardItem), ILSGlobal.ParseInt(r.szKeyRewardCount), 0);	// String.csv mail 111
 				}
 			}
 		}
