@@ -25,8 +25,9 @@ public class EventTests : IClassFixture<ServerFixture>
 
 	const string HOME_LIST = "ILSDataManager/ILSPanelManager/ILSPanelHome/m_ctrlHomeItemList/";
 
-	// J19: Home shows the running event, the bingo and the event buff; the event popup shows the rank list and
-	// exchanges event items for a lucky box; the rank reward waits for the event's end
+	// J19: the world starts with the event, the bingo and a buff running, shown on Home; a won match's reward holds
+	// event items; the event popup shows the rank list and exchanges event items for a lucky box; the rank reward
+	// waits for the event's end
 	[Fact]
 	public void EventShowsOnHomeWithRanksAndExchange()
 	{
@@ -35,14 +36,14 @@ public class EventTests : IClassFixture<ServerFixture>
 		Login("Rivals", out other);
 		lock (World)
 		{
-			World.m_dtEventEnd = GameWorld.Now().AddDays(1);
-			World.m_dtEventExchangeEnd = GameWorld.Now().AddDays(3);
-			World.m_dtBingoEnd = GameWorld.Now().AddDays(1);
-			World.Give(club, GameWorld.EVENT_ITEM, 25);
+			World.StartMatch(club, eILSMatchType.Arcade, 1000);
+			World.EndMatch(club, 1, 0);
+			int iItem, iCount;
+			World.PickReward(club, System.Array.IndexOf(club.m_match.m_arrRewardItem, GameWorld.EVENT_ITEM), out iItem, out iCount);
+			World.Give(club, GameWorld.EVENT_ITEM, 25 - GameWorld.EVENT_MATCH_ITEMS);
 			World.Give(other, GameWorld.EVENT_ITEM, 20);
-			World.m_listBuffEvent.Add(new GameWorld.BuffEvent { m_iID = 1, m_dtEnd = GameWorld.Now().AddHours(2), m_iAddValue = 10 });
 		}
-		string szOut = Run(szScript + "send " + HOME_LIST + "m_ctrlSmallView/m_grid/1 OnClickBuffInfo\nwait 1\nshow\n"
+		string szOut = Run(szScript + "send " + HOME_LIST + "m_ctrlSmallView/m_grid/4 OnClickBuffInfo\nwait 1\nshow\n"
 			+ "send " + HOME_LIST + "m_ctrlLongView/m_grid/701 OnClickEventDetail 701\nwait 1\nsend ILSCtrlPopupEvent OnClickMyRank\nwait 1\nshow\n"
 			+ "send ILSCtrlPopupEvent OnClickExchange 0\nwait 3\nshow\nsend ILSCtrlPopupEvent OnClickGetReward\nwait 2\n");
 		Assert.DoesNotMatch("(Event|m_ctrlHomeItemList)[^\n]* = _empty", szOut);
@@ -50,7 +51,7 @@ public class EventTests : IClassFixture<ServerFixture>
 		Assert.DoesNotContain("Error -> Message:BingoInfo", szOut);
 		Assert.Contains(HOME_LIST + "m_ctrlLongView/m_grid/701/m_lblItemName = Event ball", szOut);
 		Assert.Contains(HOME_LIST + "m_ctrlLongView/m_grid/0/m_lblItemName = Bingo event", szOut);
-		Assert.Contains(HOME_LIST + "m_ctrlSmallView/m_grid/1/m_popupBuffDesc/m_lblTitle = Club EXP event", szOut);
+		Assert.Contains(HOME_LIST + "m_ctrlSmallView/m_grid/4/m_popupBuffDesc/m_lblTitle = Add-up event", szOut);
 		Assert.Contains("ILSCtrlPopupEvent/m_lblCount0 = 2 exchanges possible", szOut);
 		Assert.Contains("ILSCtrlPopupEvent/m_ctrlView/m_grid/0/m_lblReward1 = S-grade Player card 2pcs", szOut);
 		int iClub = szOut.IndexOf("ILSCtrlPopupEventMyRank/m_ctrlView/m_grid/" + club.m_iID + "/m_lblScore = 25P");
@@ -69,7 +70,7 @@ public class EventTests : IClassFixture<ServerFixture>
 	{
 		GameWorld.Club club;
 		string szScript = Login("Bingos", out club);
-		World.m_dtBingoEnd = GameWorld.Now().AddDays(1);		// starter deck 2 holds two lines: 10001, 10006... and 10004, 10008...
+		// starter deck 2 holds two lines: 10001, 10006... and 10004, 10008...
 		string szOut = Run(szScript + "send " + HOME_LIST + "m_ctrlLongView/m_grid/0 OnClickEventBingo\nwait 2\nshow\n"
 			+ "send ILSCtrlPopupEventBingo OnClickGetReward\nwait 3\nshow\nsend ILSCtrlPopupEventBingo OnClickGetReward\nwait 3\nshow\n"
 			+ "send ILSCtrlPopupEventBingo OnClickGetReward\nwait 2\n");
@@ -87,8 +88,8 @@ public class EventTests : IClassFixture<ServerFixture>
 		Assert.Equal(2, club.m_listMail[1].m_iItemID);
 	}
 
-	// after the event, while its items can still be exchanged, the club's rank reward (Reward_Event_Collect) goes to
-	// the mail box once; the event shows as ended in the club's inventory
+	// after the event (the world's start with ILS_SERVER_EVENT_ENDED), while its items can still be exchanged, the club's
+	// rank reward (Reward_Event_Collect) goes to the mail box once; the event shows as ended in the club's inventory
 	[Fact]
 	public void RankRewardAfterTheEventOnce()
 	{
@@ -96,13 +97,14 @@ public class EventTests : IClassFixture<ServerFixture>
 		string szScript = Login("Winners", out club);
 		lock (World)
 		{
-			World.m_dtEventEnd = GameWorld.Now().AddDays(-1);
-			World.m_dtEventExchangeEnd = GameWorld.Now().AddDays(3);
+			World.StartEvents(true);
 			World.Give(club, GameWorld.EVENT_ITEM, 500);
 		}
 		string szOut = Run(szScript + "send m_ctrlMenu OnClickClubInfo\nwait 2\nsend ILSPanelClub OnClickTab 2\nwait 1\nsend m_ctrlInven OnClickInvenTab 1\nwait 2\nshow\n"
 			+ "send ILSDataManager/ILSPanelManager/ILSPanelClub/m_ctrlInven/m_ctrlEventView/m_grid/701 OnClickEventDetail 701\nwait 2\n"
 			+ "send ILSCtrlPopupEvent OnClickGetReward\nwait 2\nshow\nsend ILSCtrlPopupEvent OnClickGetReward\nwait 2\n");
+		lock (World)
+			World.StartEvents(false);		// the running events again, for the other tests
 		Assert.Contains("ILSPanelClub/m_ctrlInven/m_ctrlEventView/m_grid/701/m_lblItemName = (Ended) Event ball", szOut);
 		Assert.Contains("ILSPanelClub/m_ctrlInven/m_ctrlEventView/m_grid/701/m_lblTotal = 500P", szOut);
 		Assert.Contains("EventItemRankReward => szRevMessage: {\"Message\":115000000,\"ResultNumber\":0,", szOut);

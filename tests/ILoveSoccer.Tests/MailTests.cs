@@ -24,13 +24,14 @@ public class MailTests : IClassFixture<ServerFixture>
 
 	const string GRID = "ILSPanelMail/m_ctrlView/m_grid/";
 
-	// J8: the mail box lists the world's mails newest first (or oldest first), by tab; takes an attachment into the
-	// club with its popup (card, equipment, box), takes all currency mails, and deletes one
+	// J8: the mail box lists the world's mails (a coupon's among them) newest first (or oldest first), by tab; takes an
+	// attachment into the club with its popup (card, equipment, box), takes all currency mails, and deletes one
 	[Fact]
 	public void MailBoxListsTakesAndDeletes()
 	{
 		GameWorld.Club club = m_fixture.NewClub("Postmen");
-		int iGP = World.SendMail(club, "ILS", "102", 2, 30, 0).m_iID;
+		m_fixture.Post(club, eILSMessage.ReceiveCoupon, "GoldenBall");
+		int iGP = club.m_listMail[0].m_iID;
 		int iSP = World.SendMail(club, "ILS", "103", 1, 500, 0).m_iID;
 		int iCard = World.SendMail(club, "ILS", "100", 1013, 1, 0).m_iID;
 		int iEquip = World.SendMail(club, "ILS", "105", 2113, 1, 0).m_iID;
@@ -43,7 +44,8 @@ public class MailTests : IClassFixture<ServerFixture>
 
 		Assert.DoesNotContain("_empty", szOut);
 		int iNewest = szOut.IndexOf(GRID + iBox + "/m_lblContent1 = Lucky box");
-		Assert.True(iNewest > 0 && iNewest < szOut.IndexOf(GRID + iGP + "/m_lblContent1 = 30 GP"));
+		Assert.True(iNewest > 0 && iNewest < szOut.IndexOf(GRID + iGP + "/m_lblContent1 = 50 GP"));
+		Assert.Contains(GRID + iGP + "/m_lblContent2 = [999999]-[-] [FF602b]Coupon reward[-]", szOut);
 		Assert.Contains(GRID + iCard + "/m_lblContent1 = A player card", szOut);
 		Assert.Contains(GRID + iSP + "/m_lblContent2 = [999999]-[-] [FF602b]Daily check reward[-]", szOut);
 		Assert.Contains("\"MailList\":[[\"" + iGP + "\"", szOut);		// oldest first after the order changed
@@ -59,7 +61,7 @@ public class MailTests : IClassFixture<ServerFixture>
 		Assert.Equal(19, club.m_listPlayer.Count);
 		Assert.Equal(4, club.m_listEquip.Count);	// the three a new club has, and the one taken
 		Assert.Equal(1, club.m_mapInventory[702]);
-		Assert.Equal(GameWorld.START_GP + 30, club.m_iGP);
+		Assert.Equal(GameWorld.START_GP + 50, club.m_iGP);
 		Assert.Equal(ServerFixture.HOME_SP + 500, club.m_iSP);
 		Assert.Empty(club.m_listMail);
 	}
