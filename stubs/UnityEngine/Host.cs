@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -88,7 +89,7 @@ namespace UnityEngine
 			});
 		}
 
-		// type <object> <text>: the UIInput's value (a UISlider's: 0 to 1), then a frame
+		// type <object> <text>: the UIInput's value (a UISlider's: 0 to 1; a UIPopupList's item by index or text), then a frame
 		static void TypeText(string szArgs)
 		{
 			string szText;
@@ -107,6 +108,29 @@ namespace UnityEngine
 					PlayerLoop.RunFrame();
 					return;
 				}
+				// a popup list (NGUI's UIPopupList): the item chosen by its index in items or its text (as shown, without
+				// NGUI's colour codes); its onChange runs
+				if (c.GetType().Name == "UIPopupList")
+				{
+					System.Collections.IList listItems = (System.Collections.IList)c.GetType().GetField("items").GetValue(c);
+					int iItem;
+					string szItem = null;
+					if (int.TryParse(szText, NumberStyles.None, CultureInfo.InvariantCulture, out iItem) && iItem < listItems.Count)
+						szItem = (string)listItems[iItem];
+					foreach (string sz in listItems)
+					{
+						if (szItem == null && (sz == szText || Regex.Replace(sz, @"\[([0-9A-Fa-f]{6}|-)\]", "") == szText))
+							szItem = sz;
+					}
+					if (szItem == null)
+					{
+						Fail("object '" + szObj + "' has no item '" + szText + "'");
+						return;
+					}
+					c.GetType().GetProperty("selection").SetValue(c, szItem);
+					PlayerLoop.RunFrame();
+					return;
+				}
 				MemberInfo mi = TextMember(c.GetType());
 				if (mi != null && mi.Name == "value")
 				{
@@ -115,7 +139,7 @@ namespace UnityEngine
 					return;
 				}
 			}
-			Fail("object '" + szObj + "' has no UIInput");
+			Fail("object '" + szObj + "' has no UIInput, UISlider or UIPopupList");
 		}
 
 		// key <KeyCode>: down for one frame

@@ -27,23 +27,31 @@ public class MarketTests : IClassFixture<ServerFixture>
 		return club;
 	}
 
-	// J14: a card of another club is listed, bought from the wallet, taken in the settlement tab and put on sale again
+	// J14: a card of another club is listed, shown by its position (DF) through the sort list, bought from the wallet,
+	// taken in the settlement tab and put on sale again
 	[Fact]
 	public void BuyCardFromWalletAndSellItAgain()
 	{
 		GameWorld.Player player;
 		GameWorld.Club seller = OtherClub("MSellers", 30003, out player);
+		GameWorld.Player keeper = World.NewPlayer(30000);
+		seller.m_listPlayer.Add(keeper);
+		Assert.Equal(0, World.SellPlayer(seller, keeper, 8));
 		Assert.Equal(0, World.SellPlayer(seller, player, 7));
 		GameWorld.Sale sale = World.m_listSale[World.m_listSale.Count - 1];
 
 		string szData = ServerFixture.NewDataPath();
-		string szOut = m_fixture.RunGame(szData, ServerFixture.Home("mbuyer", "MBuyers") + MARKET + "show\n" + WALLET + "wait 3\nshow\n"
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Home("mbuyer", "MBuyers") + MARKET + "show\n"
+			+ "type ILSPanelTransferMarket/m_popupListBuy0 DF\nwait 1\nshow\n" + WALLET + "wait 3\nshow\n"
 			+ "send ILSPanelTransferMarket OnClickPurchase\nwait 1\nshow\nsend ILSCtrlPopupPLCUse OnClickBuy\nwait 3\nshow\n"
 			+ "send ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\nsend " + ADJUST + sale.m_iID + " OnClickComplete 1\nwait 2\nshow\n"
 			+ "send ILSPanelTransferMarket OnClickTab 1\nwait 2\nshow\nsend ILSPanelTransferMarket OnClickSelling\nwait 1\n"
 			+ "type m_inpSellPrice 9\nsend ILSCtrlPopupPLCUse OnClickSell\nwait 2\nsend ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\n", "mbuyer");
 		string szCard = "ILSPanelTransferMarket/m_ctrlView/m_grid/" + player.m_iID + "/";
-		Assert.Contains(szCard + "m_lblName = Oliver Smith", szOut);
+		string[] arrShow = szOut.Split("\npanel ");
+		Assert.Contains(szCard + "m_lblName = Oliver Smith", arrShow[3]);
+		Assert.Contains("/m_grid/" + keeper.m_iID + "/m_lblName = Min-jun Park", arrShow[2]);
+		Assert.DoesNotContain("/m_grid/" + keeper.m_iID + "/", arrShow[3]);
 		Assert.Contains(szCard + "m_lblState = 7", szOut);
 		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 1,000.00", szOut);
 		Assert.Contains("ILSCtrlPopupPLCUse/m_lblBuy1 = 993.00", szOut);
