@@ -23,7 +23,7 @@ public class ChatTests : IClassFixture<ServerFixture>
 		return club;
 	}
 
-	// a line in the chosen colour with an emoticon, its bad word replaced by the ChatFilter table, reaches the
+	// a line in the chosen colour with an emoticon, its bad words (in any case) replaced by the ChatFilter table, reaches the
 	// other player's ticker and chat popup; a whisper reaches it too, one to a club that does not exist is refused
 	[Fact]
 	public void LineSentIsSeenByTheOther()
@@ -32,7 +32,7 @@ public class ChatTests : IClassFixture<ServerFixture>
 		Guest(szRavens, "Ravens");
 		Guest(szRobins, "Robins");
 		string szOut = m_fixture.RunGame(szRavens, CHAT + "send ILSCtrlPopupChatting OnClickColorTable\nsend m_ctrlChatColorTable OnClickColorPick 1\n"
-			+ "type ILSCtrlPopupChatting/m_inpChat what a stupid goal\nsend ILSCtrlPopupChatting OnClickChatSend\nwait 1\n"
+			+ "type ILSCtrlPopupChatting/m_inpChat Cheat what a stupid goal\nsend ILSCtrlPopupChatting OnClickChatSend\nwait 1\n"
 			+ "send ILSCtrlPopupChatting OnClickEmiticon\nsend m_ctrlChatEmoticon OnClickEmoticon 6\nwait 1\n"
 			+ "type ILSCtrlPopupChatting/m_inpChat /w Robins  see you\nsend ILSCtrlPopupChatting OnClickChatSend\nwait 1\n"
 			+ "type ILSCtrlPopupChatting/m_inpChat /w Nobody  hi\nsend ILSCtrlPopupChatting OnClickChatSend\nwait 1\nshow\n");
@@ -40,7 +40,7 @@ public class ChatTests : IClassFixture<ServerFixture>
 
 		szOut = m_fixture.RunGame(szRobins, CHAT + "wait 10\nshow\n");
 		Assert.Contains(POPUP, szOut);
-		Assert.Contains("/m_lblOutput = [FFFFFF]Ravens: [FFD200]what a (*｀д´) goal[-][-]", szOut);
+		Assert.Contains("/m_lblOutput = [FFFFFF]Ravens: [FFD200](*｀д´) what a (*｀д´) goal[-][-]", szOut);
 		Assert.Contains("/m_lblOutput = [FFFFFF]Ravens: [FFD200]^^[-][-]", szOut);
 		Assert.Contains("/m_lblOutput = [FF7ED2][Whisper]Ravens>Robins: [FFD200]see you[-][-]", szOut);
 		Assert.Contains(TICKER, szOut);

@@ -630,7 +630,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
             if ( strlower.Contains( replacestr ) )
             {
                 string convertString = "(*｀д´)";
-                retstring = retstring.Replace( m_listFilter[i], convertString );
+                retstring = retstring.Replace( m_listFilter[i], convertString, System.StringComparison.OrdinalIgnoreCase );
 
                 // 업데이트
                 strlower = retstring.ToLower();
