@@ -124,7 +124,8 @@ public class HomeTests : IClassFixture<ServerFixture>
 	}
 
 	// an unknown coupon and a used one are refused by the server's codes; a guest's Google link goes back to Login,
-	// whose Google sign-in takes the guest's club
+	// whose Google sign-in takes the guest's club; a guest's Welvatix link waits on Login with the Welvatix form,
+	// whose sign-in takes the guest's club
 	[Fact]
 	public void CouponRefusedAndGuestLinkGoesToLogin()
 	{
@@ -140,6 +141,13 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.Single(World.FindClub("Newts").m_listMail);
 		Assert.Contains("panel Login", szOut.Substring(szOut.LastIndexOf("panel ")));
 		Assert.Equal(World.FindClub("Newts").m_iID, World.FindAccount(eILSLogin.Google, "gus").m_iClubID);
+
+		szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Guest("Wolves") + CLOSE_FIRST_POPUPS
+			+ "send ILSPanelHome/m_ctrlContext OnClickOption\nwait 1\nsend ILSPanelOption OnClickWelvatixLink\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n"
+			+ "type m_inpAccountWelvatix wolf\ntype m_inpPasswordWelvatix pw\nsend ILSPanelLogin OnClickWelvatixLogin\nwait 4\n", "wolf");
+		Assert.Contains("panel Login\n", szOut);
+		Assert.Contains("ILSPanelLogin/m_trmLogin3/m_inpAccountWelvatix = \n", szOut);
+		Assert.Equal(World.FindClub("Wolves").m_iID, World.FindAccount(eILSLogin.Welvatix, World.m_mapWelvatixUSN["wolf"].ToString()).m_iClubID);
 	}
 
 	// J20: founding a club with the tutorial shows the first stage's steps; Skip ends it and Tutorial.inl keeps it

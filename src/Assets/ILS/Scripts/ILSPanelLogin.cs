@@ -119,7 +119,7 @@ public class ILSPanelLogin : ILSPanel
 				{
 					if (m_eGuestChangeLogin == eILSLogin.Google) { OnClickGoogleLogin(); }
 					else if (m_eGuestChangeLogin == eILSLogin.Facebook) { OnClickFacebookLogin(); }
-					else { OnClickGuestLogin(); }
+					else if (m_eGuestChangeLogin != eILSLogin.Welvatix) { OnClickGuestLogin(); }
 				}
 				else if( eLogin == eILSLogin.Google )
 				{
