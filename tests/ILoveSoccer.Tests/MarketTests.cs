@@ -27,25 +27,33 @@ public class MarketTests : IClassFixture<ServerFixture>
 		return club;
 	}
 
-	// J14: a card of another club is listed; its purchase from the wallet is refused by the wallet app and nothing
-	// changes hands; a card of the club is put on sale. Paid through the world, the card is taken in the settlement
-	// tab, and the club's own sale, bought by another club, is settled into the wallet
+	// J14: a card of another club is listed, shown by its position (DF) through the sort list; its purchase from the
+	// wallet is refused by the wallet app and nothing changes hands; a card of the club is put on sale. Paid through
+	// the world, the card is taken in the settlement tab, and the club's own sale, bought by another club, is settled
+	// into the wallet
 	[Fact]
 	public void BuyCardFromWalletAndSellItAgain()
 	{
 		GameWorld.Player player, mine;
 		GameWorld.Club seller = OtherClub("MSellers", 30003, out player);
+		GameWorld.Player keeper = World.NewPlayer(30000);
+		seller.m_listPlayer.Add(keeper);
+		Assert.Equal(0, World.SellPlayer(seller, keeper, 8));
 		Assert.Equal(0, World.SellPlayer(seller, player, 7));
 		GameWorld.Sale sale = World.m_listSale[World.m_listSale.Count - 1];
 		GameWorld.Club buyer = OtherClub("MBuyers", 10004, out mine);
 
 		string szData = ServerFixture.NewDataPath();
-		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("MBuyers") + MARKET + "show\n" + WALLET + "wait 3\nshow\n"
+		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("MBuyers") + MARKET + "show\n"
+			+ "type ILSPanelTransferMarket/m_popupListBuy0 DF\nwait 1\nshow\n" + WALLET + "wait 3\nshow\n"
 			+ "send ILSPanelTransferMarket OnClickPurchase\nwait 1\nshow\nsend ILSCtrlPopupPLCUse OnClickBuy\nwait 3\nshow\n"
 			+ "send ILSPanelTransferMarket OnClickTab 1\nwait 2\nsend ILSPanelTransferMarket OnClickSelling\nwait 1\n"
 			+ "type m_inpSellPrice 9\nsend ILSCtrlPopupPLCUse OnClickSell\nwait 2\nsend ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\n", "mbuyer");
 		string szCard = "ILSPanelTransferMarket/m_ctrlView/m_grid/" + player.m_iID + "/";
-		Assert.Contains(szCard + "m_lblName = Oliver Smith", szOut);
+		string[] arrShow = szOut.Split("\npanel ");
+		Assert.Contains(szCard + "m_lblName = Oliver Smith", arrShow[2]);
+		Assert.Contains("/m_grid/" + keeper.m_iID + "/m_lblName = Min-jun Park", arrShow[1]);
+		Assert.DoesNotContain("/m_grid/" + keeper.m_iID + "/", arrShow[2]);
 		Assert.Contains(szCard + "m_lblState = 7", szOut);
 		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 1,000.00", szOut);
 		Assert.Contains("ILSCtrlPopupPLCUse/m_lblBuy1 = 993.00", szOut);
