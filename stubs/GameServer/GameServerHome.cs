@@ -10,6 +10,7 @@ public partial class GameServer
 		m_world.ReadSettings();
 		m_mapHandler[eILSMessage.HomeInfo] = (req, answer) => {
 			GameWorld.Club club = req.MyClub();
+			m_world.CheckSeason(club);
 			string szYear = GameWorld.SeasonYear().ToString(), szRound = GameWorld.SeasonRound().ToString();
 
 			string[] dl = GameAnswer.Row((int)eILSMSGHomeDreamLeagueInfo.Num);
@@ -48,8 +49,21 @@ public partial class GameServer
 			ch[(int)eILSMSGHomeChallengeInfo.PrevTotalRank] = LastRank(club, eILSMSGLastSeasonRankInfo.ChallengeTotalRank);
 			answer.Set("HomeChallengeInfo", ch);
 
-			// no tournament is held in the world yet
-			answer.SetList("HomeTournamentInfoList", new List<string[]>());
+			// the world's tournaments (eILSMSGHomeTournamentInfo rows): as TournamentInfo tells them, and the winner
+			List<string[]> listTour = new List<string[]>();
+			for (int iType = 1; m_world.GetTournament(iType) != null; iType++)
+			{
+				GameWorld.Tournament t = m_world.GetTournament(iType);
+				int iOpen = GameWorld.TourOpen(t), iRank;
+				t.m_mapRank.TryGetValue(club.m_iID, out iRank);
+				GameWorld.Club winner = null;
+				foreach (KeyValuePair<int, int> pair in t.m_mapRank)
+					winner = pair.Value == 1 ? m_world.GetClub(pair.Key) : winner;
+				listTour.Add(new string[] { t.m_iSeason.ToString(), t.m_iType.ToString(), iOpen.ToString(), t.m_listJoin.Contains(club) ? "1" : "0",
+					(iOpen == 2 ? t.m_iRound : 0).ToString(), iRank.ToString(), winner != null ? winner.m_iID.ToString() : "0",
+					winner != null ? winner.m_szName : string.Empty, winner != null ? winner.m_szNation : string.Empty });
+			}
+			answer.SetList("HomeTournamentInfoList", listTour);
 		};
 		m_mapHandler[eILSMessage.MyClubAlarm] = (req, answer) => {
 			m_world.CheckSeason(req.MyClub());

@@ -405,7 +405,7 @@ public partial class GameWorld
 	#endregion
 
 	#region Ranks
-	// dream league rank in the club's group by points (3 a win, 1 a draw); 0 outside the league
+	// dream league rank in the club's group by points (3 a win, 2 a draw, 1 a loss, as ILSCtrlItemDSLeagueClub shows them); 0 outside the league
 	public int LeagueRank(Club club)
 	{
 		if (club.m_iLeagueID == 0)
@@ -419,7 +419,7 @@ public partial class GameWorld
 		return iRank;
 	}
 
-	static int LeaguePoint(Club club) { return club.m_arrLeague[0] * 3 + club.m_arrLeague[1]; }
+	static int LeaguePoint(Club club) { return club.m_arrLeague[0] * 3 + club.m_arrLeague[1] * 2 + club.m_arrLeague[2]; }
 
 	// world ranking place by rating among the clubs that joined; 0 if not joined
 	public int WorldRankingRank(Club club)

@@ -60,7 +60,7 @@ public partial class GameWorld
 	public static int Season() { return SeasonYear() * 100 + SeasonRound(); }
 
 	// a new season began since the club last played: last season's results are kept for the result popups
-	// of the modes it played, their alarms set, and the season's records start again
+	// of the modes it played, their alarms set, and the season's records start again; a club new to the dream league enters it
 	public void CheckSeason(Club club)
 	{
 		if (club.m_iSeason == Season())
@@ -81,6 +81,12 @@ public partial class GameWorld
 				club.m_arrDreamLeagueNewSeason = new string[] { szYear, szRound, club.m_iLeagueID.ToString(), club.m_iLeagueGroup.ToString(), iRank.ToString() };
 				club.m_arrLastSeasonRank[(int)eILSMSGLastSeasonRankInfo.DreamLeagueRank - 1] = iRank;
 				club.m_arrAlarm[(int)eILSMSGMyClubAlarm.DreamLeagueNewSeason] = 1;
+			}
+			else
+			{
+				// the first season turn: the club enters the rookie league, in the group of the world's clubs
+				EnsureRivals();
+				club.m_iLeagueID = club.m_iLeagueGroup = 1;
 			}
 			if (club.m_iChallengeArea != 0)
 			{

@@ -37,7 +37,7 @@ public partial class GameWorld
 
 	public partial class Club
 	{
-		public int[] m_arrArcade = new int[ARCADE_STEPS * ARCADE_STAGES];			// 1: stage won
+		public int[] m_arrArcade = new int[ARCADE_STEPS * ARCADE_STAGES];			// a won stage: its missions cleared, at least 1
 		public Dictionary<int, int[]> m_mapArcadeMission = new Dictionary<int, int[]>();	// stage: clear, complete of each mission
 		public Dictionary<int, int> m_mapATeam = new Dictionary<int, int>();			// nation: stage reached
 		public int m_iATeamWin;
@@ -111,15 +111,18 @@ public partial class GameWorld
 		return arr;
 	}
 
-	// the missions the match cleared (the client's check of the result), kept on a won stage
+	// the missions the match cleared (the client's check of the result), kept on a won stage, whose progress they are
 	public void ClearArcadeMissions(Club club, int iStage, int[] arrResult)
 	{
 		int[] arr = ArcadeMissions(club, iStage);
-		for (int i = 0; i < ARCADE_MISSIONS && i < arrResult.Length; i++)
+		int iCleared = 0;
+		for (int i = 0; i < ARCADE_MISSIONS; i++)
 		{
-			if (arrResult[i] == 1)
+			if (i < arrResult.Length && arrResult[i] == 1)
 				arr[i * 2] = 1;
+			iCleared += arr[i * 2];
 		}
+		club.m_arrArcade[ArcadeIndex(iStage)] = Math.Max(1, iCleared);
 	}
 
 	// the reward of a cleared mission goes by mail; then that of all five, then that of the step's last stage.
@@ -235,7 +238,7 @@ public partial class GameWorld
 		int iOutcome = iMyScore > iOppScore ? 0 : (iMyScore == iOppScore ? 1 : 2);
 		club.m_arrRecord[iOutcome]++;
 		if (iOutcome == 0 && match.m_eType == eILSMatchType.Arcade)
-			club.m_arrArcade[ArcadeIndex(match.m_iOpponent)] = 1;
+			club.m_arrArcade[ArcadeIndex(match.m_iOpponent)] = Math.Max(1, club.m_arrArcade[ArcadeIndex(match.m_iOpponent)]);
 		if (iOutcome == 0 && match.m_eType == eILSMatchType.AMatch)
 		{
 			club.m_mapATeam[match.m_iOpponent] = ATeamLevel(club, match.m_iOpponent) + 1;

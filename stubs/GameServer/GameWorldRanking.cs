@@ -57,7 +57,7 @@ public partial class GameWorld
 			club.m_iLevel = 3 + i * 2;
 			club.m_bWorldRankingJoin = true;
 			club.m_iWorldRankingPoint = WORLD_RANKING_POINT - 150 + i * 60;
-			club.m_iLeagueID = 1;
+			club.m_iLeagueID = new int[] { 1, 1, 1, 1, 6, 7 }[i];		// the rookie league's group 1; the last two in leagues 6 and 7
 			club.m_iLeagueGroup = 1;
 			foreach (Player player in club.m_listPlayer)
 				player.m_iLevel = club.m_iLevel;
@@ -89,7 +89,7 @@ public partial class GameWorld
 		return best;
 	}
 
-	// a world ranking result: the points move by the outcome and the rating gap, the opponent's the other way
+	// a world ranking result: the points move by the outcome and the rating gap, the opponent's the other way; both clubs' goals
 	public void EndWorldRankingMatch(Club club, Club opponent, int iMyScore, int iOppScore)
 	{
 		int iOutcome = iMyScore > iOppScore ? 0 : (iMyScore == iOppScore ? 1 : 2);
@@ -115,6 +115,8 @@ public partial class GameWorld
 		{
 			opponent.m_iWorldRankingPoint = Math.Max(0, opponent.m_iWorldRankingPoint - iMove);
 			opponent.m_arrWorldRanking[2 - iOutcome]++;
+			opponent.m_arrWorldRankingGoal[0] += iOppScore;
+			opponent.m_arrWorldRankingGoal[1] += iMyScore;
 		}
 	}
 

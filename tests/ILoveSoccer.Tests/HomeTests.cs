@@ -48,8 +48,9 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.DoesNotContain("panel MatchChallenge", szOut);
 	}
 
-	// a new season since the last start: the alarm brings the world ranking result, shown back on Home; a recovery item of the state
-	// bar fills the match points in the world and on screen, and OK of its popup goes back to the state bar
+	// a new season since the last start: the alarm brings the world ranking result, shown back on Home, and the club enters the
+	// rookie league; Home shows the world's tournament (its entry open); a recovery item of the state bar fills the match points
+	// in the world and on screen, and OK of its popup goes back to the state bar
 	[Fact]
 	public void NewSeasonResultAndMatchPointRecovery()
 	{
@@ -61,11 +62,18 @@ public class HomeTests : IClassFixture<ServerFixture>
 		club.m_iWorldRankingPoint = 1234;
 		club.m_iMatchPoint = 40;
 		club.m_iMatchPointItem = 2;
+		// the Euro League's entry (Tourament_Schedule) on the next day
+		World.m_iClockShift = 86400 + 36060 - (int)GameWorld.Now().TimeOfDay.TotalSeconds;
 		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("jade", false) + "send ILSCtrlWebView OnClickExit\nwait 1\n"
 			+ "send ILSPanelHome/m_ctrlMenu OnClickSquad\nwait 1\nkey Escape\nwait 2\nshow\nsend ILSCtrlPopupWorldRankingResult OnClickExit\nwait 1\n"
 			+ "send ILSCtrlStateBar OnClickUseMatchPointRecovery\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n");
+		World.m_iClockShift = 0;
 		Assert.Contains("ctrl ILSCtrlPopupWorldRankingResult", szOut);
 		Assert.Contains("ILSCtrlPopupWorldRankingResult/m_lblResult = Rank 1 / 1234P", szOut);
+		Assert.Equal(1, club.m_iLeagueID);
+		Assert.Contains("ILSPanelHome/m_ctrlDSLeague/m_lblTitle = Rookie League", szOut);
+		Assert.Contains("ILSPanelHome/m_ctrlTournament/m_lblTitle0 = Euro League", szOut);
+		Assert.Contains("ILSPanelHome/m_ctrlTournament/m_lblContent10 = Entry open", szOut);
 		Assert.Equal(0, club.m_arrAlarm[(int)eILSMSGMyClubAlarm.WorldRankingNewSeason]);
 		Assert.Equal(100, club.m_iMatchPoint);
 		Assert.Equal(1, club.m_iMatchPointItem);

@@ -39,7 +39,8 @@ public class MatchTests : IClassFixture<ServerFixture>
 
 	// J10, J12: the first arcade stage, its pre-match screen, the whole match and the result pages; the game stops
 	// there, and the next start offers the match again, sends its result and goes on to the reward. The world keeps
-	// the result, the experience, the points spent and (on a win) the stage and the reward
+	// the result, the experience, the points spent and (on a win) the stage, its missions cleared and the reward;
+	// the stage shows them as its progress
 	[Fact]
 	public void ArcadeStageIsPlayedThroughItsResult()
 	{
@@ -66,7 +67,7 @@ public class MatchTests : IClassFixture<ServerFixture>
 		Assert.Equal(bWon ? 1 : 0, club.m_arrArcade[0]);
 
 		szOut = m_fixture.RunGame(szData, "wait 5\nshow\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\nsend ILSCtrlPopupLiveResult OnClickConfirm\nwait 3\n"
-			+ "send ILSPanelLiveReward OnClickReward 1\nwait 3\nshow\nsend ILSPanelLiveReward OnClickExit\nwait 3\nshow\n");
+			+ "send ILSPanelLiveReward OnClickReward 1\nwait 3\nshow\nsend ILSPanelLiveReward OnClickExit\nwait 3\nshow\n" + Mode(0));
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = An unfinished match was found. Its result will be sent now.", szOut);
 		Assert.Contains(string.Format("ILSCtrlPopupLiveResult/m_lblScore = {0}:{1}", match.m_iMyScore, match.m_iOppScore), szOut);
 		Assert.Contains("MatchResult => szRevMessage", szOut);
@@ -75,7 +76,12 @@ public class MatchTests : IClassFixture<ServerFixture>
 		Assert.Equal(bWon, szOut.Contains("panel LiveReward"));
 		if (bWon)
 			Assert.Contains("ILSPanelLiveReward/m_pfRewardItem1/m_lblName = ", szOut);
-		Assert.Equal("Home", LastPanel(szOut));
+		Assert.Equal("Home", LastPanel(szOut.Substring(0, szOut.LastIndexOf("panel MatchArcade"))));
+		int iCleared = 0;
+		for (int i = 0; i < GameWorld.ARCADE_MISSIONS; i++)
+			iCleared += World.ArcadeMissions(club, 1000)[i * 2];
+		Assert.True(bWon ? iCleared > 0 : iCleared == 0);
+		Assert.Contains(string.Format("ILSPanelMatchArcade/m_ctrlView/m_grid/0/m_lblProgress = {0}%", iCleared * 20), szOut);
 		MatchCollection mcPoint = Regex.Matches(szOut, @"ILSCtrlStateBar/m_lblMPoint = (\d+)");
 		Assert.Equal("95", mcPoint[mcPoint.Count - 1].Groups[1].Value);
 	}

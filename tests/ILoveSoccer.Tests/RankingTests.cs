@@ -23,7 +23,7 @@ public class RankingTests : IClassFixture<ServerFixture>
 	}
 
 	// world ranking: joined, the rankers and the club's rating show; a match found by the search and given up
-	// moves the club's points down and the opponent's up, and shows in the history
+	// moves the club's points down and the opponent's up, both clubs' goals, and shows in the history and the rankers' rows
 	[Fact]
 	public void WorldRankingMatchMovesThePoints()
 	{
@@ -40,6 +40,8 @@ public class RankingTests : IClassFixture<ServerFixture>
 		Assert.True(club.m_iWorldRankingPoint < GameWorld.WORLD_RANKING_POINT);
 		Assert.Equal(new int[] { 0, 0, 1 }, club.m_arrWorldRanking);
 		Assert.Equal(1, opponent.m_arrWorldRanking[0]);
+		Assert.Contains(string.Format("ILSPanelMatchRanking/m_ctrlView/m_grid/{0}/m_lblGoal = 1", opponent.m_iID), szOut);
+		Assert.Contains(string.Format("ILSPanelMatchRanking/m_ctrlView/m_grid/{0}/m_lblLost = 1", club.m_iID), szOut);
 		Assert.Contains(string.Format("ILSPanelMatchRanking/m_lblLeagePoint = {0}P", club.m_iWorldRankingPoint), szOut);
 		Assert.Contains("ILSPanelMatchRanking/m_lblLeageCount = [FFA800]14[-]", szOut);
 	}
@@ -55,8 +57,8 @@ public class RankingTests : IClassFixture<ServerFixture>
 		Assert.DoesNotContain("panel MatchChallenge", szOut);
 	}
 
-	// dream league: the group's table with the world's clubs; a match against one, given up, shows in the table
-	// and the pairing can't be played again
+	// dream league: the group's table with the world's clubs; a match against one, given up, shows in the table,
+	// ranked by the points it shows, and the pairing can't be played again; the top league holds a club of the world
 	[Fact]
 	public void DreamLeagueMatchUpdatesTheTable()
 	{
@@ -68,13 +70,17 @@ public class RankingTests : IClassFixture<ServerFixture>
 		}
 		string szOut = RunAtLevel("Leaguers", 3, MatchTests.Mode(3) + string.Format("send ILSPanelMatchDSLeague OnClickDSLeagueMatch {0}\nwait 1\n", iRival)
 			+ "send ILSCtrlPopupMsg OnClickOK\nwait 3\nshow\nsend ILSPanelLivePrevious OnClickStart\nwait 5\nkey Escape\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 3\n"
-			+ "send ILSPanelMatch OnClickSelectMatch 3\nwait 2\nshow\n", 1);
+			+ "send ILSPanelMatch OnClickSelectMatch 3\nwait 2\nshow\nsend ILSPanelMatchDSLeague OnClickMasterLeague\nwait 2\nshow\n", 1);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + iRival + "/m_lblClubName = Northfield FC", szOut);
 		Assert.Contains("ILSPanelLivePrevious/m_lblTeame1 = Northfield FC", szOut);
 		GameWorld.Club club = World.FindClub("Leaguers");
 		Assert.Equal(new int[] { 0, 0, 1 }, club.m_arrLeague);
 		Assert.Equal(4, club.m_mapLeagueResult[iRival]);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + iRival + "/m_lblWin = " + World.GetClub(iRival).m_arrLeague[0], szOut);
+		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + club.m_iID + "/m_lblScore = 1", szOut);
+		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + club.m_iID + "/m_lblRank = 2", szOut);
+		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + World.FindClub("Redwood FC").m_iID + "/m_lblRank = 3", szOut);
+		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + World.FindClub("Stonegate FC").m_iID + "/m_lblClubName = Stonegate FC", szOut);
 	}
 
 	// challenge: the areas of the club's band, joining one, a match against the area's AI team given up

@@ -27,7 +27,7 @@ public static class ILSGlobal
 	public static int[] m_cabinetSellSP			= { 0, 50, 150, 500, 1500, 5000, 15000 };	// SP for selling an item of a grade
 	public static int[] m_cabinetUpgradeSP		= { 0, 100, 200, 400, 700, 1100, 1600, 2200, 2900, 3700, 4600 };	// SP to reach an item level
 	public static int[] m_itemCombineSP			= { 0, 500, 1000, 2000, 4000, 8000, 16000 };
-	public static int[] m_tournamentSP			= { 0, 1000, 2000, 3000, 5000, 10000 };		// entry fee of a tournament
+	public static int[] m_tournamentSP			= { 0, 2000, 5000 };						// entry fee of a tournament (type 1, 2), as its list shows it
 	public static int[] m_trainingImmediateTime	= { 1, 3, 6, 12, 24, 100000 };				// remaining hours below which...
 	public static int[] m_trainingImmediateGP	= { 5, 10, 20, 30, 50, 80 };				// ...finishing a training costs this GP
 	public static float[] m_shopDiscount		= { 0f, 0.05f, 0.1f };						// GP discount: 1 item, several, 10
