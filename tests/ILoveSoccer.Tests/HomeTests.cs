@@ -48,8 +48,9 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.DoesNotContain("panel MatchChallenge", szOut);
 	}
 
-	// a new season since the last start: the alarm brings the world ranking result, shown back on Home; a recovery item of the state
-	// bar fills the match points in the world and on screen, and OK of its popup goes back to the state bar
+	// a new season since the last start: the alarm brings the world ranking result, shown back on Home; the match points' tip of the
+	// state bar shows its text, its recovery item fills the match points in the world and on screen, and OK of its popup goes back
+	// to the state bar
 	[Fact]
 	public void NewSeasonResultAndMatchPointRecovery()
 	{
@@ -63,7 +64,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 		club.m_iMatchPointItem = 2;
 		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("jade", false) + "send ILSCtrlWebView OnClickExit\nwait 1\n"
 			+ "send ILSPanelHome/m_ctrlMenu OnClickSquad\nwait 1\nkey Escape\nwait 2\nshow\nsend ILSCtrlPopupWorldRankingResult OnClickExit\nwait 1\n"
-			+ "send ILSCtrlStateBar OnClickUseMatchPointRecovery\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n");
+			+ "send ILSCtrlStateBar OnClickPopupTip 3\nwait 1\nsend ILSCtrlStateBar OnClickUseMatchPointRecovery\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 4\nshow\n");
 		Assert.Contains("ctrl ILSCtrlPopupWorldRankingResult", szOut);
 		Assert.Contains("ILSCtrlPopupWorldRankingResult/m_lblResult = Rank 1 / 1234P", szOut);
 		Assert.Equal(0, club.m_arrAlarm[(int)eILSMSGMyClubAlarm.WorldRankingNewSeason]);
@@ -71,6 +72,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.Equal(1, club.m_iMatchPointItem);
 		Assert.Contains("ILSCtrlStateBar/m_lblMPoint = 100", szOut);
 		Assert.Contains("ILSCtrlStateBar/m_lblMPointCount = x1", szOut);
+		Assert.Contains("ILSCtrlPopupTip/m_trmTipRoot/3.MP/lblDesc = Match points: every match uses some.", szOut);
 	}
 
 	// the server's gates: under maintenance nobody gets in; a blocked account is told so at its next start
@@ -143,18 +145,24 @@ public class HomeTests : IClassFixture<ServerFixture>
 	}
 
 	// J20: founding a club with the tutorial shows the first stage's steps; Skip ends it and Tutorial.inl keeps it
-	// across starts; the club menu clears its tutorial mission on the server; the help button starts a stage
+	// across starts; the club menu clears its tutorial mission on the server and shows the club stage's steps on its
+	// panel, to the shared end; the help button there starts the stage again
 	[Fact]
 	public void TutorialRunsAndIsKept()
 	{
 		string szData = ServerFixture.NewDataPath();
 		string szOut = m_fixture.RunGame(szData, ServerFixture.Home("nora", "Narwhals").Replace("OnClickCheckNO", "OnClickCheckOK")
 			+ "send ILSCtrlPopupTutorial OnClickAddStep\nwait 1\nshow\nsend ILSCtrlPopupTutorial OnClickSkip\nwait 1\n"
-			+ "send ILSPanelHome/m_ctrlMenu OnClickClubInfo\nwait 2\nkey Escape\nwait 1\nsend ILSPanelManager OnClickHelp 1\nwait 1\nshow\n"
-			+ "send ILSCtrlPopupTutorial OnClickBaseSkip\nwait 1\n");
+			+ "send ILSPanelHome/m_ctrlMenu OnClickClubInfo\nwait 2\nshow\n" + string.Concat(System.Linq.Enumerable.Repeat("send ILSCtrlPopupTutorial OnClickAddStep\nwait 1\n", 6))
+			+ "show\nsend ILSCtrlPopupTutorial OnClickAddStep\nwait 1\nsend ILSPanelManager OnClickHelp 1\nwait 1\nshow\nsend ILSCtrlPopupTutorial OnClickBaseSkip\nwait 1\n");
 		Assert.Contains("ILSCtrlPopupTutorial/eStep1/m_lblText = Tutorial step 1", szOut);
 		Assert.Contains("ILSCtrlPopupTutorial/eStep2/m_lblText = Tutorial step 2", szOut);
-		Assert.Contains("ILSCtrlPopupTutorial/eStepClub1/m_lblText = Tutorial step 1", szOut);
+		string[] arrShow = szOut.Split("\npanel ");
+		Assert.StartsWith("ClubManage", arrShow[3]);
+		Assert.Contains("ILSCtrlPopupTutorial/eStepClub1/m_lblText = Tutorial step 1", arrShow[3]);
+		Assert.Contains("ILSCtrlPopupTutorial/eStepSubEnd/m_lblText = Well done!", arrShow[4]);
+		Assert.StartsWith("ClubManage", arrShow[5]);
+		Assert.Contains("ILSCtrlPopupTutorial/eStepClub1/m_lblText = Tutorial step 1", arrShow[5]);
 		Assert.Contains(5000, World.FindClub("Narwhals").m_listTutorialClear);
 		Assert.StartsWith("1,1,0,", System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Tutorial.inl")));
 

@@ -30,7 +30,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		return World.CreateClub(account, szName, 2);
 	}
 
-	// J13: enter the Euro League, see the bracket and a pairing's squads, bet on the winner from the wallet, see the
+	// J13: enter the Euro League, see the bracket and a pairing's squads, bet on the winner (one pick of the group) from the wallet, see the
 	// dividend table, and after the awards take the winnings into the wallet
 	[Fact]
 	public void EnterBetAndCollectWinnings()
@@ -70,7 +70,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		szOut = m_fixture.RunGame(szData, ServerFixture.Login("tplayer", false) + TOUR + "send ILSPanelMatchTournament OnClickVS\nwait 2\nshow\n"
 			+ "send m_ctrlVSList0 OnClickTeamCompare\nwait 2\nshow\nsend ILSCtrlPopupMatchPreview OnClickExit\nsend ILSCtrlPopupTourVS OnClickExit\n"
 			+ "send ILSPanelMatchTournament OnClickLobby\nwait 2\nsend ILSPanelMatchTourLobby OnClickBetMenu 1\nwait 2\nshow\n"
-			+ "send ILSPanelMatchTourLobby OnClickBetting\nwait 2\nsend ILSPanelMatchTourBetting OnClickBetting\n" + WALLET
+			+ "send ILSPanelMatchTourLobby OnClickBetting\nwait 2\nsend m_toggleBetWin5 OnClick\nsend m_toggleBetWin0 OnClick\nsend ILSPanelMatchTourBetting OnClickBetting\n" + WALLET
 			+ "send ILSPanelMatchTourBetting OnClickBetting\nwait 1\ntype m_inpBetAmount 20\nsend ILSCtrlPopupPLCUse OnChangeBetAmount\nshow\n"
 			+ "send ILSCtrlPopupPLCUse OnClickBetting\nwait 3\nshow\nsend ILSCtrlBackButton OnClickBack\nwait 2\n"
 			+ "send ILSPanelMatchTourLobby OnClickDivident\nwait 2\nshow\n", "tplayer");
@@ -83,6 +83,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 980.00", szOut);
 		Assert.Contains("ILSPanelMatchTourDivident/m_lblDesc = 50.00", szOut);
 		Assert.Contains("m_lblRate = 250%", szOut);
+		Assert.Equal(new int[] { 1, 0, 0, 0, 0, 0, 0, 0 }, World.FindBet(t, lions, t.m_iSeason, 2).m_arrPick);
 
 		ClockTo(AWARDS, 0);
 		szOut = m_fixture.RunGame(szData, ServerFixture.Login("tplayer", false) + TOUR + "send ILSPanelMatchTournament OnClickLobby\nwait 2\n"
