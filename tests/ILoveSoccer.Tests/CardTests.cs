@@ -32,7 +32,7 @@ public class CardTests : IClassFixture<ServerFixture>
 	// J5: in the player panel a card grows from two reserve cards that have skills (Addup, 10% more in a buff event,
 	// which the buff popup shows); in the detail popup a skill the card was made with is drawn anew for GP (a second
 	// time there is too little GP) and its socket is opened with the expansion item, a card is renamed, gets its own
-	// tactics, is locked (and then can't be sold), unlocked and sold
+	// tactics, is locked (and then can't be sold), unlocked and sold; the detail closes with the panel on Back
 	[Fact]
 	public void CardsGrowAndChangeInTheDetailPopup()
 	{
@@ -56,7 +56,8 @@ public class CardTests : IClassFixture<ServerFixture>
 			+ "send ILSCtrlPopupSkillDesc OnClickExit\ntype m_inpName Zico\nsend ILSCtrlPopupDetail OnClickNameChange\nwait 2\n"
 			+ "send ILSCtrlPopupDetail OnClickPrivateTacticsOpen\nsend ILSCtrlPopupDetail OnChangeDribble 1\nsend ILSCtrlPopupDetail OnClickPrivateTacticsSave\nwait 2\n"
 			+ Pick(arrNew[2]) + "send ILSCtrlPopupDetail OnClickLock\nwait 2\nsend ILSCtrlPopupDetail OnClickSell\nwait 1\n"
-			+ "send ILSCtrlPopupDetail OnClickLock\nwait 2\nsend ILSCtrlPopupDetail OnClickSell\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
+			+ "send ILSCtrlPopupDetail OnClickLock\nwait 2\nsend ILSCtrlPopupDetail OnClickSell\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n"
+			+ "send ILSCtrlBackButton OnClickBack\nwait 1\nshow\n");
 		m_fixture.m_server.World.m_listBuffEvent.Remove(buff);
 		Assert.Contains("ILSCtrlPopupBuffDisplay/m_ctrlView/m_grid/4/m_lblTitle = Add-up event", szOut);
 		Assert.Contains("m_ctrlPopupAddup/m_lblGradeExp = EXP 22/400", szOut);
@@ -65,6 +66,9 @@ public class CardTests : IClassFixture<ServerFixture>
 		Assert.Contains(LIST + junLi.m_iID + "/m_lblName = Zico", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The player card was sold.", szOut);
 		Assert.Equal(1, szOut.Split("SellPlayerCard =>").Length - 1);
+		string szLast = szOut.Substring(szOut.LastIndexOf("panel "));
+		Assert.StartsWith("panel Home\n", szLast);
+		Assert.DoesNotContain("ctrl ILSCtrlPopupDetail", szLast);
 
 		Assert.Equal(22, junLi.m_iGradeExp);
 		Assert.NotEqual(iSkill, junLi.m_arrSkill[0]);

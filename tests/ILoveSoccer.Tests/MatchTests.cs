@@ -174,14 +174,11 @@ public class MatchTests : IClassFixture<ServerFixture>
 			Assert.Equal(iGP - GameWorld.MATCH_REWARD_GP, club.m_iGP - (iItem == 2 ? iCount : 0));
 			Assert.Equal(2, World.PickReward(club, 2, out iItem, out iCount));
 
-			// a won A-match moves the nation's stage on and pays its GP; played in the event, it counts for the event's mission
+			// a won A-match moves the nation's stage on and pays its GP; each match played in the world's event counts for its mission
 			iGP = club.m_iGP;
-			System.DateTime dtEventEnd = World.m_dtEventEnd;
-			World.m_dtEventEnd = GameWorld.Now().AddDays(1);
 			World.StartMatch(club, eILSMatchType.AMatch, 3);
 			World.EndMatch(club, 1, 0);
-			World.m_dtEventEnd = dtEventEnd;
-			Assert.Equal(1, World.MissionCount(club, GameWorld.MISSION_EVENT));
+			Assert.Equal(3, World.MissionCount(club, GameWorld.MISSION_EVENT));
 			Assert.Equal(2, World.MissionCount(club, GameWorld.MISSION_WIN));
 			Assert.Equal(2, World.ATeamLevel(club, 3));
 			Assert.Equal(iGP + GameWorld.AMATCH_WIN_GP, club.m_iGP);
