@@ -64,6 +64,8 @@ public class CardTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Not enough GP.", szOut);
 		Assert.Contains("ILSCtrlPopupSkillDesc/m_lblType = " + new string[] { "", "Attacking", "Defensive", "Goalkeeping" }[junLi.m_arrSkill[0] / 100] + " skill", szOut);
 		Assert.Contains(LIST + junLi.m_iID + "/m_lblName = Zico", szOut);
+		Assert.Contains(LIST + club.m_listPlayer[0].m_iID + "/m_lblState = Starter", szOut);
+		Assert.Contains(LIST + arrNew[2].m_iID + "/m_lblState = Reserve", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The player card was sold.", szOut);
 		Assert.Equal(1, szOut.Split("SellPlayerCard =>").Length - 1);
 		string szLast = szOut.Substring(szOut.LastIndexOf("panel "));

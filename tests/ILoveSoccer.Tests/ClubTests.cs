@@ -67,7 +67,7 @@ public class ClubTests : IClassFixture<ServerFixture>
 	{
 		string szData = ServerFixture.NewDataPath();
 		m_fixture.RunGame(szData, ServerFixture.Home("cm2", "Hawks") + "send ILSCtrlPopupDailyCheck OnClickExit\nsend m_ctrlContext OnClickShop\nwait 2\n"
-			+ "send ILSPanelShop OnClickTab 4\nsend ILSPanelShop OnClickPurchase 40011\nwait 1\nsend ILSCtrlPopupShopDesc OnClickBuy\nwait 2\n");
+			+ "send ILSPanelShop OnClickTab 5\nsend ILSPanelShop OnClickPurchase 40011\nwait 1\nsend ILSCtrlPopupShopDesc OnClickBuy\nwait 2\n");
 		GameWorld.Club club = World.FindClub("Hawks");
 		World.CreateClub(World.NewAccount(eILSLogin.Dev, "cm2rival", "pw"), "Ravens", 2);
 		Assert.True(club.m_bChangeName);

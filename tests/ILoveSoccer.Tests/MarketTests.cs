@@ -5,7 +5,7 @@ public class MarketTests : IClassFixture<ServerFixture>
 {
 	const string MARKET = "send m_ctrlContext OnClickAcution\nwait 2\n";
 	// the wallet: no address yet, so the purchase asks to open the wallet app, whose address is pasted and checked
-	const string WALLET = "send ILSPanelTransferMarket OnClickPurchase\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nsend ILSPanelTransferMarket OnPopupOK 0\nwait 1\n"
+	const string WALLET = "send ILSPanelTransferMarket OnClickPurchase\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 1\n"
 		+ "send ILSCtrlPopupWallet OnClickPaste\nsend ILSCtrlPopupWallet OnClickVerify\nwait 2\n";
 	const string ADJUST = "ILSDataManager/ILSPanelManager/ILSPanelTransferMarket/m_ctrlViewAdjust/m_grid/";
 
@@ -52,6 +52,7 @@ public class MarketTests : IClassFixture<ServerFixture>
 		string szCard = "ILSPanelTransferMarket/m_ctrlView/m_grid/" + player.m_iID + "/";
 		string[] arrShow = szOut.Split("\npanel ");
 		Assert.Contains(szCard + "m_lblName = Oliver Smith", arrShow[2]);
+		Assert.DoesNotContain("No players are registered.", arrShow[2]);
 		Assert.Contains("/m_grid/" + keeper.m_iID + "/m_lblName = Min-jun Park", arrShow[1]);
 		Assert.DoesNotContain("/m_grid/" + keeper.m_iID + "/", arrShow[2]);
 		Assert.Contains(szCard + "m_lblState = 7", szOut);

@@ -139,8 +139,9 @@ public class MatchTests : IClassFixture<ServerFixture>
 		m_fixture.RunGame(szData, ServerFixture.Guest("Tired"));
 		GameWorld.Club club = World.FindClub("Tired");
 		club.m_iMatchPoint = 3;
-		string szOut = m_fixture.RunGame(szData, "wait 4\n" + Mode(0) + "send ILSPanelMatchArcade OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
+		string szOut = m_fixture.RunGame(szData, "wait 4\n" + Mode(0) + "send ILSPanelMatchArcade OnClickStart\nwait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\nsend ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Not enough match points. Go to the shop?", szOut);
+		Assert.Contains("ILSPanelShop/m_ctrlView/m_grid/40005/m_lblTitle = Match point recovery", szOut);
 		Assert.DoesNotContain("panel LivePrevious", szOut);
 		Assert.Null(club.m_match);
 		lock (World)

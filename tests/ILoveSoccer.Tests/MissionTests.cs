@@ -47,7 +47,7 @@ public class MissionTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The reward was sent to your mailbox.", szOut);
 		int iLast = szOut.LastIndexOf("panel Mission");
 		Assert.DoesNotContain(GRID + "5000/", szOut.Substring(iLast));
-		Assert.Contains(GRID + "5001/m_lblTitle = Visit your club information", szOut.Substring(iLast));
+		Assert.Contains(GRID + "5001/m_lblTitle = Write your club introduction", szOut.Substring(iLast));
 		Assert.Equal(3, club.m_listMail.Count);
 		Assert.Equal(2000, club.m_listMail[0].m_iItemCount);
 		Assert.Equal(5000, club.m_listMail[1].m_iItemCount);

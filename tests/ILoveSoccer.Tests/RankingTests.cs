@@ -81,6 +81,7 @@ public class RankingTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + club.m_iID + "/m_lblRank = 2", szOut);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + World.FindClub("Redwood FC").m_iID + "/m_lblRank = 3", szOut);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + World.FindClub("Stonegate FC").m_iID + "/m_lblClubName = Stonegate FC", szOut);
+		Assert.Contains("[FF0000]Master League[-]", szOut);
 	}
 
 	// challenge: the areas of the club's band, joining one, a match against the area's AI team given up

@@ -27,7 +27,7 @@ public class ShopTests : IClassFixture<ServerFixture>
 	{
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("shopper", "Buyers") + SHOP + "show\n"
 			+ "send ILSPanelShop OnClickPurchase 10004\nwait 4\nsend ILSPanelShop OnClickPurchase 10005\nwait 4\nshow\n"
-			+ "send ILSPanelShop OnClickTab 3\nsend ILSPanelShop OnClickPurchase 10201\nwait 1\nshow\n"
+			+ "send ILSPanelShop OnClickTab 4\nsend ILSPanelShop OnClickPurchase 10201\nwait 1\nshow\n"
 			+ "send ILSCtrlPopupShopDesc OnClickBuy\nwait 2\nshow\n");
 		Assert.Contains("panel Shop", szOut);
 		Assert.Contains("ILSPanelShop/m_ctrlView/m_grid/10004/m_lblTitle = Player card box", szOut);
@@ -52,7 +52,7 @@ public class ShopTests : IClassFixture<ServerFixture>
 	{
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("poor", "Poors") + SHOP
 			+ "send ILSPanelShop OnClickPurchase 10006\nwait 1\nshow\nsend ILSCtrlPopupShopDesc OnClickBuy\nwait 2\n"
-			+ "send ILSPanelShop OnClickTab 3\nsend ILSPanelShop OnClickPurchase 10202\nsend ILSCtrlPopupShopDesc OnClickItemCount 10\nwait 1\n"
+			+ "send ILSPanelShop OnClickTab 4\nsend ILSPanelShop OnClickPurchase 10202\nsend ILSCtrlPopupShopDesc OnClickItemCount 10\nwait 1\n"
 			+ "send ILSCtrlPopupShopDesc OnClickBuy\nwait 2\nshow\n");
 		Assert.Contains("ILSCtrlPopupShopDesc/m_lblContent2 = 100 GP\\n[ff0000]-200[-] GP", szOut);
 		Assert.Contains("\"Message\":24000000,\"ResultNumber\":1,", szOut);
@@ -70,7 +70,7 @@ public class ShopTests : IClassFixture<ServerFixture>
 	public void UnpaidPurchaseCreditsNothingAndAReceiptCreditsOnce()
 	{
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("payer", "Payers") + SHOP
-			+ "send ILSPanelShop OnClickTab 1\nsend ILSPanelShop OnClickPurchase 10101\nwait 1\nshow\nsend ILSCtrlPopupShopDesc OnClickBuy\nwait 2\n");
+			+ "send ILSPanelShop OnClickTab 3\nsend ILSPanelShop OnClickPurchase 10101\nwait 1\nshow\nsend ILSCtrlPopupShopDesc OnClickBuy\nwait 2\n");
 		Assert.Contains("ILSCtrlPopupShopDesc/m_lblPrice = TWD 1,000", szOut);
 		Assert.Contains("Java BuyGP ils_10101: not paid", szOut);
 		GameWorld.Club club = World.FindClub("Payers");
@@ -100,7 +100,7 @@ public class ShopTests : IClassFixture<ServerFixture>
 		const string BUY_MP = "send ILSPanelShop OnClickPurchase 10202\nsend ILSCtrlPopupShopDesc OnClickItemCount 10\nsend ILSCtrlPopupShopDesc OnClickBuy\nwait 2\n";
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("vip", "Vips") + SHOP + "send ILSPanelShop OnClickVIP\nwait 1\nshow\n"
 			+ "send ILSCtrlPopupVIP OnClickExit\nsend ILSPanelShop OnClickPurchase 50005\nsend ILSCtrlPopupShopDesc OnClickBuy\nwait 1\nshow\n"
-			+ "send ILSPanelShop OnClickTab 3\n" + BUY_MP + BUY_MP + "send ILSPanelShop OnClickTab 2\nwait 1\nshow\n"
+			+ "send ILSPanelShop OnClickTab 4\n" + BUY_MP + BUY_MP + "send ILSPanelShop OnClickTab 2\nwait 1\nshow\n"
 			+ "send ILSPanelShop OnClickPurchase 50005\nsend ILSCtrlPopupShopDesc OnClickBuy\nwait 2\n");
 		Assert.Contains("ILSCtrlPopupVIP/m_ctrlView/m_grid/19/m_lblUsedGP = 21,000 GP", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = Your VIP level is too low.", szOut);
@@ -118,7 +118,7 @@ public class ShopTests : IClassFixture<ServerFixture>
 	public void AdRewardPaysItsBoxThenCoolsDown()
 	{
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("viewer", "Viewers") + SHOP
-			+ "send ILSPanelShop OnClickTab 3\nsend ILSPanelShop OnClickPurchase 11000\nwait 3\nshow\nsend ILSPanelShop OnClickPurchase 11000\nwait 1\nshow\n");
+			+ "send ILSPanelShop OnClickTab 4\nsend ILSPanelShop OnClickPurchase 11000\nwait 3\nshow\nsend ILSPanelShop OnClickPurchase 11000\nwait 1\nshow\n");
 		Assert.Contains("AdVideo shown", szOut);
 		Assert.Contains("ILSCtrlPopupEventBox/m_ctrlRewardItem/m_lblName = 100 SP", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = The next ad is not ready yet.", szOut);

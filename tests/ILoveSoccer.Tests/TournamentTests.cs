@@ -39,7 +39,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		ClockTo(ENTRY, 0);
 		string szData = ServerFixture.NewDataPath();
 		string szOut = m_fixture.RunGame(szData, ServerFixture.Home("tplayer", "TLions") + TOUR + "show\nsend ILSPanelMatchTournament OnClickJoin\nwait 1\n"
-			+ "send ILSCtrlPopupMsg OnClickOK\nsend ILSPanelMatchTournament OnPopupOK 0\nwait 2\nshow\nsend ILSPanelMatchTournament OnClickReward\nwait 1\nshow\n", "tplayer");
+			+ "send ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\nsend ILSPanelMatchTournament OnClickReward\nwait 1\nshow\n", "tplayer");
 		Assert.Contains(LIST + "m_lblTourTitle = Euro League", szOut);
 		Assert.Contains(LIST + "m_lblState = Entry open", szOut);
 		Assert.Contains(LIST + "m_lblState = Entered", szOut);
@@ -66,7 +66,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		Assert.True(World.CheckPayment(payment.m_szNo));
 		Assert.Equal(0, World.BetComplete(other, t, 2, new int[] { 2, 0, 0, 0, 0, 0, 0, 0 }, payment.m_szNo));
 
-		string WALLET = "wait 1\nsend ILSCtrlPopupMsg OnClickOK\nsend ILSPanelMatchTourBetting OnPopupOK 0\nwait 1\n"
+		string WALLET = "wait 1\nsend ILSCtrlPopupMsg OnClickOK\nwait 1\n"
 			+ "send ILSCtrlPopupWallet OnClickPaste\nsend ILSCtrlPopupWallet OnClickVerify\nwait 2\n";
 		szOut = m_fixture.RunGame(szData, ServerFixture.Login("tplayer", false) + TOUR + "send ILSPanelMatchTournament OnClickVS\nwait 2\nshow\n"
 			+ "send m_ctrlVSList0 OnClickTeamCompare\nwait 2\nshow\nsend ILSCtrlPopupMatchPreview OnClickExit\nsend ILSCtrlPopupTourVS OnClickExit\n"
@@ -126,7 +126,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		GameWorld.Club poor = World.FindClub("TPoor");
 		poor.m_iSP = 500;
 		string szOut = m_fixture.RunGame(szData, ServerFixture.Login("tpoor", false) + TOUR + "send ILSPanelMatchTournament OnClickJoin\nwait 1\nshow\n"
-			+ "send ILSCtrlPopupMsg OnClickOK\nsend ILSCtrlManager OnPopupOK 102\nwait 2\nshow\n");
+			+ "send ILSCtrlPopupMsg OnClickOK\nwait 2\nshow\n");
 		Assert.Contains("ILSCtrlPopupMsg/m_lblContent0 = Not enough SP. Go to the shop?", szOut);
 		Assert.Contains("panel Shop", szOut);
 		GameWorld.Tournament t = World.GetTournament(1);
