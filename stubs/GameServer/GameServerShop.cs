@@ -66,10 +66,7 @@ public partial class GameServer
 			else
 			{
 				Bought(club, item, iCount);
-				List<string[]> list = new List<string[]>();
-				foreach (GameWorld.Equipment equip in m_world.NewShopEquipment(club, item, iCount * item.m_arrG[0], m_randShop))
-					list.Add(ShopCabinetRow(equip));
-				answer.SetList("CabinetList", list);
+				answer.SetList("CabinetList", CabinetRows(m_world.NewShopEquipment(club, item, iCount * item.m_arrG[0], m_randShop)));
 			}
 		};
 
@@ -268,17 +265,5 @@ public partial class GameServer
 			else
 				m_world.Give(club, iItem, iCount);
 		}
-	}
-
-	// an equipment as the cabinet lists it (eILSMSGCabinet), from its Item table row: type (normal, magic, rare)
-	// and grade; its wear and position slots are the equipment job's
-	string[] ShopCabinetRow(GameWorld.Equipment equip)
-	{
-		GameWorld.ShopItem item = m_world.GetItemRow(equip.m_iItemID);
-		string[] r = GameAnswer.Row((int)eILSMSGCabinet.Num);
-		r[(int)eILSMSGCabinet.ID] = equip.m_iID.ToString();
-		r[(int)eILSMSGCabinet.Type] = (item.m_iType - 10).ToString();
-		r[(int)eILSMSGCabinet.Grade] = item.m_arrG[2].ToString();
-		return r;
 	}
 }

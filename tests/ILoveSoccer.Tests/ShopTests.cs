@@ -28,7 +28,7 @@ public class ShopTests : IClassFixture<ServerFixture>
 		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.Home("shopper", "Buyers") + SHOP + "show\n"
 			+ "send ILSPanelShop OnClickPurchase 10004\nwait 4\nsend ILSPanelShop OnClickPurchase 10005\nwait 4\nshow\n"
 			+ "send ILSPanelShop OnClickTab 3\nsend ILSPanelShop OnClickPurchase 10201\nwait 1\nshow\n"
-			+ "send ILSCtrlPopupShopDesc OnClickBuy\nwait 2\nshow\n");
+			+ "send ILSCtrlPopupShopDesc OnClickBuy\nwait 2\nshow\nsend ILSCtrlBackButton OnClickBack\nwait 2\nsend m_ctrlContext OnClickCabinet\nwait 2\nshow\n");
 		Assert.Contains("panel Shop", szOut);
 		Assert.Contains("ILSPanelShop/m_ctrlView/m_grid/10004/m_lblTitle = Player card box", szOut);
 		Assert.Contains("ILSPanelShop/m_ctrlView/m_grid/10006/m_lblPrice = 300", szOut);
@@ -42,6 +42,8 @@ public class ShopTests : IClassFixture<ServerFixture>
 		Assert.Equal(ServerFixture.HOME_SP + 5000, club.m_iSP);
 		Assert.Equal(19, club.m_listPlayer.Count);
 		Assert.Equal(4, club.m_listEquip.Count);	// the three a new club has, and the one bought
+		string szRow = string.Format("ILSPanelCabinet/m_ctrlView/m_grid/{0}/m_trmAttach/m_ctrlPrefabIcon(Clone)/m_lblTitle = ", club.m_listEquip[3].m_iID);
+		Assert.Contains("ILSCtrlPopupEquipGet/m_Equip/m_lblTitle = " + szOut.Substring(szOut.IndexOf(szRow) + szRow.Length).Split('\n')[0] + "\n", szOut);
 		Assert.Equal(60, club.m_iVIP);
 	}
 
