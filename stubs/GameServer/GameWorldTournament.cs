@@ -247,7 +247,8 @@ public partial class GameWorld
 				if (r.iType == t.m_iType && r.iRank == iRank)
 				{
 					club.m_iSP += ILSGlobal.ParseInt(r.szKeyRewardSP);
-					SendMail(club, "Tournament", "111", ILSGlobal.ParseInt(r.szKeyRewardItem), ILSGlobal.ParseInt(r.szKeyRewardCount), 0);	// String.csv mail 111
+					for (int i = 0; i < ILSGlobal.ParseInt(r.szKeyRewardCount); i++)
+						SendMail(club, "Tournament", "111", ILSGlobal.ParseInt(r.szKeyRewardItem), 1, 0);	// String.csv mail 111
 				}
 			}
 		}

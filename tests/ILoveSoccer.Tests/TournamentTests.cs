@@ -107,6 +107,13 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 1,030.00", szOut);
 		Assert.Equal(GameWorld.START_PLAYCOIN + 3000, World.PlayCoin(account.m_szWallet));
 		Assert.Equal(1, t.m_mapRank[first.m_home.m_iID]);
+		// the winner's two cards (Reward_Tournament), a mail each, both taken
+		GameWorld.Mail[] arrCard = first.m_home.m_listMail.FindAll(m => m.m_szTitle == "111").ToArray();
+		Assert.Equal(2, arrCard.Length);
+		int iCards = first.m_home.m_listPlayer.Count;
+		foreach (GameWorld.Mail mail in arrCard)
+			Assert.Contains("\"ResultNumber\":0,", m_fixture.Post(first.m_home, eILSMessage.ReceiveMail, mail.m_iID));
+		Assert.Equal(iCards + 2, first.m_home.m_listPlayer.Count);
 
 		// a winning bet is paid once, a losing one never
 		GameWorld.Payment transfer;
