@@ -130,6 +130,7 @@ public partial class GameWorld
 		if (opponent == null)
 			return;
 		club.m_mapLeagueResult[opponent.m_iID] = 2 + iOutcome;
+		opponent.m_mapLeagueResult[club.m_iID] = 4 - iOutcome;
 		opponent.m_arrLeague[2 - iOutcome]++;
 		opponent.m_arrLeagueGoal[0] += iOppScore;
 		opponent.m_arrLeagueGoal[1] += iMyScore;

@@ -76,6 +76,7 @@ public class RankingTests : IClassFixture<ServerFixture>
 		GameWorld.Club club = World.FindClub("Leaguers");
 		Assert.Equal(new int[] { 0, 0, 1 }, club.m_arrLeague);
 		Assert.Equal(4, club.m_mapLeagueResult[iRival]);
+		Assert.Equal(2, World.GetClub(iRival).m_mapLeagueResult[club.m_iID]);	// the pairing played from the other side too
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + iRival + "/m_lblWin = " + World.GetClub(iRival).m_arrLeague[0], szOut);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + club.m_iID + "/m_lblScore = 1", szOut);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + club.m_iID + "/m_lblRank = 2", szOut);
