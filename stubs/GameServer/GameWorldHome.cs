@@ -99,6 +99,9 @@ public partial class GameWorld
 			}
 			club.m_arrLeague = new int[3];
 			club.m_arrWorldRanking = new int[3];
+			club.m_arrLeagueGoal = new int[2];
+			club.m_arrWorldRankingGoal = new int[2];
+			club.m_mapLeagueResult.Clear();
 			club.m_iWorldRankingPrevPoint = club.m_iWorldRankingPoint;
 			club.m_iChallengeCount = club.m_iChallengeMax = 0;
 		}

@@ -82,6 +82,12 @@ public class RankingTests : IClassFixture<ServerFixture>
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + club.m_iID + "/m_lblRank = 2", szOut);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + World.FindClub("Redwood FC").m_iID + "/m_lblRank = 3", szOut);
 		Assert.Contains("ILSPanelMatchDSLeague/m_ctrlView/m_grid/" + World.FindClub("Stonegate FC").m_iID + "/m_lblClubName = Stonegate FC", szOut);
+		// the next season (Home's request turns it): the pairing open again, the goals from 0
+		Assert.Contains("\"ResultNumber\":1,", m_fixture.Post(club, eILSMessage.DreamLeagueMatchTeamInfo, iRival));
+		club.m_iSeason = GameWorld.Season() - 1;
+		m_fixture.Post(club, eILSMessage.HomeInfo);
+		Assert.Contains("\"ResultNumber\":0,", m_fixture.Post(club, eILSMessage.DreamLeagueMatchTeamInfo, iRival));
+		Assert.Equal(new int[2], club.m_arrLeagueGoal);
 	}
 
 	// challenge: the areas of the club's band, joining one, a match against the area's AI team given up
