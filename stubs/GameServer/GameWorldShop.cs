@@ -218,7 +218,8 @@ public partial class GameWorld
 		return 0;
 	}
 
-	// a store receipt as the billing stand-in makes it: the order's data with the product, signed by its hash
+	// a store receipt as the billing stand-in makes it: the order's data with the product, signed by its hash; as
+	// billing answers unpaid, one is taken only while a test has set the stand-in's paid switch
 	public static bool CheckReceipt(string szSKU, string szData, string szSignature)
 	{
 		try
@@ -233,7 +234,7 @@ public partial class GameWorld
 		{
 			return false;
 		}
-		return szSignature == Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(szData)));
+		return UnityEngine.AndroidJavaObject.m_bBillingPaid && szSignature == Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(szData)));
 	}
 
 	public int WelvatixCash(string szAccount)

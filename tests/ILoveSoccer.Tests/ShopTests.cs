@@ -66,8 +66,8 @@ public class ShopTests : IClassFixture<ServerFixture>
 		Assert.Equal(1, World.MissionCount(club, GameWorld.MISSION_SHOP));
 	}
 
-	// a GP item asks for a ticket and goes to billing, which answers unpaid: no GP; the test's own call with the
-	// store's receipt then credits the GP and its bonus once
+	// a GP item asks for a ticket and goes to billing, which answers unpaid: no GP, and a receipt made by hand is refused;
+	// with billing paid by the test's own switch, the store's receipt then credits the GP and its bonus once
 	[Fact]
 	public void UnpaidPurchaseCreditsNothingAndAReceiptCreditsOnce()
 	{
@@ -87,8 +87,12 @@ public class ShopTests : IClassFixture<ServerFixture>
 
 		string szData = JsonSerializer.Serialize(new Dictionary<string, object> { { "orderId", "GPA.1" }, { "productId", "ils_10101" } });
 		string szSignature = Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(szData)));
+		Assert.Contains("\"ResultNumber\":6,", m_fixture.Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, szSignature));
+		Assert.Equal(GameWorld.START_GP, club.m_iGP);
+		UnityEngine.AndroidJavaObject.m_bBillingPaid = true;
 		Assert.Contains("\"ResultNumber\":6,", m_fixture.Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, "forged"));
 		Assert.Contains("\"ResultNumber\":0,", m_fixture.Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, szSignature));
+		UnityEngine.AndroidJavaObject.m_bBillingPaid = false;
 		Assert.Equal(GameWorld.START_GP + 100 + 10, club.m_iGP);
 		Assert.Contains("\"ResultNumber\":5,", m_fixture.Post(club, eILSMessage.BuyGP, szTicket, "GPA.1", szData, szSignature));
 		Assert.Equal(GameWorld.START_GP + 110, club.m_iGP);
