@@ -94,7 +94,10 @@ public class ILSCtrlItemCabinet : ILSCtrl
 			}
 		}
 		
-		m_szItemName = m_lblContent.text;
+		if (m_lblContent != null)
+		{
+			m_szItemName = m_lblContent.text;
+		}
 		
 		if (m_trmAttach.childCount == 0)
 		{
