@@ -672,7 +672,7 @@ public class ILSPanelTransferMarket : ILSPanel
 
             int id = Convert.ToInt32(player.param[3]);
             string name = ILSSingleton<ILSDataManager>.inst.GetString("player", id % 10000).ToLower();
-            if (m_inpSearch.text != string.Empty && !name.Contains(m_inpSearch.text))
+            if (m_inpSearch.text != string.Empty && !name.Contains(m_inpSearch.text.ToLower()))
             {
                 continue;
             }
