@@ -99,5 +99,7 @@ public class ILSScreenShotManager : ILSSingleton<ILSScreenShotManager>
             byte[] bytes = virtualPhoto.EncodeToJPG();
             File.WriteAllBytes(string.Format("{0}.jpg", fileName), bytes);
         }
+
+        Destroy(virtualPhoto);
     }
 }
