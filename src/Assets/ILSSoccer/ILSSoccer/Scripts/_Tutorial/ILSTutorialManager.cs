@@ -14,6 +14,9 @@ public class ILSTutorialManager : ILSSingleton<ILSTutorialManager>
 
 	bool m_bActive = false;
 
+	Coroutine m_coBasic;
+	Coroutine m_coLoop;
+
 	eILSPanel eCurPanel = eILSPanel.Home;
 
 	public Camera m_2DCamera;
@@ -37,12 +40,13 @@ public class ILSTutorialManager : ILSSingleton<ILSTutorialManager>
 
 		if (StageClear[0] == 0)
 		{
-            StartCoroutine(BeginBasic());
+            m_coBasic = StartCoroutine(BeginBasic());
 			return true;
 		}
 		else
 		{
-			StartCoroutine(BeginTutorial());
+			if (m_coLoop != null) StopCoroutine(m_coLoop);
+			m_coLoop = StartCoroutine(BeginTutorial());
 			return false;
 		}
 	}
@@ -367,6 +371,7 @@ public class ILSTutorialManager : ILSSingleton<ILSTutorialManager>
 	public void BeginTutorialExternal(eTutorialStage eStage)
 	{
 		StopCoroutine("BeginTutorial");
+		if (m_coLoop != null) StopCoroutine(m_coLoop);
 		StartCoroutine("BeginTutorial", eStage);
 	}
 
@@ -549,8 +554,9 @@ public class ILSTutorialManager : ILSSingleton<ILSTutorialManager>
 		m_tutorialState = eTutorialState.eStateReady;
 		StageClear[(int)m_tutorialStage] = 1;
 		ILSSingleton<ILSDataManager>.inst.WritTutorialFile();
-		StopCoroutine(BeginBasic());
-		StopCoroutine(BeginTutorial());
+		if (m_coBasic != null) StopCoroutine(m_coBasic);
+		if (m_coLoop != null) StopCoroutine(m_coLoop);
+		StopCoroutine("BeginTutorial");
 	}
 
 	public void MarkAllClear()
