@@ -149,7 +149,10 @@ public class ILSCtrlPopupUniform : ILSCtrl
 
 			if (i == 1 && nTFIndex == m_iCurSet[0])
 			{
-				i--;
+				if (m_ctrlView[i].GetChildCount() > 1)
+				{
+					i--;
+				}
 				continue;
 			}
 
