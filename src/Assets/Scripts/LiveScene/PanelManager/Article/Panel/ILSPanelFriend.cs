@@ -78,6 +78,8 @@ public class ILSPanelFriend : ILSPanel
 	public override void SetList(object objList)
 	{
 		CFriendList cFriendList = (CFriendList)objList;
+		if (cFriendList == null)
+			return;
 
 		if (!m_bJustPropertyChanged)
 		{
