@@ -125,6 +125,11 @@ namespace ILoveSoccer
 				m_curBGM = m_audioBGM[(int)eBGM];
 			}
 
+			if (m_prevBGM == m_curBGM)
+			{
+				m_prevBGM = null;
+			}
+
 			if (m_curBGM != null)
 			{
 				m_curBGM.volume = 0f;
