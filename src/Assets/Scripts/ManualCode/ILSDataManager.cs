@@ -219,6 +219,10 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
     void Update()
     {
         #region    [ CHEAT ]
+        if( !Build_IsDevelopMode )
+        {
+            return;
+        }
         //
         if( Input.GetKeyDown( KeyCode.F1 ) )
         {
@@ -630,7 +634,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
             if ( strlower.Contains( replacestr ) )
             {
                 string convertString = "(*｀д´)";
-                retstring = retstring.Replace( m_listFilter[i], convertString, System.StringComparison.OrdinalIgnoreCase );
+                retstring = retstring.Replace( replacestr, convertString, System.StringComparison.OrdinalIgnoreCase );
 
                 // 업데이트
                 strlower = retstring.ToLower();
@@ -2515,7 +2519,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
 				
 				// Read Data
 				element.iSID		= oCSV.GetFieldToInt(0);
-				element.szName		= GetStringName( "player", oCSV.GetField(1));
+				element.szName		= GetStringNameElement( m_mapString_Name, ( "player" + oCSV.GetField(1) ).GetHashCode() );
 				element.iNation		= oCSV.GetFieldToInt(2);
 				element.iHeight		= oCSV.GetFieldToInt(3);
 				element.iWeight		= oCSV.GetFieldToInt(4);
@@ -2549,7 +2553,7 @@ public class ILSDataManager : ILSSingleton<ILSDataManager>
 				
 				// Read Data
 				element.iNation			= oCSV.GetFieldToInt(0);
-				element.szName			= GetStringName( "coach", oCSV.GetField(1));
+				element.szName			= GetStringNameElement( m_mapString_Name, ( "coach" + oCSV.GetField(1) ).GetHashCode() );
 				element.iGrade			= oCSV.GetFieldToInt(2);
 				element.iFMT			= oCSV.GetFieldToInt(3);
 				element.iTacticsAtt		= oCSV.GetFieldToInt(4);
