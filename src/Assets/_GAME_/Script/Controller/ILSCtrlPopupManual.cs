@@ -136,7 +136,7 @@ public class ILSCtrlPopupManual : ILSCtrl
 		{
 			ILSCtrlItemChat ctrlItem = listItem.GetComponent<ILSCtrlItemChat>();
 			ctrlItem.name = string.Format( "{0}", nLineCount);
-			ctrlItem.m_lblOutput.text = string.Format( "{0}0", szText);
+			ctrlItem.m_lblOutput.text = string.Format( "{0}", szText);
 			ctrlItem.gameObject.SetActive(true);
 			nLineCount++;
 		}
