@@ -128,7 +128,8 @@ public class ILSCtrlPopupPLCUse : ILSCtrl
 
     void OnClickSell()
     {
-        int plc = Convert.ToInt32(m_inpSellPrice.text.Replace(",", string.Empty));
+        int plc;
+        if (!int.TryParse(m_inpSellPrice.text.Replace(",", string.Empty), out plc)) plc = 0;
 
         if (plc < limitPLY)
         {
@@ -165,7 +166,8 @@ public class ILSCtrlPopupPLCUse : ILSCtrl
 
     void OnClickBetting()
     {
-        int bet = Convert.ToInt32(m_inpBetAmount.text.Replace(",", string.Empty));
+        int bet;
+        if (!int.TryParse(m_inpBetAmount.text.Replace(",", string.Empty), out bet)) bet = 0;
 
         if (bet < limitPLY)
         {
@@ -196,7 +198,8 @@ public class ILSCtrlPopupPLCUse : ILSCtrl
             m_inpSellPrice.text = string.Format("{0:n0}", limitPLY);
         }
 
-        int requestPlc = Convert.ToInt32(m_inpSellPrice.text.Replace(",", string.Empty));
+        int requestPlc;
+        if (!int.TryParse(m_inpSellPrice.text.Replace(",", string.Empty), out requestPlc)) requestPlc = 0;
         if (requestPlc < limitPLY)
         {
             requestPlc = limitPLY;
@@ -212,7 +215,8 @@ public class ILSCtrlPopupPLCUse : ILSCtrl
             m_inpBetAmount.text = string.Format("{0:n0}", limitPLY);
         }
 
-        int amount = Convert.ToInt32(m_inpBetAmount.text.Replace(",", string.Empty));
+        int amount;
+        if (!int.TryParse(m_inpBetAmount.text.Replace(",", string.Empty), out amount)) amount = 0;
         if (amount < limitPLY)
         {
             amount = limitPLY;
