@@ -445,7 +445,7 @@ public class ILSCtrlStateBar : ILSCtrl
 			}
 			
 			inTime = System.DateTime.Now;                
-            System.TimeSpan aTs = inTime - outTime;
+            System.TimeSpan aTs = ( outTime == System.DateTime.MinValue ) ? System.TimeSpan.Zero : inTime - outTime;
             int iInterval = System.Math.Max(0, (int)aTs.TotalSeconds);
 			
 			// global time change
