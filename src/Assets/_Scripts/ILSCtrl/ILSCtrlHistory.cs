@@ -55,12 +55,14 @@ public class ILSCtrlHistory : ILSCtrl
 
     public void SetDreamLeagueSeasonList(CDreamLeagueSeasonHistoryList list)
     {
-        StartCoroutine(OnSetListItem(list));
+        if (m_curTab == 0)
+            StartCoroutine(OnSetListItem(list));
     }
 
     public void SetWorldRankingSeasonList(CWorldRankingSeasonHistoryList list)
     {
-        StartCoroutine(OnSetListItem(list));
+        if (m_curTab == 1)
+            StartCoroutine(OnSetListItem(list));
     }
 
     private IEnumerator OnSetListItem(object objectList)
@@ -73,7 +75,7 @@ public class ILSCtrlHistory : ILSCtrl
         }
 
         //꿈리그
-        if (m_curTab == 0)
+        if (m_curTab == 0 && objectList is CDreamLeagueSeasonHistoryList)
         {
             CDreamLeagueSeasonHistoryList list = (CDreamLeagueSeasonHistoryList)objectList;
             m_ctrlViewHistory.BeginAdd();
@@ -92,7 +94,7 @@ public class ILSCtrlHistory : ILSCtrl
 
         }
         //월드랭킹
-        else
+        else if (m_curTab == 1 && objectList is CWorldRankingSeasonHistoryList)
         {
             CWorldRankingSeasonHistoryList list = (CWorldRankingSeasonHistoryList)objectList;
             m_ctrlViewHistory.BeginAdd();
