@@ -21,7 +21,22 @@ public partial class ILSWebServer : ILSSingleton<ILSWebServer>
 
 			string szMessage = string.Empty;
 			
-			LitJson.JsonData Json = LitJson.JsonMapper.ToObject(szRevMessageJson);
+			LitJson.JsonData Json = null;
+
+			try
+			{
+				Json = LitJson.JsonMapper.ToObject(szRevMessageJson);
+			}
+			catch(Exception)
+			{
+				Debug.LogError(string.Format("szRevMessage: {0}", m_szRevMessage));
+
+				m_szRevMessage = string.Empty;
+
+				ILSSingleton<ILSCtrlManager>.inst.ResetChatTimer();
+
+				return;
+			}
 			
 			if(ILSGlobal.JsonDataContainsKey(Json, "Message") == false)
 			{
