@@ -599,7 +599,7 @@ public class ILSClubManager : ILSSingleton<ILSClubManager>
 						for(int j=0; j<reserve.Count; ++j)
 						{
 							CPlayer player = reserve[j];
-							if (System.Convert.ToInt32(player.param[38]) == 0)
+							if (System.Convert.ToInt32(player.param[38]) == 0 || System.Array.IndexOf(playerID, System.Convert.ToInt32(player.param[0]), 0, i) >= 0)
 							{
 								continue;
 							}
@@ -704,9 +704,12 @@ public class ILSClubManager : ILSSingleton<ILSClubManager>
 			for(int chk = 0; chk < list.nCount; chk++) {
 				m_listInven.Add(list.cInventory[chk]);
 			}
-		} else {
+		} else if(list.nCount == 1) {
 			int iItemID = System.Convert.ToInt32(list.cInventory[0].param[0]);
 			string szItemCount = list.cInventory[0].param[1];
+			if(!m_listInven.Any(inv => System.Convert.ToInt32(inv.param[0]) == iItemID)) {
+				m_listInven.Add(list.cInventory[0]);
+			}
 			UpdateInvenInfo(iItemID, szItemCount);
 		}
 		
