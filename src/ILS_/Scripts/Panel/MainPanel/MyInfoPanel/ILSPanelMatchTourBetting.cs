@@ -56,6 +56,9 @@ public class ILSPanelMatchTourBetting : ILSPanel {
 		for( int i = 0; i < m_trmMode.Length; ++i )
 			m_trmMode[i].gameObject.SetActive( idx==i ? true : false );
 
+		if( isBetting && !((ILSCtrlPopupPLCUse)ILSSingleton<ILSCtrlManager>.inst.GetCtrl(eCtrl.PopupPLCUse)).gameObject.activeInHierarchy )
+			isBetting = false;
+
 		if( !isBetting )
             ILSSingleton<ILSWebServer>.inst.RequestWebServerTournamentBetting( curTourIdx+1, idx+1 );
 
