@@ -293,7 +293,7 @@ public class ILSCtrlPopupChatting : ILSCtrl {
                 if (m_nChatPaneltyPoint < 100)
                 {
                     m_fChatPaneltyTime += 10f;
-                    m_nChatPaneltyPoint = 0;
+                    m_nChatPaneltyPoint++;
                 }
                 else
                 {
