@@ -34,7 +34,7 @@ public class ILSCtrlItemMail : ILSCtrl
 		sItem = ILSSingleton<ILSDataManager>.inst.GetItem(iItemID);
 		m_szSendName = data.param[2];
 		m_iParam = System.Convert.ToInt32(data.param[6]);
-		m_iTilte = System.Convert.ToInt32(data.param[3]);
+		m_iTilte = data.param[3] != string.Empty ? System.Convert.ToInt32(data.param[3]) : 0;
 
 		string szTempItem = string.Empty;
 		string szSubject = data.param[3];
