@@ -48,6 +48,7 @@ public partial class ILSWebServer : ILSSingleton<ILSWebServer>
 	public void RequestAgain(eILSMessage eMsg, string szUrl, WWWForm sendData)
 	{
 		Debug.Log(string.Format("RequestAgain: {0}", eMsg));
+		if (WebServer != null && !WebServer.isDone) return;
 		WebServer = new WWW(szUrl, sendData);
 		StartCoroutine(WaitForRequest(WebServer));
 	}
