@@ -259,11 +259,14 @@ public class ILSCtrlPopupAddup : ILSCtrl {
 
 		float flCurExp = Convert.ToInt32(player.param[ 6 ]);
 		float flFinalExp = (float)(flCurExp + m_AddedExp);
-		float flCurMax = ILSGlobal.m_gradeExp[ Convert.ToInt32(player.param[ 5 ]) ] + 0.0001f;
 
 		int iCurGrade = Convert.ToInt32(player.param[ 5 ]);
-		int iFinalGrade = (int)((float)iCurGrade + (float)(flFinalExp / flCurMax));
-		int iFinalExp = (int)(flFinalExp % flCurMax);
+		int iFinalGrade = iCurGrade;
+		int iFinalExp = (int)flFinalExp;
+		while (iFinalGrade + 1 < ILSGlobal.m_gradeExp.Length && ILSGlobal.m_gradeExp[iFinalGrade] != 0 && iFinalExp >= ILSGlobal.m_gradeExp[iFinalGrade]) {
+			iFinalExp -= ILSGlobal.m_gradeExp[iFinalGrade];
+			iFinalGrade++;
+		}
 		
 		m_lblGradeCur.text = string.Format("{0}", ILSGlobal.m_szGradeName[iCurGrade]);
 		m_lblGradeCur.color = ILSSingleton<ILSCardManager>.inst.m_GradeColor[(int)iCurGrade - 1];
