@@ -80,7 +80,7 @@ public class ILSPanelMission : ILSPanel
                     if (findItem == null)
                     {
                         findItem = m_ctrlView.GetListItem(data.iID - 1);
-                        findItem.name = string.Format("{0}", data.iID);
+                        if (findItem) findItem.name = string.Format("{0}", data.iID);
                     }
 
                     if (findItem)
