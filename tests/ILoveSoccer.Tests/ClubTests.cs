@@ -50,7 +50,7 @@ public class ClubTests : IClassFixture<ServerFixture>
 		club.m_listWorldRankingSeason.Add(new string[] { "2026", "48", "1150", "5", "0", "1", "12" });
 		World.Give(club, 102, 3);
 		szOut = m_fixture.RunGame(szData, ServerFixture.Login("cm1", false) + CLUB_INFO + "show\nsend ILSPanelClub OnClickTab 1\nwait 2\nshow\n"
-			+ "send m_ctrlHistory OnClickHitoryTab 1\nwait 2\nshow\nsend ILSPanelClub OnClickTab 2\nwait 2\nshow\n");
+			+ "send m_ctrlHistory OnClickHitoryTab 0\nsend m_ctrlHistory OnClickHitoryTab 1\nwait 2\nshow\nsend ILSPanelClub OnClickTab 2\nwait 2\nshow\n");
 		Assert.Contains(PANEL + "m_ctrlMyInfo/m_inpIntroduce = Hello", szOut);
 		Assert.Contains(PANEL + "m_ctrlHistory/m_ctrlViewHistory/m_grid/0/m_lblLabels0 = 2026 year 49 season", szOut);
 		Assert.Contains(PANEL + "m_ctrlHistory/m_ctrlViewHistory/m_grid/0/m_lblLabels4 = Rank 3", szOut);

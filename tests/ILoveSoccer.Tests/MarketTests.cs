@@ -48,13 +48,18 @@ public class MarketTests : IClassFixture<ServerFixture>
 			+ "type ILSPanelTransferMarket/m_popupListBuy0 DF\nwait 1\nshow\n" + WALLET + "wait 3\nshow\n"
 			+ "send ILSPanelTransferMarket OnClickPurchase\nwait 1\nshow\nsend ILSCtrlPopupPLCUse OnClickBuy\nwait 3\nshow\n"
 			+ "send ILSPanelTransferMarket OnClickTab 1\nwait 2\nsend ILSPanelTransferMarket OnClickSelling\nwait 1\n"
-			+ "type m_inpSellPrice 9\nsend ILSCtrlPopupPLCUse OnClickSell\nwait 2\nsend ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\n", "mbuyer");
+			+ "type m_inpSellPrice 9a\nsend ILSCtrlPopupPLCUse OnChangeSellPrice\ntype m_inpSellPrice 9a\nsend ILSCtrlPopupPLCUse OnClickSell\n"
+			+ "type m_inpSellPrice 9\nsend ILSCtrlPopupPLCUse OnClickSell\nwait 2\nsend ILSPanelTransferMarket OnClickTab 2\nwait 2\nshow\n"
+			+ "send ILSPanelTransferMarket OnClickTab 0\nwait 2\nsend ILSPanelTransferMarket OnClickSearchPopup\ntype m_inpSearch Min-jun\n"
+			+ "send ILSPanelTransferMarket OnSubmitFindPlayer\nwait 1\nshow\n", "mbuyer");
 		string szCard = "ILSPanelTransferMarket/m_ctrlView/m_grid/" + player.m_iID + "/";
 		string[] arrShow = szOut.Split("\npanel ");
 		Assert.Contains(szCard + "m_lblName = Oliver Smith", arrShow[2]);
 		Assert.DoesNotContain("No players are registered.", arrShow[2]);
 		Assert.Contains("/m_grid/" + keeper.m_iID + "/m_lblName = Min-jun Park", arrShow[1]);
 		Assert.DoesNotContain("/m_grid/" + keeper.m_iID + "/", arrShow[2]);
+		Assert.Contains("/m_grid/" + keeper.m_iID + "/m_lblName = Min-jun Park", arrShow[arrShow.Length - 1]);
+		Assert.DoesNotContain(szCard, arrShow[arrShow.Length - 1]);
 		Assert.Contains(szCard + "m_lblState = 7", szOut);
 		Assert.Contains("ILSCtrlStateBar/m_lblCoin = 1,000.00", szOut);
 		Assert.Contains("ILSCtrlPopupPLCUse/m_lblBuy1 = 993.00", szOut);
