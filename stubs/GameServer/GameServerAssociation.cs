@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of the association (J16) from the world: found, find, join by
+// Stand-in for the game server: the answers of the association from the world: found, find, join by
 // request or invitation (mails of the mail box), information, members, buildings and buffs, the shop, the
 // leader's acts and the members' donations and attendance. An accepted mail is deleted by the client (DeleteMail). Rights are checked here, as the real server would.
 using System;

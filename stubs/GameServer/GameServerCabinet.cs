@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of equipment cabinet (J6) from the world.
+// Stand-in for the game server: the answers of equipment cabinet from the world.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of the player cards (J5) from the world.
+// Stand-in for the game server: the answers of the player cards from the world.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of chat (J17) from the world: the lines sent (ChatList in
+// Stand-in for the game server: the answers of chat from the world: the lines sent (ChatList in
 // GameServerHome.cs gives them out), a GM's block, manner points, the club of a chat line.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of club management (J3) from the world: introduction, name, emblem,
+// Stand-in for the game server: the answers of club management from the world: introduction, name, emblem,
 // uniform, social buildings, season histories, the inventory and the player collection.
 using System;
 using System.Collections.Generic;

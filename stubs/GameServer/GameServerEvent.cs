@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of events (J19) from the world.
+// Stand-in for the game server: the answers of events from the world.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of friends and other clubs (J15) from the world: the friends,
+// Stand-in for the game server: the answers of friends and other clubs from the world: the friends,
 // received requests, recommendations and search (eILSMSGFriend rows in the state the asker sees), requests
 // and their answers, trophies, the no-manner report and the friend's team for a friendly match.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of mail and memos (J8) from the world.
+// Stand-in for the game server: the answers of mail and memos from the world.
 using System;
 using System.Collections.Generic;
 

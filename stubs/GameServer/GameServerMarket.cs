@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of transfer market and auction (J14) from the world, and the
+// Stand-in for the game server: the answers of transfer market and auction from the world, and the
 // PlayCoin wallet's check-in and balance.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of arcade, A-match and the live match (J10, J12) from the world.
+// Stand-in for the game server: the answers of arcade, A-match and the live match from the world.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of missions (J7) from the world.
+// Stand-in for the game server: the answers of missions from the world.
 using System;
 using System.Collections.Generic;
 

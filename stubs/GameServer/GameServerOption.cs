@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of options, coupon, tutorial (J18, J20) from the world.
+// Stand-in for the game server: the answers of options, coupon, tutorial from the world.
 using System;
 using System.Collections.Generic;
 

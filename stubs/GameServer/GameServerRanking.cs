@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of world ranking, dream league, challenge (J11) from the world.
+// Stand-in for the game server: the answers of world ranking, dream league, challenge from the world.
 using System;
 using System.Collections.Generic;
 

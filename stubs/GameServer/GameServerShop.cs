@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of shop and purchases (J9) from the world: the shop's list by the
+// Stand-in for the game server: the answers of shop and purchases from the world: the shop's list by the
 // ShopItem table, buying cards, equipment, SP and other items for GP/SP/HP, purchases with money through a
 // ticket and the store's receipt, the ad reward, and the Welvatix cash (its exchange for GP).
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of squad and tactics (J4) from the world.
+// Stand-in for the game server: the answers of squad and tactics from the world.
 using System;
 using System.Collections.Generic;
 

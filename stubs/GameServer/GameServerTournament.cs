@@ -1,4 +1,4 @@
-// Stand-in for the game server: the answers of tournaments and betting (J13) from the world.
+// Stand-in for the game server: the answers of tournaments and betting from the world.
 using System;
 using System.Collections.Generic;
 

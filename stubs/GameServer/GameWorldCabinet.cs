@@ -1,4 +1,4 @@
-// Stand-in for the game server: the equipment cabinet's world (J6): what an equipment is, where it is worn,
+// Stand-in for the game server: the equipment cabinet's world: what an equipment is, where it is worn,
 // the sockets of a player's slots, and the rules of upgrading, selling, wearing, combining and sockets.
 using System;
 using System.Collections.Generic;

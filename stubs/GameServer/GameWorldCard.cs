@@ -1,4 +1,4 @@
-// Stand-in for the game server: the world's rules of the player cards (J5): growth (Addup), reinforcing
+// Stand-in for the game server: the world's rules of the player cards: growth (Addup), reinforcing
 // (Enhance), experience (ExpTransfer), combining, selling, locking, names, private tactics and skills; the
 // prices are the client's (ILSGlobal). A rule answers the result of its message: the message itself when done,
 // else the refusal's eILSServerErrorMessage.

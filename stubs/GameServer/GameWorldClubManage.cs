@@ -1,4 +1,4 @@
-// Stand-in for the game server: the world's part of club management (J3): the club name change right, the
+// Stand-in for the game server: the world's part of club management: the club name change right, the
 // emblem and uniform tables, the social buildings (upgrades on the server clock, daily proceeds), the season
 // histories and the player collection.
 using System;

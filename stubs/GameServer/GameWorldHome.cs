@@ -1,4 +1,4 @@
-// Stand-in for the game server: the world's part of Home, options and the tutorial (J2, J18, J20): the gates
+// Stand-in for the game server: the world's part of Home, options and the tutorial: the gates
 // from the server's settings, the daily check's rewards, the turn of the season with its results, the recovery
 // items, the coupons and the tutorial missions.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the world's part of the single-player matches and the live match (J10, J12):
+// Stand-in for the game server: the world's part of the single-player matches and the live match:
 // arcade progress and stage missions, the A-match stages, the match a club plays (its cost, result, experience
 // and reward boxes), from the Arcade, ArcadeMission, AMatch_Coach, ClubLevel and PlayerLevel tables.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the world's part of the ranked modes (J11): the rival clubs it holds to play
+// Stand-in for the game server: the world's part of the ranked modes: the rival clubs it holds to play
 // against, the world ranking's points, records and match history, and what a ranked match's result moves.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the shop's world (J9): the ShopItem table's items with their Item rows, what a
+// Stand-in for the game server: the shop's world: the ShopItem table's items with their Item rows, what a
 // club bought (buy limits), VIP points from GP spent, the ad reward's cool-down, the tickets of purchases
 // with money, and the Welvatix platform's cash of each Welvatix user.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the world's rules of the squad (J4): the line-up that SaveSquad keeps,
+// Stand-in for the game server: the world's rules of the squad: the line-up that SaveSquad keeps,
 // with the team's tactics and set-piece takers.
 using System;
 using System.Collections.Generic;

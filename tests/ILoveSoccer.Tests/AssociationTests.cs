@@ -1,6 +1,6 @@
 using Xunit;
 
-// J16: the association, with two clubs against one server
+// the association, with two clubs against one server
 public class AssociationTests : IClassFixture<ServerFixture>
 {
 	const string OPEN = "wait 4\nsend m_ctrlContext OnClickAssosiation\nwait 1\n";

@@ -1,6 +1,6 @@
 using Xunit;
 
-// J6: the equipment cabinet, its item popups, and wearing from the player detail popup
+// the equipment cabinet, its item popups, and wearing from the player detail popup
 public class CabinetTests : IClassFixture<ServerFixture>
 {
 	const string CABINET = "send m_ctrlContext OnClickCabinet\nwait 2\n";

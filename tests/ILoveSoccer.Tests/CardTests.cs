@@ -29,7 +29,7 @@ public class CardTests : IClassFixture<ServerFixture>
 		return "send " + LIST + player.m_iID + " OnActivateCheckMark\nsend ILSPanelPlayer OnClickCard\n";
 	}
 
-	// J5: in the player panel a card grows from two reserve cards that have skills (Addup, 10% more in a buff event,
+	// in the player panel a card grows from two reserve cards that have skills (Addup, 10% more in a buff event,
 	// which the buff popup shows); in the detail popup a skill the card was made with is drawn anew for GP (a second
 	// time there is too little GP) and its socket is opened with the expansion item, a card is renamed, gets its own
 	// tactics, is locked (and then can't be sold), unlocked and sold; the detail closes with the panel on Back
@@ -142,7 +142,7 @@ public class CardTests : IClassFixture<ServerFixture>
 		Assert.False(world.ExpTransfer(club, other, new int[] { 0, 1, 0, 0, 0 }));
 	}
 
-	// J5: a reserve card goes to the training camp from the detail popup, is finished early for GP and wins its
+	// a reserve card goes to the training camp from the detail popup, is finished early for GP and wins its
 	// slot's advantage; trained again (the slot anew costs GP) and called back, the slot is empty again
 	[Fact]
 	public void TrainingCampFromTheDetailPopup()

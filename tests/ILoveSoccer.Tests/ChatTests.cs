@@ -1,6 +1,6 @@
 using Xunit;
 
-// J17: chat between two clubs against one server
+// chat between two clubs against one server
 public class ChatTests : IClassFixture<ServerFixture>
 {
 	const string CHAT = "wait 4\nsend ILSCtrlChat OnClickChat\nwait 1\n";

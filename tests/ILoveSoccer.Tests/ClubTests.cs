@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// J3 club management: ILSPanelClub's tabs (my info, history, inventory, collection) against the server stand-in
+// club management: ILSPanelClub's tabs (my info, history, inventory, collection) against the server stand-in
 public class ClubTests : IClassFixture<ServerFixture>
 {
 	const string CLUB_INFO = "send m_ctrlMenu OnClickClubInfo\nwait 2\n";

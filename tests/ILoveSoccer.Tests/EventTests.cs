@@ -25,7 +25,7 @@ public class EventTests : IClassFixture<ServerFixture>
 
 	const string HOME_LIST = "ILSDataManager/ILSPanelManager/ILSPanelHome/m_ctrlHomeItemList/";
 
-	// J19: the world starts with the event, the bingo and a buff running, shown on Home; a won match's reward holds
+	// the world starts with the event, the bingo and a buff running, shown on Home; a won match's reward holds
 	// event items; the event popup shows the rank list and exchanges event items for a lucky box; the rank reward
 	// waits for the event's end
 	[Fact]

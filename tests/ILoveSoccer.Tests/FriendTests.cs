@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// J15: friends and other clubs, with two clubs against one server
+// friends and other clubs, with two clubs against one server
 public class FriendTests : IClassFixture<ServerFixture>
 {
 	const string OPEN = "wait 4\nsend m_ctrlContext OnClickFriend\nwait 1\n";

@@ -13,7 +13,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 
 	GameWorld World { get { return m_fixture.m_server.World; } }
 
-	// J2: the first Home pays and shows the daily check, the menus open their panels, a match mode opens on its
+	// the first Home pays and shows the daily check, the menus open their panels, a match mode opens on its
 	// second tap, the back key goes back to Home and there asks to quit
 	[Fact]
 	public void HomeNavigatesThroughMenusAndBack()
@@ -107,7 +107,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.DoesNotContain("panel Home", szOut);
 	}
 
-	// J18: the options panel keeps the sliders and the language in Option.inl across starts, sends the push
+	// the options panel keeps the sliders and the language in Option.inl across starts, sends the push
 	// setting, and a coupon pays by mail; logout quits and forgets the login
 	[Fact]
 	public void OptionsAreKeptAndCouponPays()
@@ -159,7 +159,7 @@ public class HomeTests : IClassFixture<ServerFixture>
 		Assert.Equal(World.FindClub("Wolves").m_iID, World.FindAccount(eILSLogin.Welvatix, World.m_mapWelvatixUSN["wolf"].ToString()).m_iClubID);
 	}
 
-	// J20: founding a club with the tutorial shows the first stage's steps; Skip ends it and Tutorial.inl keeps it
+	// founding a club with the tutorial shows the first stage's steps; Skip ends it and Tutorial.inl keeps it
 	// across starts; the club menu clears its tutorial mission on the server and shows the club stage's steps on its
 	// panel, to the shared end; the help button there starts the stage again
 	[Fact]

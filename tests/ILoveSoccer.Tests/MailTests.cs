@@ -24,7 +24,7 @@ public class MailTests : IClassFixture<ServerFixture>
 
 	const string GRID = "ILSPanelMail/m_ctrlView/m_grid/";
 
-	// J8: the mail box lists the world's mails (a coupon's among them) newest first (or oldest first), by tab; takes an
+	// the mail box lists the world's mails (a coupon's among them) newest first (or oldest first), by tab; takes an
 	// attachment into the club with its popup (card, equipment, box), takes all currency mails, and deletes one
 	[Fact]
 	public void MailBoxListsTakesAndDeletes()
@@ -115,7 +115,7 @@ public class MailTests : IClassFixture<ServerFixture>
 		Assert.Empty(leader.m_listMail);
 	}
 
-	// J8 memos: a club writes to another by name (an unknown name is refused); that club's memo list shows it,
+	// memos: a club writes to another by name (an unknown name is refused); that club's memo list shows it,
 	// reads and deletes it
 	[Fact]
 	public void MemoIsSentReadAndDeleted()

@@ -1,6 +1,6 @@
 using Xunit;
 
-// J14: the transfer market (PlayCoin through the wallet stand-in) and the auction
+// the transfer market (PlayCoin through the wallet stand-in) and the auction
 public class MarketTests : IClassFixture<ServerFixture>
 {
 	const string MARKET = "send m_ctrlContext OnClickAcution\nwait 2\n";
@@ -27,7 +27,7 @@ public class MarketTests : IClassFixture<ServerFixture>
 		return club;
 	}
 
-	// J14: a card of another club is listed, shown by its position (DF) through the sort list; its purchase from the
+	// a card of another club is listed, shown by its position (DF) through the sort list; its purchase from the
 	// wallet is refused by the wallet app and nothing changes hands; a card of the club is put on sale. Paid through
 	// the world, the card is taken in the settlement tab, and the club's own sale, bought by another club, is settled
 	// into the wallet

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J10 arcade and A-match, J12 the live match: through the scene, the DreamSquad stand-in and the server stand-in
+// arcade and A-match, the live match: through the scene, the DreamSquad stand-in and the server stand-in
 public class MatchTests : IClassFixture<ServerFixture>
 {
 	// from Home (its daily check and event popups closed) into the match panel's mode
@@ -37,7 +37,7 @@ public class MatchTests : IClassFixture<ServerFixture>
 		return mc[mc.Count - 1].Groups[1].Value;
 	}
 
-	// J10, J12: the first arcade stage, its pre-match screen, the whole match and the result pages; the game stops
+	// the first arcade stage, its pre-match screen, the whole match and the result pages; the game stops
 	// there, and the next start offers the match again, sends its result and goes on to the reward. The world keeps
 	// the result, the experience, the points spent and (on a win) the stage, its missions cleared and the reward;
 	// the stage shows them as its progress
@@ -88,7 +88,7 @@ public class MatchTests : IClassFixture<ServerFixture>
 		Assert.Equal("95", mcPoint[mcPoint.Count - 1].Groups[1].Value);
 	}
 
-	// J10: the nations with their stages, a match against one, given up by the back key: a loss kept without experience
+	// the nations with their stages, a match against one, given up by the back key: a loss kept without experience
 	[Fact]
 	public void AMatchIsGivenUpByTheBackKey()
 	{
@@ -111,7 +111,7 @@ public class MatchTests : IClassFixture<ServerFixture>
 		Assert.Equal(100 - GameWorld.AMATCH_POINT, club.m_iMatchPoint);
 	}
 
-	// J10: an auto run of one match with the one auto match ticket: the ticket is used, the match starts, plays and
+	// an auto run of one match with the one auto match ticket: the ticket is used, the match starts, plays and
 	// ends by itself, and the run ends there
 	[Fact]
 	public void ArcadeAutoMatchRunsByItself()

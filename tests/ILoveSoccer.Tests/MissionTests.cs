@@ -20,7 +20,7 @@ public class MissionTests : IClassFixture<ServerFixture>
 
 	const string GRID = "ILSPanelMission/m_ctrlView/m_grid/";
 
-	// J7: the daily, achievement and tutorial tabs list the missions with the world's progress (the club menu clears
+	// the daily, achievement and tutorial tabs list the missions with the world's progress (the club menu clears
 	// the first tutorial mission); a finished one's reward is claimed into the mail box and the list moves on
 	[Fact]
 	public void MissionsListAndRewardsGoToMail()

@@ -1,6 +1,6 @@
 using Xunit;
 
-// J11 ranked modes: world ranking, dream league, challenge, through the scene and the server stand-in
+// ranked modes: world ranking, dream league, challenge, through the scene and the server stand-in
 public class RankingTests : IClassFixture<ServerFixture>
 {
 	ServerFixture m_fixture;

@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.Json;
 using Xunit;
 
-// J9: the shop and its purchases, through the scene and the server stand-in
+// the shop and its purchases, through the scene and the server stand-in
 public class ShopTests : IClassFixture<ServerFixture>
 {
 	// Home's daily check closed, then the shop through the context menu

@@ -23,7 +23,7 @@ public class SquadTests : IClassFixture<ServerFixture>
 		return FIELD + iSlot + "/m_trmCardPos/" + club.m_listPlayer.Find(p => p.m_iFormation == iSlot).m_iID;
 	}
 
-	// J4: swap two players by dragging, move one to an empty slot, change the tactics, add a saved squad, leave
+	// swap two players by dragging, move one to an empty slot, change the tactics, add a saved squad, leave
 	// with the changes and save; the world keeps the line-up, and a new start shows it and the saved squads
 	[Fact]
 	public void SquadMovesTacticsAndSavedSquadsAreKept()

@@ -20,7 +20,7 @@ public class StartTests : IClassFixture<ServerFixture>
 
 	static string CreateClub(string szName) { return ServerFixture.CreateClub(szName); }
 
-	// J1: a new account founds its club and reaches Home with the club's name and level as the server keeps them
+	// a new account founds its club and reaches Home with the club's name and level as the server keeps them
 	[Fact]
 	public void NewAccountFoundsClubAndReachesHome()
 	{

@@ -1,6 +1,6 @@
 using Xunit;
 
-// J13: the daily tournaments, their bracket and the PlayCoin bets on them
+// the daily tournaments, their bracket and the PlayCoin bets on them
 public class TournamentTests : IClassFixture<ServerFixture>
 {
 	const string TOUR = "send m_ctrlMenu OnClickMatch\nwait 1\nsend ILSPanelMatch OnClickSelectMatch 4\nsend ILSPanelMatch OnClickSelectMatch 4\nwait 2\n";
@@ -30,7 +30,7 @@ public class TournamentTests : IClassFixture<ServerFixture>
 		return World.CreateClub(account, szName, 2);
 	}
 
-	// J13: enter the Euro League, see the bracket and a pairing's squads; a bet on the winner from the wallet is
+	// enter the Euro League, see the bracket and a pairing's squads; a bet on the winner from the wallet is
 	// refused by the wallet app (no bet placed); the dividend table; the bet paid through the world, and after the
 	// awards the winnings taken into the wallet
 	[Fact]
