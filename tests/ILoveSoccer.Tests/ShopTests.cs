@@ -134,17 +134,20 @@ public class ShopTests : IClassFixture<ServerFixture>
 	}
 
 	// a Welvatix user new to the platform has no cash (it is bought with money): the exchange popup shows 0 and
-	// refuses; cash the test gives is exchanged, 100 of it for 80 GP; a developer account has no cash
+	// refuses; cash the test gives is exchanged, 100 of it for 80 GP; a developer account has no cash; Login.inl
+	// keeps the account and not the password
 	[Fact]
 	public void WelvatixCashExchangesForGP()
 	{
-		string szOut = m_fixture.RunGame(ServerFixture.NewDataPath(), ServerFixture.SIGNUP
+		string szData = ServerFixture.NewDataPath();
+		string szOut = m_fixture.RunGame(szData, ServerFixture.SIGNUP
 			+ "type m_inpAccountWelvatix wally\ntype m_inpPasswordWelvatix pw\nsend ILSPanelLogin OnClickWelvatixLogin\nwait 3\n"
 			+ ServerFixture.CreateClub("Wallies") + SHOP + "send ILSPanelShop OnClickWelvatixShopExchange\nwait 2\nshow\n"
 			+ "type m_inpPrice 102\nsend ILSCtrlPopupWelvatixShopExchange OnChangePriceAmount\nsend ILSCtrlPopupWelvatixShopExchange OnClickExchange\nwait 1\n"
 			+ "send ILSCtrlPopupWelvatixShopExchange OnPopupOK 0\nwait 2\nshow\n", "wally");
 		Assert.Contains("ILSCtrlPopupWelvatixShopExchange/m_lblCur = 0", szOut);
 		Assert.Contains("ILSCtrlSystemMsg/m_lblMessage0 = Not enough cash to exchange.", szOut);
+		Assert.Equal("5,wally,", System.IO.File.ReadAllText(System.IO.Path.Combine(szData, "Login.inl")));
 		GameWorld.Club club = World.FindClub("Wallies");
 		Assert.Equal(GameWorld.START_GP, club.m_iGP);
 		World.m_mapWelvatixCash["wally"] = 1000;

@@ -76,7 +76,7 @@ public class ILSPanelLogin : ILSPanel
 	void WriteFile(eILSLogin eLogin)
 	{
 		string szText = string.Empty;
-        szText = string.Format("{0},{1},{2}", (int)eLogin, m_inpAccountWelvatix.value, m_inpPasswordWelvatix.value);
+        szText = string.Format("{0},{1},", (int)eLogin, m_inpAccountWelvatix.value);
 		ILSFile.Write(filename, szText);
 	}
 
